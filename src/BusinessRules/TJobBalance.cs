@@ -1,0 +1,95 @@
+namespace DormeVan.BusinessRules
+{
+    using DormeVan.Common.Data;
+    using DormeVan.DataAccess;
+    using DormeVan.SystemFrameworks;
+    using System;
+    using System.Data;
+
+    public class TJobBalance
+    {
+        public string NextTJobBalanceID() => 
+            new Seq().GetNextValue("TJobBalanceID").ToString("000000");
+
+        public TJobBalanceData GetTJobBalanceByCondition(string condition)
+        {
+            TJobBalanceData data;
+            try
+            {
+                using (TJobBalances balances = new TJobBalances())
+                {
+                    data = balances.LoadTJobBalanceByCondition(condition);
+                }
+                if (data == null)
+                {
+                    data = new TJobBalanceData();
+                }
+            }
+            catch (Exception exception)
+            {
+                throw exception;
+            }
+            return data;
+        }
+
+        public TJobBalanceData GetTJobBalanceByTJobBalanceID(string id)
+        {
+            TJobBalanceData data;
+            try
+            {
+                using (TJobBalances balances = new TJobBalances())
+                {
+                    data = balances.LoadTJobBalanceByTJobBalanceID(id);
+                }
+                if (data == null)
+                {
+                    data = new TJobBalanceData();
+                }
+            }
+            catch (Exception exception)
+            {
+                throw exception;
+            }
+            return data;
+        }
+
+        public TJobBalanceData QueryTJobBalance(string queryFactor, string secuString)
+        {
+            string str = " LIKE '%" + queryFactor?.Replace("'", "''") + "%'";
+            string str2 = "TJobBalanceID" + str;
+            str2 = str2 + " OR Memo" + str;
+            str2 = "WHERE (" + str2 + ")";
+            if ((secuString != null) && (secuString != ""))
+            {
+                str2 = str2 + " AND " + secuString;
+            }
+            TJobBalanceData data = new TJobBalance().GetTJobBalanceByCondition(str2);
+            return data;
+        }
+
+        public bool Update(DataSet tjobbalanceData)
+        {
+            ApplicationAssert.CheckCondition(tjobbalanceData != null, "tjobbalanceData can't be null", ApplicationAssert.LineNumber);
+            foreach (DataRow row in tjobbalanceData.Tables["TJobBalance"].Rows)
+            {
+                if (DataRowState.Added == row.RowState)
+                {
+                    row["TJobBalanceID"] = this.NextTJobBalanceID();
+                }
+            }
+            bool flag = false;
+            try
+            {
+                using (TJobBalances balances = new TJobBalances())
+                {
+                    flag = balances.UpdateTJobBalance(tjobbalanceData);
+                }
+            }
+            catch (Exception exception)
+            {
+                throw exception;
+            }
+            return flag;
+        }
+    }
+}
