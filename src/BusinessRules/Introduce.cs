@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using DormeVan.Common;
 using DormeVan.SystemFrameworks;
 using DormeVan.Common.Data;
-using DormeVan.Common.Enum;
 using DormeVan.DataAccess;
 namespace DormeVan.BusinessRules
 {

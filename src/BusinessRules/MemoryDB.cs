@@ -129,6 +129,7 @@ namespace DormeVan.BusinessRules
 			{
 				CodeTableData code = new CodeTable().GetCodeTableByTableName(tablename);
                 DataTable dt = code.Tables[0].Copy();
+                dt.TableName = tablename;
 				tmpDataSet.Tables.Add(dt);
 			}
 			

@@ -2,11 +2,9 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using DormeVan.Common;
-using SystemConfiguration = DormeVan.Common.SystemConstant.Configuration;
 using Data = DormeVan.Common.Data;
 using DataAccess = DormeVan.DataAccess;
 using SystemFrameworks = DormeVan.SystemFrameworks;
-using BusinessRules_Administration = DormeVan.BusinessRules.Administration;
 
 namespace DormeVan.BusinessRules
 {

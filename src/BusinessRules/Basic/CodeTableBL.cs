@@ -34,10 +34,6 @@ namespace DormeVan.BusinessRules
 			{
 				myCodeTableData = new CodeTableData();
 			}
-			if (myCodeTableData.Tables.Count>0)
-			{
-				myCodeTableData.Tables[0].TableName=tableName;
-			}
 			return myCodeTableData;
 		}
 		/// <summary>

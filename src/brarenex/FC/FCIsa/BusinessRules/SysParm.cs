@@ -5,7 +5,6 @@ using DormeVan.Common;
 using DormeVan.Common.Data;
 using DormeVan.DataAccess;
 using DormeVan.SystemFrameworks;
-using DormeVan.Common.ExportFactory;
 
 namespace DormeVan.BusinessRules
 {

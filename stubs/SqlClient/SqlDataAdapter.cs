@@ -1,0 +1,34 @@
+// Stand-in for SQL Server's SqlDataAdapter: fills and updates through the stand-in SqlCommand, and raises
+// RowUpdating, which SqlCommandBuilder needs.
+using System.Data.Common;
+
+namespace System.Data.SqlClient
+{
+    public sealed class SqlDataAdapter : DbDataAdapter
+    {
+        public SqlDataAdapter()
+        {
+        }
+
+        public SqlDataAdapter(SqlCommand selectCommand)
+        {
+            SelectCommand = selectCommand;
+        }
+
+        public SqlDataAdapter(string selectCommandText, SqlConnection selectConnection)
+            : this(new SqlCommand(selectCommandText, selectConnection))
+        {
+        }
+
+        public event EventHandler<RowUpdatingEventArgs> RowUpdating;
+
+        protected override void OnRowUpdating(RowUpdatingEventArgs value)
+        {
+            EventHandler<RowUpdatingEventArgs> handler = RowUpdating;
+            if (handler != null)
+            {
+                handler(this, value);
+            }
+        }
+    }
+}
