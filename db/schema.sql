@@ -31,3 +31,334 @@ CREATE TABLE CodeTable (
 
 INSERT INTO SqlProcedure VALUES ('GetStackByCondition', 'SELECT * FROM Stack @Condition');
 INSERT INTO SqlProcedure VALUES ('GetSysParmByCondition', 'SELECT * FROM SysParm @Condition');
+
+-- Finance, customs, trucking, express and order-form parts: data layer, and the rules files that need nothing else joined
+
+CREATE TABLE Account (
+    AccountID NVARCHAR(50) PRIMARY KEY,
+    AccountAmount DECIMAL(18,4),
+    AccountBranchID NVARCHAR(50),
+    AccountDesc NVARCHAR(200),
+    AccountMoneyTypeID NVARCHAR(50),
+    AccountStatusID NVARCHAR(50),
+    Attn NVARCHAR(200),
+    AuditingDate NVARCHAR(200),
+    AuditingHandler NVARCHAR(200),
+    BalanceDirectionID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    BusiTypeID NVARCHAR(50),
+    CoagentID NVARCHAR(50),
+    ConsolID NVARCHAR(50),
+    CreateTime DATETIME,
+    Creator NVARCHAR(200),
+    InvoiceAmount DECIMAL(18,4),
+    InvoiceHeader NVARCHAR(200),
+    InvoiceNo NVARCHAR(200),
+    InvoiceTypeID NVARCHAR(50),
+    IsAuditing BIT,
+    IsDispart BIT,
+    IsNotForSettle BIT,
+    IsPayApply BIT,
+    IsTaxInvoice BIT,
+    JobID NVARCHAR(50),
+    Memo NVARCHAR(200),
+    OtherNo NVARCHAR(200),
+    PayApplyDesc NVARCHAR(200),
+    PayApplyHandleDate DATETIME,
+    PayApplyHandler NVARCHAR(200),
+    PayApplyResultDesc NVARCHAR(200),
+    PayApplyResultID NVARCHAR(50),
+    PayDate NVARCHAR(200),
+    SourceAccountID NVARCHAR(50),
+    Tel NVARCHAR(200),
+    TemplateID NVARCHAR(50),
+    TimeStamp NVARCHAR(200)
+);
+
+CREATE TABLE Fund (
+    FundID NVARCHAR(50) PRIMARY KEY,
+    BalanceDirectionID NVARCHAR(50),
+    BankCommision DECIMAL(18,4),
+    BranchID NVARCHAR(50),
+    CoagentID NVARCHAR(50),
+    ConfirmDate DATETIME,
+    ConfirmOp NVARCHAR(200),
+    FactAmount DECIMAL(18,4),
+    FundAmount DECIMAL(18,4),
+    FundDate DATETIME,
+    FundMoneyTypeID NVARCHAR(50),
+    FundStatusID NVARCHAR(50),
+    IsConfirmed BIT,
+    Memo NVARCHAR(200),
+    PrePayAmount DECIMAL(18,4)
+);
+
+CREATE TABLE TaxInvoice (
+    TaxInvoiceID NVARCHAR(50) PRIMARY KEY,
+    Amount NVARCHAR(200),
+    BranchID NVARCHAR(50),
+    CoagentID NVARCHAR(50),
+    Creator NVARCHAR(200),
+    InvoiceNoInfo NVARCHAR(200),
+    IssuedDate NVARCHAR(200),
+    JobIDInfo NVARCHAR(200),
+    Memo NVARCHAR(200),
+    MoneyTypeID NVARCHAR(50),
+    Payer NVARCHAR(200),
+    TaxInvoiceNo NVARCHAR(200),
+    TaxInvoiceStatusID NVARCHAR(50),
+    TaxInvoiceTypeID NVARCHAR(50),
+    TemplateID NVARCHAR(50)
+);
+
+CREATE TABLE TaxInvoiceAccount (
+    TaxInvoiceAccountID NVARCHAR(50) PRIMARY KEY,
+    AccountID NVARCHAR(50),
+    Memo NVARCHAR(200),
+    TaxInvoiceID NVARCHAR(50)
+);
+
+CREATE TABLE TaxInvoiceJobBalance (
+    TaxInvoiceJobBalanceID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(200),
+    TaxInvoiceID NVARCHAR(50)
+);
+
+CREATE TABLE FTJob (
+    FTJobID NVARCHAR(50) PRIMARY KEY,
+    BranchID NVARCHAR(50),
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE FTJobBalance (
+    FTJobBalanceID NVARCHAR(50) PRIMARY KEY,
+    AccountID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    FTJobID NVARCHAR(50),
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE FTContainerNumber (
+    FTContainerNumberID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CJob (
+    CJobID NVARCHAR(50) PRIMARY KEY,
+    BranchID NVARCHAR(50),
+    CarrierID NVARCHAR(50),
+    CavNumber NVARCHAR(200),
+    CJobStatusID NVARCHAR(50),
+    CustomBillNo NVARCHAR(200),
+    CustomerID NVARCHAR(50),
+    Memo NVARCHAR(200),
+    Sequence NVARCHAR(200),
+    ShippingLine NVARCHAR(200),
+    SO NVARCHAR(200),
+    VesselName NVARCHAR(200)
+);
+
+CREATE TABLE CJobBalance (
+    CJobBalanceID NVARCHAR(50) PRIMARY KEY,
+    AccountID NVARCHAR(50),
+    Amount DECIMAL(18,4),
+    BalanceDirectionID NVARCHAR(50),
+    BalanceStatusID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    CFeeTypeID NVARCHAR(50),
+    CJobGoodsID NVARCHAR(50),
+    CJobID NVARCHAR(50),
+    CoagentID NVARCHAR(50),
+    CreateID NVARCHAR(50),
+    CreateTime NVARCHAR(200),
+    Memo NVARCHAR(200),
+    MoneyTypeID NVARCHAR(50),
+    Seq NVARCHAR(200),
+    TimeStamp NVARCHAR(200),
+    UpdateID NVARCHAR(50),
+    UpdateTime NVARCHAR(200)
+);
+
+CREATE TABLE CJobFeeConfig (
+    CJobFeeConfigID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CJobGoods (
+    CJobGoodsID NVARCHAR(50) PRIMARY KEY,
+    CJobID NVARCHAR(50),
+    ContainerNum NVARCHAR(200),
+    ContainerSizeID NVARCHAR(50),
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CJobJoinPage (
+    CJobJoinPageID NVARCHAR(50) PRIMARY KEY,
+    CJobID NVARCHAR(50),
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CJobLog (
+    CJobLogID NVARCHAR(50) PRIMARY KEY,
+    CJobID NVARCHAR(50),
+    Memo NVARCHAR(200),
+    OperateTime NVARCHAR(200)
+);
+
+CREATE TABLE CJobTruck (
+    CJobTruckID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CJobTruckPickInfo (
+    CJobTruckPickInfoID NVARCHAR(50) PRIMARY KEY,
+    CJobTruckID NVARCHAR(50),
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE TJob (
+    TJobID NVARCHAR(50) PRIMARY KEY,
+    BLNo NVARCHAR(200),
+    BranchID NVARCHAR(50),
+    GoodsName NVARCHAR(200),
+    TJobStatusID NVARCHAR(50),
+    TTransitTypeID NVARCHAR(50),
+    TTruckSourceID NVARCHAR(50)
+);
+
+CREATE TABLE TJobBalance (
+    TJobBalanceID NVARCHAR(50) PRIMARY KEY,
+    AccountID NVARCHAR(50),
+    BalanceStatusID NVARCHAR(50),
+    Memo NVARCHAR(200),
+    TJobID NVARCHAR(50)
+);
+
+CREATE TABLE TTruck (
+    TTruckID NVARCHAR(50) PRIMARY KEY,
+    TTruckDec NVARCHAR(200),
+    TTruckNumber NVARCHAR(200)
+);
+
+CREATE TABLE TTruckSource (
+    TTruckSourceID NVARCHAR(50) PRIMARY KEY,
+    Address NVARCHAR(200),
+    BLNo NVARCHAR(200),
+    BookingTime NVARCHAR(200),
+    BranchID NVARCHAR(50),
+    Container20Number INT,
+    Container40Number INT,
+    CreateTime NVARCHAR(200),
+    Creator NVARCHAR(200),
+    CustomerFAX NVARCHAR(200),
+    CustomerID NVARCHAR(50),
+    CustomerMobile NVARCHAR(200),
+    CustomerPIC NVARCHAR(200),
+    CustomerTEL NVARCHAR(200),
+    DeliveryStackID NVARCHAR(50),
+    GoodsName NVARCHAR(200),
+    Memo NVARCHAR(200),
+    PickupStackID NVARCHAR(50),
+    TJobModeID NVARCHAR(50),
+    TJobTypeID NVARCHAR(50),
+    TRegionID NVARCHAR(50),
+    TTruckSourceStatusID NVARCHAR(50)
+);
+
+CREATE TABLE HKEOrder (
+    HKEOrderID NVARCHAR(50) PRIMARY KEY,
+    BeginPlaceID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    ConsignDate NVARCHAR(200),
+    ConsigneeAddress NVARCHAR(200),
+    ConsigneeID NVARCHAR(50),
+    ConsigneeMobile NVARCHAR(200),
+    ConsigneePic NVARCHAR(200),
+    ConsigneeTel NVARCHAR(200),
+    CreateTime NVARCHAR(200),
+    Creator NVARCHAR(200),
+    DeliveryPlaceID NVARCHAR(50),
+    HKDExchangeRate NVARCHAR(200),
+    HKEOrderStatusID NVARCHAR(50),
+    HKEPayModeID NVARCHAR(50),
+    HKEPickGoodsModeID NVARCHAR(50),
+    IsCash NVARCHAR(200),
+    Memo NVARCHAR(200),
+    SalesID NVARCHAR(50),
+    ShipperAddress NVARCHAR(200),
+    ShipperID NVARCHAR(50),
+    ShipperMobile NVARCHAR(200),
+    ShipperPic NVARCHAR(200),
+    ShipperTel NVARCHAR(200),
+    Updater NVARCHAR(200),
+    UpdateTime NVARCHAR(200)
+);
+
+CREATE TABLE HKEDispatch (
+    HKEDispatchID NVARCHAR(50) PRIMARY KEY,
+    BranchID NVARCHAR(50),
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE HKEBalance (
+    HKEBalanceID NVARCHAR(50) PRIMARY KEY,
+    AccountID NVARCHAR(50),
+    Amount DECIMAL(18,4),
+    BalanceDirectionID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    CoagentID NVARCHAR(50),
+    HKEOrderID NVARCHAR(50),
+    Memo NVARCHAR(200),
+    MoneyTypeID NVARCHAR(50)
+);
+
+CREATE TABLE HKEGoods (
+    HKEGoodsID NVARCHAR(50) PRIMARY KEY,
+    GoodsMarkNo NVARCHAR(200),
+    GoodsName NVARCHAR(200),
+    GoodsValue NVARCHAR(200),
+    GrossWeight DECIMAL(18,4),
+    HKEDispatchID NVARCHAR(50),
+    HKEGoodsStatusID NVARCHAR(50),
+    HKEOrderID NVARCHAR(50),
+    Measurement DECIMAL(18,4),
+    Memo NVARCHAR(200),
+    OriginalPieces NVARCHAR(200),
+    Pieces DECIMAL(18,4),
+    SourceHKEGoodsID NVARCHAR(50),
+    UnitPriceMeasurementHKD NVARCHAR(200),
+    UnitPriceMeasurementRMB NVARCHAR(200),
+    UnitPriceWeightHKD NVARCHAR(200),
+    UnitPriceWeightRMB NVARCHAR(200)
+);
+
+CREATE TABLE OrderForm (
+    OrderFormID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(200),
+    OrderFormStatusID NVARCHAR(50)
+);
+
+CREATE TABLE OrderFormBalance (
+    OrderFormBalanceID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(200),
+    OrderFormID NVARCHAR(50)
+);
+
+CREATE TABLE OrderFormPickInfo (
+    OrderFormPickInfoID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(200),
+    OrderFormID NVARCHAR(50)
+);
+
+CREATE VIEW VAccount AS
+SELECT a.AccountID, a.AccountAmount, a.AccountMoneyTypeID, a.AccountStatusID, a.BalanceDirectionID, a.CoagentID,
+    a.ConsolID, j.ContainerInfo, a.CreateTime, af.FundAmount, f.FundDate, af.FundID, af.FundMoneyTypeID, a.InvoiceNo,
+    a.JobID, j.MasterBLNo, j.SO, CAST(NULL AS NVARCHAR(200)) AS TaxInvoiceNo
+FROM Account a
+LEFT JOIN AccountFund af ON af.AccountID = a.AccountID
+LEFT JOIN Fund f ON f.FundID = af.FundID
+LEFT JOIN Job j ON j.JobID = a.JobID;
+
+CREATE VIEW VOrderGoods AS
+SELECT HKEGoodsID, Pieces AS DispatchPieces, Pieces
+FROM HKEGoods;
