@@ -31,3 +31,148 @@ CREATE TABLE CodeTable (
 
 INSERT INTO SqlProcedure VALUES ('GetStackByCondition', 'SELECT * FROM Stack @Condition');
 INSERT INTO SqlProcedure VALUES ('GetSysParmByCondition', 'SELECT * FROM SysParm @Condition');
+
+-- Basic data, coagents and templates: their data layer, and their rules files joined
+
+CREATE TABLE MoneyType (
+    MoneyTypeID NVARCHAR(20) PRIMARY KEY
+);
+
+CREATE TABLE ExchangeRate (
+    ExchangeRateID NVARCHAR(20) PRIMARY KEY,
+    MoneyTypeID NVARCHAR(20),
+    Rate DECIMAL(18,4),
+    EffectDate DATETIME,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE Port (
+    PortID NVARCHAR(20) PRIMARY KEY,
+    PortName NVARCHAR(100),
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE LineDef (
+    LineDefID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE ContainerSize (
+    ContainerSizeID NVARCHAR(20) PRIMARY KEY,
+    ContainerSizeDefCN NVARCHAR(20),
+    TUnit DECIMAL(18,4),
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE HelperCode (
+    HelperCodeID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CodeTableMng (
+    CodeTableMngID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CodeTableMngDetail (
+    CodeTableMngDetailID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE FileConfig (
+    FileConfigID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE FinanceSystemType (
+    FinanceSystemTypeID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CJobTypeFeeType (
+    CJobTypeFeeTypeID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE HKETruck (
+    HKETruckID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE VoucherKIS (
+    VoucherKISID NVARCHAR(20) PRIMARY KEY
+);
+
+CREATE TABLE JobLogType (
+    JobLogTypeID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CoagentFactory (
+    CoagentFactoryID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CoagentInterface (
+    CoagentInterfaceID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CoagentInvoiceHeader (
+    CoagentInvoiceHeaderID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE CoagentSales (
+    CoagentSalesID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE Template (
+    TemplateID NVARCHAR(20) PRIMARY KEY,
+    TemplateDesc NVARCHAR(100),
+    VersionNumber INT
+);
+
+CREATE TABLE TemplateScript (
+    TemplateScriptID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE TextTemplate (
+    TextTemplateID NVARCHAR(20) PRIMARY KEY,
+    Memo NVARCHAR(200)
+);
+
+CREATE TABLE Coagent (
+    CoagentID NVARCHAR(20) PRIMARY KEY,
+    CoagentNameEN NVARCHAR(100),
+    CoagentNameCN NVARCHAR(100),
+    CoagentShort NVARCHAR(100),
+    FSID NVARCHAR(20)
+);
+
+CREATE TABLE BusiType (
+    BusiTypeID NVARCHAR(20) PRIMARY KEY
+);
+
+CREATE TABLE TemplateType (
+    TemplateTypeID NVARCHAR(20) PRIMARY KEY
+);
+
+INSERT INTO SqlProcedure VALUES ('GetContainerSizeByCondition', 'SELECT * FROM ContainerSize @Condition');
+INSERT INTO SqlProcedure VALUES ('GetExchangeRateByCondition', 'SELECT * FROM ExchangeRate @Condition');
+INSERT INTO SqlProcedure VALUES ('GetLineDefByCondition', 'SELECT * FROM LineDef @Condition');
+INSERT INTO SqlProcedure VALUES ('GetMoneyTypeByCondition', 'SELECT * FROM MoneyType @Condition');
+INSERT INTO SqlProcedure VALUES ('GetPortByCondition', 'SELECT * FROM Port @Condition');
+INSERT INTO SqlProcedure VALUES ('GetCoagentByCondition', 'SELECT * FROM Coagent @Condition');
+INSERT INTO SqlProcedure VALUES ('GetBusiTypeByCondition', 'SELECT * FROM BusiType @Condition');
+INSERT INTO SqlProcedure VALUES ('GetTemplateTypeByCondition', 'SELECT * FROM TemplateType @Condition');
+INSERT INTO SqlProcedure VALUES ('GetTemplateByCondition', 'SELECT * FROM Template @Condition');
+INSERT INTO SqlProcedure VALUES ('GetTextTemplateByCondition', 'SELECT * FROM TextTemplate @Condition');
+INSERT INTO SqlProcedure VALUES ('GetTemplateScriptByCondition', 'SELECT * FROM TemplateScript @Condition');
+INSERT INTO SqlProcedure VALUES ('GetFileConfigByCondition', 'SELECT * FROM FileConfig @Condition');
+INSERT INTO SqlProcedure VALUES ('GetJobLogTypeByCondition', 'SELECT * FROM JobLogType @Condition');
+INSERT INTO SqlProcedure VALUES ('GetCJobTypeFeeTypeByCondition', 'SELECT * FROM CJobTypeFeeType @Condition');
+INSERT INTO SqlProcedure VALUES ('GetHKETruckByCondition', 'SELECT * FROM HKETruck @Condition');
+INSERT INTO SqlProcedure VALUES ('GetHelperCodeByCondition', 'SELECT * FROM HelperCode @Condition');
