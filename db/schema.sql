@@ -31,3 +31,252 @@ CREATE TABLE CodeTable (
 
 INSERT INTO SqlProcedure VALUES ('GetStackByCondition', 'SELECT * FROM Stack @Condition');
 INSERT INTO SqlProcedure VALUES ('GetSysParmByCondition', 'SELECT * FROM SysParm @Condition');
+
+-- Administration, office and client cache: their data layer, and their rules files joined
+
+CREATE TABLE Role (
+    RoleID NVARCHAR(50) PRIMARY KEY,
+    RoleNameCN NVARCHAR(100),
+    RoleNameEN NVARCHAR(100),
+    RoleNameBIG NVARCHAR(100),
+    RoleDesc NVARCHAR(100),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE RoleDef (
+    RoleDefID NVARCHAR(50) PRIMARY KEY,
+    RoleID NVARCHAR(50),
+    SecuObjID NVARCHAR(50)
+);
+
+CREATE TABLE SecuObj (
+    SecuObjID NVARCHAR(50) PRIMARY KEY
+);
+
+CREATE TABLE Operator (
+    OperatorID NVARCHAR(50) PRIMARY KEY,
+    PasswdHash NVARCHAR(100),
+    PasswdSalt NVARCHAR(100),
+    BranchID NVARCHAR(50),
+    ExpTime DATETIME,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OperatorRole (
+    OperatorRoleID NVARCHAR(50) PRIMARY KEY,
+    OperatorID NVARCHAR(50),
+    RoleID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OperatorDefaultWindow (
+    OperatorDefaultWindowID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE Notice (
+    NoticeID NVARCHAR(50) PRIMARY KEY,
+    OperatorID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    NoticeTypeID NVARCHAR(50),
+    NoticeStatusID NVARCHAR(50),
+    Title NVARCHAR(100),
+    Content NVARCHAR(4000),
+    Attribute1 NVARCHAR(100),
+    Attribute2 NVARCHAR(100),
+    Attribute3 NVARCHAR(100),
+    Attribute4 NVARCHAR(100),
+    IsNeedGrand BIT,
+    Creator NVARCHAR(100),
+    CreateTime DATETIME,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OAStatDaily (
+    OAStatDailyID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OAStatDailyTarget (
+    OAStatDailyTargetID NVARCHAR(50) PRIMARY KEY,
+    OAStatDailyID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ObjectVersion (
+    ObjectVersionID NVARCHAR(50) PRIMARY KEY,
+    ObjectName NVARCHAR(100),
+    ObjectVersion INT,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OfficialFile (
+    OfficialFileID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE Session (
+    SessionID NVARCHAR(50) PRIMARY KEY,
+    LastAccessTime DATETIME,
+    LogoutTime DATETIME
+);
+
+CREATE TABLE KBItem (
+    KBItemID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE KBItemContent (
+    KBItemContentID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE KBControl (
+    KBControlID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE Introduce (
+    IntroduceID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE AccountFund (
+    AccountFundID NVARCHAR(50) PRIMARY KEY,
+    AccountID NVARCHAR(50),
+    FundID NVARCHAR(50),
+    FundAmount DECIMAL(18,4),
+    FundMoneyTypeID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE AuthorizedMachine (
+    AuthorizedMachineID NVARCHAR(50) PRIMARY KEY,
+    CPUProcessorId NVARCHAR(50),
+    IsAuthorized BIT,
+    FirstLoginTime DATETIME,
+    HostName NVARCHAR(100),
+    LastAccessIP NVARCHAR(100),
+    CompanyName NVARCHAR(100),
+    ContactName NVARCHAR(100),
+    Tel NVARCHAR(100),
+    Msn NVARCHAR(100),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE Branch (
+    BranchID NVARCHAR(50) PRIMARY KEY,
+    CoagentID NVARCHAR(50),
+    AccountBranchID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE BranchBank (
+    BranchBankID NVARCHAR(50) PRIMARY KEY,
+    BranchID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE BranchProperty (
+    BranchPropertyID NVARCHAR(50) PRIMARY KEY,
+    BranchID NVARCHAR(50)
+);
+
+CREATE TABLE BranchVoucherConfig (
+    BranchVoucherConfigID NVARCHAR(50) PRIMARY KEY,
+    BranchID NVARCHAR(50)
+);
+
+CREATE TABLE CFeeType (
+    CFeeTypeID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ReadFlag (
+    ReadFlagID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE RemindItem (
+    RemindItemID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE RemindItemTypeValue (
+    RemindItemTypeValueID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE RequiredField (
+    RequiredFieldID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE DataHistory (
+    DataHistoryID NVARCHAR(50) PRIMARY KEY,
+    Key1 NVARCHAR(100),
+    Key2 NVARCHAR(100),
+    Key3 NVARCHAR(100),
+    ItemName NVARCHAR(100),
+    OldValue NVARCHAR(500),
+    NewValue NVARCHAR(500),
+    UpdateTime DATETIME,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE DataHistoryConfig (
+    DataHistoryConfigID NVARCHAR(50) PRIMARY KEY,
+    Key1 NVARCHAR(100),
+    ItemName NVARCHAR(100),
+    ItemDisplayName NVARCHAR(100),
+    IsCode BIT,
+    CodeTableName NVARCHAR(100),
+    IDColumnName NVARCHAR(100),
+    ValueColumnName NVARCHAR(100),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ExceptionLog (
+    ExceptionLogID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE EBooking (
+    EBookingID NVARCHAR(50) PRIMARY KEY,
+    CustomerName NVARCHAR(100),
+    CustomerPIC NVARCHAR(100),
+    AcceptMobile NVARCHAR(100),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE CustomerAdvice (
+    CustomerAdviceID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobCheckList (
+    JobCheckListID NVARCHAR(50) PRIMARY KEY
+);
+
+CREATE TABLE JobCheckListCondition (
+    JobCheckListConditionID NVARCHAR(50) PRIMARY KEY
+);
+
+CREATE TABLE JobCheckListDef (
+    JobCheckListDefID NVARCHAR(50) PRIMARY KEY
+);
+
+INSERT INTO SqlProcedure VALUES ('GetBranchByCondition', 'SELECT * FROM Branch @Condition');
+INSERT INTO SqlProcedure VALUES ('GetBranchBankByCondition', 'SELECT * FROM BranchBank @Condition');
+INSERT INTO SqlProcedure VALUES ('GetBranchPropertyByCondition', 'SELECT * FROM BranchProperty @Condition');
+INSERT INTO SqlProcedure VALUES ('GetCFeeTypeByCondition', 'SELECT * FROM CFeeType @Condition');
+INSERT INTO SqlProcedure VALUES ('GetOperatorByCondition', 'SELECT * FROM Operator @Condition');
+INSERT INTO SqlProcedure VALUES ('GetRoleByCondition', 'SELECT * FROM Role @Condition');
+INSERT INTO SqlProcedure VALUES ('GetRoleDefByCondition', 'SELECT * FROM RoleDef @Condition');
+INSERT INTO SqlProcedure VALUES ('GetOperatorRoleByCondition', 'SELECT * FROM OperatorRole @Condition');
+INSERT INTO SqlProcedure VALUES ('GetSecuObjByCondition', 'SELECT * FROM SecuObj @Condition');
+INSERT INTO SqlProcedure VALUES ('GetRemindItemTypeValueByCondition', 'SELECT * FROM RemindItemTypeValue @Condition');
+INSERT INTO SqlProcedure VALUES ('GetRequiredFieldByCondition', 'SELECT * FROM RequiredField @Condition');
+INSERT INTO SqlProcedure VALUES ('GetJobCheckListByCondition', 'SELECT * FROM JobCheckList @Condition');
+INSERT INTO SqlProcedure VALUES ('GetJobCheckListConditionByCondition', 'SELECT * FROM JobCheckListCondition @Condition');
+INSERT INTO SqlProcedure VALUES ('GetJobCheckListDefByCondition', 'SELECT * FROM JobCheckListDef @Condition');
