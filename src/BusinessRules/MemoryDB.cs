@@ -566,9 +566,10 @@ namespace DormeVan.BusinessRules
 									DataSet ds;
 									using (DataAccess.DBSyncs dbSyncHandle = new DataAccess.DBSyncs())
 									{
-										ds = dbSyncHandle.LoadDataSetBySPCondition("Get" + strObjectName + "ByCondition", " WHERE 1=1");
+										ds = dbSyncHandle.LoadDataSetBySPCondition(" WHERE 1=1", "Get" + strObjectName + "ByCondition");
 									}
 									DataTable dt_ds = ds.Tables[0].Copy();
+									dt_ds.TableName = strObjectName;
 									tmpDataSet.Tables.Add(dt_ds);
 									break;
 							}
