@@ -1,5 +1,6 @@
 // Stand-in for SQL Server's SqlConnection: a connection to a SQLite database ("Data Source=path.db"),
-// with the T-SQL functions the project sends (getdate, DATEADD) registered on open.
+// with the T-SQL functions the project sends (getdate, DATEADD) registered on open. Transactions are
+// deferred: as on SQL Server, they lock the database on their first use, not when they begin.
 using System.Data.Common;
 using System.Globalization;
 using Microsoft.Data.Sqlite;
@@ -59,7 +60,7 @@ namespace System.Data.SqlClient
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
         {
-            return new SqlTransaction(this, Inner.BeginTransaction(isolationLevel));
+            return new SqlTransaction(this, Inner.BeginTransaction(isolationLevel, true));
         }
 
         public new SqlCommand CreateCommand()
