@@ -315,6 +315,501 @@ CREATE VIEW VSOpportunity AS SELECT SOpportunityID, Memo FROM SOpportunity;
 
 CREATE VIEW VSRO AS SELECT SROID, Memo FROM SRO;
 
+-- Administration, office and client cache: their data layer, and their rules files joined
+
+CREATE TABLE Role (
+    RoleID NVARCHAR(50) PRIMARY KEY,
+    RoleNameCN NVARCHAR(100),
+    RoleNameEN NVARCHAR(100),
+    RoleNameBIG NVARCHAR(100),
+    RoleDesc NVARCHAR(100),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE RoleDef (
+    RoleDefID NVARCHAR(50) PRIMARY KEY,
+    RoleID NVARCHAR(50),
+    SecuObjID NVARCHAR(50)
+);
+
+CREATE TABLE SecuObj (
+    SecuObjID NVARCHAR(50) PRIMARY KEY
+);
+
+CREATE TABLE Operator (
+    OperatorID NVARCHAR(50) PRIMARY KEY,
+    PasswdHash NVARCHAR(100),
+    PasswdSalt NVARCHAR(100),
+    BranchID NVARCHAR(50),
+    ExpTime DATETIME,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OperatorRole (
+    OperatorRoleID NVARCHAR(50) PRIMARY KEY,
+    OperatorID NVARCHAR(50),
+    RoleID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OperatorDefaultWindow (
+    OperatorDefaultWindowID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE Notice (
+    NoticeID NVARCHAR(50) PRIMARY KEY,
+    OperatorID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    NoticeTypeID NVARCHAR(50),
+    NoticeStatusID NVARCHAR(50),
+    Title NVARCHAR(100),
+    Content NVARCHAR(4000),
+    Attribute1 NVARCHAR(100),
+    Attribute2 NVARCHAR(100),
+    Attribute3 NVARCHAR(100),
+    Attribute4 NVARCHAR(100),
+    IsNeedGrand BIT,
+    Creator NVARCHAR(100),
+    CreateTime DATETIME,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OAStatDaily (
+    OAStatDailyID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OAStatDailyTarget (
+    OAStatDailyTargetID NVARCHAR(50) PRIMARY KEY,
+    OAStatDailyID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ObjectVersion (
+    ObjectVersionID NVARCHAR(50) PRIMARY KEY,
+    ObjectName NVARCHAR(100),
+    ObjectVersion INT,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE OfficialFile (
+    OfficialFileID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE Session (
+    SessionID NVARCHAR(50) PRIMARY KEY,
+    LastAccessTime DATETIME,
+    LogoutTime DATETIME
+);
+
+CREATE TABLE KBItem (
+    KBItemID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE KBItemContent (
+    KBItemContentID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE KBControl (
+    KBControlID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE Introduce (
+    IntroduceID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE AccountFund (
+    AccountFundID NVARCHAR(50) PRIMARY KEY,
+    AccountID NVARCHAR(50),
+    FundID NVARCHAR(50),
+    FundAmount DECIMAL(18,4),
+    FundMoneyTypeID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE AuthorizedMachine (
+    AuthorizedMachineID NVARCHAR(50) PRIMARY KEY,
+    CPUProcessorId NVARCHAR(50),
+    IsAuthorized BIT,
+    FirstLoginTime DATETIME,
+    HostName NVARCHAR(100),
+    LastAccessIP NVARCHAR(100),
+    CompanyName NVARCHAR(100),
+    ContactName NVARCHAR(100),
+    Tel NVARCHAR(100),
+    Msn NVARCHAR(100),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE Branch (
+    BranchID NVARCHAR(50) PRIMARY KEY,
+    CoagentID NVARCHAR(50),
+    AccountBranchID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE BranchBank (
+    BranchBankID NVARCHAR(50) PRIMARY KEY,
+    BranchID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE BranchProperty (
+    BranchPropertyID NVARCHAR(50) PRIMARY KEY,
+    BranchID NVARCHAR(50)
+);
+
+CREATE TABLE BranchVoucherConfig (
+    BranchVoucherConfigID NVARCHAR(50) PRIMARY KEY,
+    BranchID NVARCHAR(50)
+);
+
+CREATE TABLE CFeeType (
+    CFeeTypeID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ReadFlag (
+    ReadFlagID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE RemindItem (
+    RemindItemID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE RemindItemTypeValue (
+    RemindItemTypeValueID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE RequiredField (
+    RequiredFieldID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE DataHistory (
+    DataHistoryID NVARCHAR(50) PRIMARY KEY,
+    Key1 NVARCHAR(100),
+    Key2 NVARCHAR(100),
+    Key3 NVARCHAR(100),
+    ItemName NVARCHAR(100),
+    OldValue NVARCHAR(500),
+    NewValue NVARCHAR(500),
+    UpdateTime DATETIME,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE DataHistoryConfig (
+    DataHistoryConfigID NVARCHAR(50) PRIMARY KEY,
+    Key1 NVARCHAR(100),
+    ItemName NVARCHAR(100),
+    ItemDisplayName NVARCHAR(100),
+    IsCode BIT,
+    CodeTableName NVARCHAR(100),
+    IDColumnName NVARCHAR(100),
+    ValueColumnName NVARCHAR(100),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ExceptionLog (
+    ExceptionLogID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE EBooking (
+    EBookingID NVARCHAR(50) PRIMARY KEY,
+    CustomerName NVARCHAR(100),
+    CustomerPIC NVARCHAR(100),
+    AcceptMobile NVARCHAR(100),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE CustomerAdvice (
+    CustomerAdviceID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobCheckList (
+    JobCheckListID NVARCHAR(50) PRIMARY KEY
+);
+
+CREATE TABLE JobCheckListCondition (
+    JobCheckListConditionID NVARCHAR(50) PRIMARY KEY
+);
+
+CREATE TABLE JobCheckListDef (
+    JobCheckListDefID NVARCHAR(50) PRIMARY KEY
+);
+
+INSERT INTO SqlProcedure VALUES ('GetBranchByCondition', 'SELECT * FROM Branch @Condition');
+INSERT INTO SqlProcedure VALUES ('GetBranchBankByCondition', 'SELECT * FROM BranchBank @Condition');
+INSERT INTO SqlProcedure VALUES ('GetBranchPropertyByCondition', 'SELECT * FROM BranchProperty @Condition');
+INSERT INTO SqlProcedure VALUES ('GetCFeeTypeByCondition', 'SELECT * FROM CFeeType @Condition');
+INSERT INTO SqlProcedure VALUES ('GetOperatorByCondition', 'SELECT * FROM Operator @Condition');
+INSERT INTO SqlProcedure VALUES ('GetRoleByCondition', 'SELECT * FROM Role @Condition');
+INSERT INTO SqlProcedure VALUES ('GetRoleDefByCondition', 'SELECT * FROM RoleDef @Condition');
+INSERT INTO SqlProcedure VALUES ('GetOperatorRoleByCondition', 'SELECT * FROM OperatorRole @Condition');
+INSERT INTO SqlProcedure VALUES ('GetSecuObjByCondition', 'SELECT * FROM SecuObj @Condition');
+INSERT INTO SqlProcedure VALUES ('GetRemindItemTypeValueByCondition', 'SELECT * FROM RemindItemTypeValue @Condition');
+INSERT INTO SqlProcedure VALUES ('GetRequiredFieldByCondition', 'SELECT * FROM RequiredField @Condition');
+INSERT INTO SqlProcedure VALUES ('GetJobCheckListByCondition', 'SELECT * FROM JobCheckList @Condition');
+INSERT INTO SqlProcedure VALUES ('GetJobCheckListConditionByCondition', 'SELECT * FROM JobCheckListCondition @Condition');
+INSERT INTO SqlProcedure VALUES ('GetJobCheckListDefByCondition', 'SELECT * FROM JobCheckListDef @Condition');
+
+-- Sea-freight job parts and consolidation parts: data layer, and the rules files that need nothing else joined
+CREATE TABLE Job (
+    JobID NVARCHAR(50) PRIMARY KEY,
+    AgentID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    CargoID NVARCHAR(50),
+    CarrierID NVARCHAR(50),
+    ClearanceDate DATETIME,
+    ClosingDate DATETIME,
+    ComDescribe NVARCHAR(500),
+    ConsigneeID NVARCHAR(50),
+    ConsigneeInfo NVARCHAR(500),
+    ConsolID NVARCHAR(50),
+    ContainerInfo NVARCHAR(500),
+    ContainerVolume NVARCHAR(500),
+    CreateTime DATETIME,
+    Creator NVARCHAR(50),
+    CustomerID NVARCHAR(50),
+    CustomModeID NVARCHAR(50),
+    CustomsBrokerID NVARCHAR(50),
+    ETA DATETIME,
+    ETD DATETIME,
+    FinalDestination NVARCHAR(500),
+    FinishDate DATETIME,
+    HouseBLNo NVARCHAR(50),
+    HousePayModeID NVARCHAR(50),
+    JobBLTypeID NVARCHAR(50),
+    JobClassifyID NVARCHAR(50),
+    JobModeID NVARCHAR(50),
+    JobSourceID NVARCHAR(50),
+    JobStatusID NVARCHAR(50),
+    MasterBLNo NVARCHAR(50),
+    MasterPayModeID NVARCHAR(50),
+    Memo NVARCHAR(500),
+    NotifyPartyInfo NVARCHAR(500),
+    POD NVARCHAR(50),
+    POL NVARCHAR(50),
+    Principal NVARCHAR(50),
+    ReferenceNo NVARCHAR(50),
+    SalesID NVARCHAR(50),
+    SettleFlagDate DATETIME,
+    ShipperID NVARCHAR(50),
+    ShipperInfo NVARCHAR(500),
+    ShippingLine NVARCHAR(50),
+    ShippingMark NVARCHAR(500),
+    SO NVARCHAR(50),
+    SourceID NVARCHAR(50),
+    TimeStamp NVARCHAR(50),
+    TransitItemID NVARCHAR(50),
+    TransitModeID NVARCHAR(50),
+    TransitTypeID NVARCHAR(50),
+    TruckModeID NVARCHAR(50),
+    UpdateID NVARCHAR(50),
+    UpdateTime DATETIME,
+    VesselName NVARCHAR(50)
+);
+
+CREATE TABLE JobGoods (
+    JobGoodsID NVARCHAR(50) PRIMARY KEY,
+    JobID NVARCHAR(50),
+    JobTruckID NVARCHAR(50),
+    PackTypeID NVARCHAR(50),
+    Piece DECIMAL(18,4),
+    GrossWeight DECIMAL(18,4),
+    Measurement DECIMAL(18,4),
+    ContainerSizeID NVARCHAR(50),
+    ContainerNumber NVARCHAR(50)
+);
+
+CREATE TABLE JobFile (
+    JobFileID NVARCHAR(50) PRIMARY KEY,
+    JobID NVARCHAR(50),
+    JobFileTypeID NVARCHAR(50),
+    JobFileCatalogID NVARCHAR(50),
+    FileNo NVARCHAR(50),
+    TlxReleaseNo NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobLog (
+    JobLogID NVARCHAR(50) PRIMARY KEY,
+    JobID NVARCHAR(50),
+    IsPublic BIT,
+    OperateTime DATETIME,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobTruck (
+    JobTruckID NVARCHAR(50) PRIMARY KEY,
+    JobID NVARCHAR(50),
+    JobTruckStatusID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobTruckPickInfo (
+    JobTruckPickInfoID NVARCHAR(50) PRIMARY KEY,
+    JobTruckID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobCustoms (
+    JobCustomsID NVARCHAR(50) PRIMARY KEY,
+    JobID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobDocTrack (
+    JobDocTrackID NVARCHAR(50) PRIMARY KEY,
+    JobID NVARCHAR(50),
+    JobDocTitle NVARCHAR(500),
+    JobDocNo NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobCoPrincipal (
+    JobCoPrincipalID NVARCHAR(50) PRIMARY KEY,
+    JobID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobFeeConfirm (
+    JobFeeConfirmID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobAgentAcct (
+    JobAgentAcctID NVARCHAR(50) PRIMARY KEY,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobAgentAcctBalance (
+    JobAgentAcctBalanceID NVARCHAR(50) PRIMARY KEY,
+    JobAgentAcctID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE JobBalance (
+    JobBalanceID NVARCHAR(50) PRIMARY KEY,
+    JobID NVARCHAR(50),
+    BalanceDirectionID NVARCHAR(50),
+    Amount DECIMAL(18,4),
+    BalanceStatusID NVARCHAR(50),
+    CoagentID NVARCHAR(50),
+    FeeTypeID NVARCHAR(50),
+    MoneyTypeID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    CreateID NVARCHAR(50),
+    CreateTime DATETIME,
+    TimeStamp NVARCHAR(50),
+    UpdateID NVARCHAR(50),
+    UpdateTime DATETIME,
+    Memo NVARCHAR(500),
+    UnitNumber DECIMAL(18,4),
+    UnitPrice DECIMAL(18,4),
+    AccountID NVARCHAR(50),
+    ConsolBalanceID NVARCHAR(50)
+);
+
+CREATE TABLE IDConfig (
+    IDConfigID NVARCHAR(50) PRIMARY KEY,
+    IDName NVARCHAR(50),
+    ConfigContent NVARCHAR(500),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE Consol (
+    ConsolID NVARCHAR(50) PRIMARY KEY,
+    AgentID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    CargoID NVARCHAR(50),
+    CarrierID NVARCHAR(50),
+    ComDescribe NVARCHAR(500),
+    ConsolStatusID NVARCHAR(50),
+    ContainerNum NVARCHAR(50),
+    CustomsBrokerID NVARCHAR(50),
+    CustomsCompany NVARCHAR(500),
+    FinalDestination NVARCHAR(500),
+    HouseBLNo NVARCHAR(50),
+    MasterBLNo NVARCHAR(50),
+    Memo NVARCHAR(500),
+    POD NVARCHAR(50),
+    POL NVARCHAR(50),
+    ReferenceNo NVARCHAR(50),
+    ShippingLine NVARCHAR(50),
+    ShippingMark NVARCHAR(500),
+    SO NVARCHAR(50),
+    VesselName NVARCHAR(50)
+);
+
+CREATE TABLE ConsolBalance (
+    ConsolBalanceID NVARCHAR(50) PRIMARY KEY,
+    ConsolID NVARCHAR(50),
+    BalanceDirectionID NVARCHAR(50),
+    Amount DECIMAL(18,4),
+    BalanceStatusID NVARCHAR(50),
+    CoagentID NVARCHAR(50),
+    FeeTypeID NVARCHAR(50),
+    MoneyTypeID NVARCHAR(50),
+    BranchID NVARCHAR(50),
+    CreateID NVARCHAR(50),
+    CreateTime DATETIME,
+    TimeStamp NVARCHAR(50),
+    UpdateID NVARCHAR(50),
+    UpdateTime DATETIME,
+    Memo NVARCHAR(500),
+    UnitNumber DECIMAL(18,4),
+    UnitPrice DECIMAL(18,4),
+    AccountID NVARCHAR(50)
+);
+
+CREATE TABLE ConsolFile (
+    ConsolFileID NVARCHAR(50) PRIMARY KEY,
+    ConsolID NVARCHAR(50),
+    FileNo NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ConsolGoods (
+    ConsolGoodsID NVARCHAR(50) PRIMARY KEY,
+    ConsolTruckID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ConsolLog (
+    ConsolLogID NVARCHAR(50) PRIMARY KEY,
+    ConsolID NVARCHAR(50),
+    OperateTime DATETIME,
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ConsolTruck (
+    ConsolTruckID NVARCHAR(50) PRIMARY KEY,
+    ConsolID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+CREATE TABLE ConsolTruckPickInfo (
+    ConsolTruckPickInfoID NVARCHAR(50) PRIMARY KEY,
+    ConsolTruckID NVARCHAR(50),
+    Memo NVARCHAR(500)
+);
+
+INSERT INTO SqlProcedure VALUES ('GetFJobList', 'SELECT * FROM Job @Condition');
+INSERT INTO SqlProcedure VALUES ('GetFJobMngJobTruck', 'SELECT * FROM JobTruck @Condition');
+INSERT INTO SqlProcedure VALUES ('GetFJobMngAccount', 'SELECT * FROM VAccount @Condition');
+
 -- Finance, customs, trucking, express and order-form parts: data layer, and the rules files that need nothing else joined
 
 CREATE TABLE Account (
