@@ -820,7 +820,7 @@ CREATE TABLE Account (
     AccountMoneyTypeID NVARCHAR(50),
     AccountStatusID NVARCHAR(50),
     Attn NVARCHAR(200),
-    AuditingDate NVARCHAR(200),
+    AuditingDate DATETIME,
     AuditingHandler NVARCHAR(200),
     BalanceDirectionID NVARCHAR(50),
     BranchID NVARCHAR(50),
@@ -846,7 +846,7 @@ CREATE TABLE Account (
     PayApplyHandler NVARCHAR(200),
     PayApplyResultDesc NVARCHAR(200),
     PayApplyResultID NVARCHAR(50),
-    PayDate NVARCHAR(200),
+    PayDate DATETIME,
     SourceAccountID NVARCHAR(50),
     Tel NVARCHAR(200),
     TemplateID NVARCHAR(50),
@@ -873,12 +873,12 @@ CREATE TABLE Fund (
 
 CREATE TABLE TaxInvoice (
     TaxInvoiceID NVARCHAR(50) PRIMARY KEY,
-    Amount NVARCHAR(200),
+    Amount DECIMAL(18,4),
     BranchID NVARCHAR(50),
     CoagentID NVARCHAR(50),
     Creator NVARCHAR(200),
     InvoiceNoInfo NVARCHAR(200),
-    IssuedDate NVARCHAR(200),
+    IssuedDate DATETIME,
     JobIDInfo NVARCHAR(200),
     Memo NVARCHAR(200),
     MoneyTypeID NVARCHAR(50),
@@ -948,13 +948,13 @@ CREATE TABLE CJobBalance (
     CJobID NVARCHAR(50),
     CoagentID NVARCHAR(50),
     CreateID NVARCHAR(50),
-    CreateTime NVARCHAR(200),
+    CreateTime DATETIME,
     Memo NVARCHAR(200),
     MoneyTypeID NVARCHAR(50),
     Seq NVARCHAR(200),
     TimeStamp NVARCHAR(200),
     UpdateID NVARCHAR(50),
-    UpdateTime NVARCHAR(200)
+    UpdateTime DATETIME
 );
 
 CREATE TABLE CJobFeeConfig (
@@ -980,7 +980,7 @@ CREATE TABLE CJobLog (
     CJobLogID NVARCHAR(50) PRIMARY KEY,
     CJobID NVARCHAR(50),
     Memo NVARCHAR(200),
-    OperateTime NVARCHAR(200)
+    OperateTime DATETIME
 );
 
 CREATE TABLE CJobTruck (
@@ -1022,11 +1022,11 @@ CREATE TABLE TTruckSource (
     TTruckSourceID NVARCHAR(50) PRIMARY KEY,
     Address NVARCHAR(200),
     BLNo NVARCHAR(200),
-    BookingTime NVARCHAR(200),
+    BookingTime DATETIME,
     BranchID NVARCHAR(50),
     Container20Number INT,
     Container40Number INT,
-    CreateTime NVARCHAR(200),
+    CreateTime DATETIME,
     Creator NVARCHAR(200),
     CustomerFAX NVARCHAR(200),
     CustomerID NVARCHAR(50),
@@ -1047,20 +1047,20 @@ CREATE TABLE HKEOrder (
     HKEOrderID NVARCHAR(50) PRIMARY KEY,
     BeginPlaceID NVARCHAR(50),
     BranchID NVARCHAR(50),
-    ConsignDate NVARCHAR(200),
+    ConsignDate DATETIME,
     ConsigneeAddress NVARCHAR(200),
     ConsigneeID NVARCHAR(50),
     ConsigneeMobile NVARCHAR(200),
     ConsigneePic NVARCHAR(200),
     ConsigneeTel NVARCHAR(200),
-    CreateTime NVARCHAR(200),
+    CreateTime DATETIME,
     Creator NVARCHAR(200),
     DeliveryPlaceID NVARCHAR(50),
-    HKDExchangeRate NVARCHAR(200),
+    HKDExchangeRate DECIMAL(18,4),
     HKEOrderStatusID NVARCHAR(50),
     HKEPayModeID NVARCHAR(50),
     HKEPickGoodsModeID NVARCHAR(50),
-    IsCash NVARCHAR(200),
+    IsCash BIT,
     Memo NVARCHAR(200),
     SalesID NVARCHAR(50),
     ShipperAddress NVARCHAR(200),
@@ -1069,7 +1069,7 @@ CREATE TABLE HKEOrder (
     ShipperPic NVARCHAR(200),
     ShipperTel NVARCHAR(200),
     Updater NVARCHAR(200),
-    UpdateTime NVARCHAR(200)
+    UpdateTime DATETIME
 );
 
 CREATE TABLE HKEDispatch (
@@ -1094,20 +1094,20 @@ CREATE TABLE HKEGoods (
     HKEGoodsID NVARCHAR(50) PRIMARY KEY,
     GoodsMarkNo NVARCHAR(200),
     GoodsName NVARCHAR(200),
-    GoodsValue NVARCHAR(200),
+    GoodsValue DECIMAL(18,4),
     GrossWeight DECIMAL(18,4),
     HKEDispatchID NVARCHAR(50),
     HKEGoodsStatusID NVARCHAR(50),
     HKEOrderID NVARCHAR(50),
     Measurement DECIMAL(18,4),
     Memo NVARCHAR(200),
-    OriginalPieces NVARCHAR(200),
+    OriginalPieces DECIMAL(18,4),
     Pieces DECIMAL(18,4),
     SourceHKEGoodsID NVARCHAR(50),
-    UnitPriceMeasurementHKD NVARCHAR(200),
-    UnitPriceMeasurementRMB NVARCHAR(200),
-    UnitPriceWeightHKD NVARCHAR(200),
-    UnitPriceWeightRMB NVARCHAR(200)
+    UnitPriceMeasurementHKD DECIMAL(18,4),
+    UnitPriceMeasurementRMB DECIMAL(18,4),
+    UnitPriceWeightHKD DECIMAL(18,4),
+    UnitPriceWeightRMB DECIMAL(18,4)
 );
 
 CREATE TABLE OrderForm (
@@ -1131,7 +1131,7 @@ CREATE TABLE OrderFormPickInfo (
 CREATE VIEW VAccount AS
 SELECT a.AccountID, a.AccountAmount, a.AccountMoneyTypeID, a.AccountStatusID, a.BalanceDirectionID, a.CoagentID,
     a.ConsolID, j.ContainerInfo, a.CreateTime, af.FundAmount, f.FundDate, af.FundID, af.FundMoneyTypeID, a.InvoiceNo,
-    a.JobID, j.MasterBLNo, j.SO, CAST(NULL AS NVARCHAR(200)) AS TaxInvoiceNo
+    a.JobID, j.MasterBLNo, j.SO
 FROM Account a
 LEFT JOIN AccountFund af ON af.AccountID = a.AccountID
 LEFT JOIN Fund f ON f.FundID = af.FundID
@@ -1140,3 +1140,7 @@ LEFT JOIN Job j ON j.JobID = a.JobID;
 CREATE VIEW VOrderGoods AS
 SELECT HKEGoodsID, Pieces AS DispatchPieces, Pieces
 FROM HKEGoods;
+
+CREATE VIEW VJobBalance AS
+SELECT JobBalanceID
+FROM JobBalance;

@@ -24,8 +24,8 @@ namespace DormeVan.Tests
             Assert.Single(new CJobJoinPage().QueryCJobJoinPage("pag", null).Tables[0].Rows);
             Assert.Equal("page", new CJobJoinPage().GetCJobJoinPageByCJobJoinPageID("000001").Tables[0].Rows[0]["Memo"]);
 
-            CJobLogData logs = PartRows.Add(new CJobLogData(), "CJobLog", "CJobID", "C1", "OperateTime", "2026-02-01", "Memo", "later");
-            Assert.True(new CJobLog().Update(PartRows.Add(logs, "CJobLog", "CJobID", "C1", "OperateTime", "2026-01-01", "Memo", "earlier")));
+            CJobLogData logs = PartRows.Add(new CJobLogData(), "CJobLog", "CJobID", "C1", "OperateTime", new System.DateTime(2026, 2, 1), "Memo", "later");
+            Assert.True(new CJobLog().Update(PartRows.Add(logs, "CJobLog", "CJobID", "C1", "OperateTime", new System.DateTime(2026, 1, 1), "Memo", "earlier")));
             Assert.Equal("earlier", new CJobLog().GetCJobLogByCondition("WHERE CJobID='C1' ORDER BY OperateTime").Tables[0].Rows[0]["Memo"]);
             Assert.Equal("later", new CJobLog().GetCJobLogByCJobLogID("000001").Tables[0].Rows[0]["Memo"]);
             Assert.Single(new CJobLog().QueryCJobLog("earl", null).Tables[0].Rows);

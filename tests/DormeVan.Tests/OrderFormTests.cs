@@ -8,6 +8,44 @@ namespace DormeVan.Tests
     public class OrderFormTests : DatabaseTest
     {
         [Fact]
+        public void UpdateSavesFormWithBalancesAndPickInfosThenFinishes()
+        {
+            OrderForm rules = new OrderForm();
+            DataSet form = PartRows.Add(new OrderFormData(), "OrderForm", "Memo", "order");
+            DataSet balances = PartRows.Add(new OrderFormBalanceData(), "OrderFormBalance", "Memo", "fee");
+            DataSet picks = PartRows.Add(new OrderFormPickInfoData(), "OrderFormPickInfo", "Memo", "yard");
+            Assert.True(rules.Update(ref form, ref balances, ref picks));
+            Assert.Equal("OF000001", form.Tables[0].Rows[0]["OrderFormID"]);
+            Assert.Equal("OF000001", new OrderFormBalance().GetOrderFormBalanceByOrderFormBalanceID("000001").Tables[0].Rows[0]["OrderFormID"]);
+            Assert.Equal("OF000001", new OrderFormPickInfo().GetOrderFormPickInfoByOrderFormPickInfoID("000001").Tables[0].Rows[0]["OrderFormID"]);
+            Assert.Equal("OF000002", rules.NewOrderFormID());
+            Assert.Equal("OF000002", rules.NextOrderFormID());
+            Assert.Equal("OF000003", rules.NewOrderFormID());
+
+            Assert.True(rules.FinishOrderForm("OF000001"));
+            Assert.Equal("Finish", rules.GetOrderFormByOrderFormID("OF000001").Tables[0].Rows[0]["OrderFormStatusID"]);
+            Assert.Single(rules.QueryOrderForm("orde", "OrderFormStatusID='Finish'").Tables[0].Rows);
+            Assert.Single(rules.GetOrderFormByCondition("WHERE Memo='order'").Tables[0].Rows);
+            Assert.Throws<System.ApplicationException>(() => rules.FinishOrderForm("OF000009"));
+        }
+
+        [Fact]
+        public void UpdateWithJobGoodsSavesAllOrNothing()
+        {
+            OrderForm rules = new OrderForm();
+            DataSet form = PartRows.Add(new OrderFormData(), "OrderForm", "Memo", "order");
+            DataSet balances = new OrderFormBalanceData();
+            DataSet picks = new OrderFormPickInfoData();
+            Assert.True(rules.Update(ref form, ref balances, ref picks, PartRows.Add(new JobGoodsData(), "JobGoods", "JobGoodsID", "G1", "Piece", 3m)));
+            Assert.Equal(3m, new JobGoods().GetJobGoodsByJobGoodsID("G1").Tables[0].Rows[0]["Piece"]);
+
+            DataSet second = PartRows.Add(new OrderFormData(), "OrderForm", "Memo", "second");
+            DataSet goods = PartRows.Add(new JobGoodsData(), "JobGoods", "JobGoodsID", "G1");
+            Assert.ThrowsAny<System.Exception>(() => rules.Update(ref second, ref balances, ref picks, goods));
+            Assert.Single(rules.GetOrderFormByCondition("").Tables[0].Rows);
+        }
+
+        [Fact]
         public void BalancesAndPickInfosGetIDsAndAreFound()
         {
             OrderFormBalance balances = new OrderFormBalance();

@@ -19,7 +19,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("CJobID", typeof(string));
             table.Columns.Add("CoagentID", typeof(string));
             table.Columns.Add("CreateID", typeof(string));
-            table.Columns.Add("CreateTime", typeof(string));
+            table.Columns.Add("CreateTime", typeof(DateTime));
             table.Columns.Add("FeeTypeID", typeof(string));
             table.Columns.Add("FundID", typeof(string));
             table.Columns.Add("IsSettled", typeof(bool));
@@ -28,7 +28,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("Seq", typeof(string));
             table.Columns.Add("TimeStamp", typeof(string));
             table.Columns.Add("UpdateID", typeof(string));
-            table.Columns.Add("UpdateTime", typeof(string));
+            table.Columns.Add("UpdateTime", typeof(DateTime));
         }
     }
 }

@@ -12,7 +12,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("CJobLogID", typeof(string));
             table.Columns.Add("CJobID", typeof(string));
             table.Columns.Add("Memo", typeof(string));
-            table.Columns.Add("OperateTime", typeof(string));
+            table.Columns.Add("OperateTime", typeof(DateTime));
         }
     }
 }

@@ -10,12 +10,12 @@ namespace DormeVan.Common.Data
         {
             DataTable table = Tables.Add("TaxInvoice");
             table.Columns.Add("TaxInvoiceID", typeof(string));
-            table.Columns.Add("Amount", typeof(string));
+            table.Columns.Add("Amount", typeof(decimal));
             table.Columns.Add("BranchID", typeof(string));
             table.Columns.Add("CoagentID", typeof(string));
             table.Columns.Add("Creator", typeof(string));
             table.Columns.Add("InvoiceNoInfo", typeof(string));
-            table.Columns.Add("IssuedDate", typeof(string));
+            table.Columns.Add("IssuedDate", typeof(DateTime));
             table.Columns.Add("JobIDInfo", typeof(string));
             table.Columns.Add("Memo", typeof(string));
             table.Columns.Add("MoneyTypeID", typeof(string));

@@ -16,10 +16,10 @@ namespace DormeVan.Common.Data
             table.Columns.Add("40Leavings", typeof(string));
             table.Columns.Add("Address", typeof(string));
             table.Columns.Add("BLNo", typeof(string));
-            table.Columns.Add("BookingTime", typeof(string));
+            table.Columns.Add("BookingTime", typeof(DateTime));
             table.Columns.Add("Container20Number", typeof(int));
             table.Columns.Add("Container40Number", typeof(int));
-            table.Columns.Add("CreateTime", typeof(string));
+            table.Columns.Add("CreateTime", typeof(DateTime));
             table.Columns.Add("Creator", typeof(string));
             table.Columns.Add("CustomerFAX", typeof(string));
             table.Columns.Add("CustomerID", typeof(string));
