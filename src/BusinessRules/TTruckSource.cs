@@ -120,7 +120,7 @@ namespace DormeVan.BusinessRules
             new IDConfig().NewID("TTruckSourceID", "", branchID);
 
         public string NextTTruckSourceID(string branchID) => 
-            new IDConfig().NewID("TTruckSourceID", "", branchID);
+            new IDConfig().NextID("TTruckSourceID", "", branchID);
 
         public DataSet QueryTTruckSource(string queryFactor, string secuString)
         {
