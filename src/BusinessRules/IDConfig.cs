@@ -501,7 +501,7 @@ namespace DormeVan.BusinessRules
 								int seqValue=0;
 								if(sTemp=="" || seqs.Length==0)
 								{
-									seqValue=new Seq().GetNextValue(IDName);
+									seqValue=new Seq().GetNextValue(IDName,tx,conn);
 								}
 								else if(seqs.Length==1)
 								{

@@ -1,0 +1,72 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using DormeVan.BusinessRules;
+using DormeVan.Common;
+using DormeVan.Common.Data;
+using Xunit;
+
+namespace DormeVan.Tests
+{
+    public class IDConfigTests : DatabaseTest
+    {
+        internal static void Templates(params string[] nameContents)
+        {
+            IDConfigData data = new IDConfigData();
+            for (int i = 0; i < nameContents.Length; i += 2)
+                data.AddRow("IDConfig", "IDConfigID", nameContents[i], "IDName", nameContents[i], "ConfigContent", nameContents[i + 1]);
+            Assert.True(new IDConfig().Update(data));
+        }
+
+        private static readonly string YearMonth = DateTime.Now.ToString("yyMM");
+
+        [Fact]
+        public void NewPreviewsAndNextTakesPerScope()
+        {
+            Templates("JobID", "^BRANCHID/2^^YEAR/2^^MONTH/2^^SEQ/(BRANCHID,YEAR)/4^", "Memo", "M^SEQ/()/3^");
+            IDConfig config = new IDConfig();
+            Assert.Equal("SH" + YearMonth + "0001", config.NewID("JobID", "", "SH"));
+            Assert.Equal("SH" + YearMonth + "0001", config.NextID("JobID", "", "SH"));
+            Assert.Equal("SH" + YearMonth + "0002", config.NewID("JobID", "", "SH"));
+            Assert.Equal("BJ" + YearMonth + "0001", config.NextID("JobID", "", "BJ"));
+            Assert.Equal("M001", config.NextID("Memo", "", ""));
+            Assert.Equal("M002", config.NewID("Memo", "", ""));
+            Assert.Equal("", config.NewID("Unknown", "", ""));
+            Assert.Single(config.QueryIDConfig("Mem", null).Tables["IDConfig"].Rows);
+        }
+
+        [Fact]
+        public void NextInACallersTransactionIsGivenBackOnRollback()
+        {
+            Templates("JobID", "^BRANCHID/2^^SEQ/(BRANCHID)/3^", "Memo", "M^SEQ/()/3^");
+            IDConfig config = new IDConfig();
+            using (SqlConnection conn = new SqlConnection(DormeVanConfiguration.ConnectionString))
+            {
+                conn.Open();
+                SqlTransaction tx = conn.BeginTransaction();
+                Assert.Equal("SH001", config.NextID("JobID", "", "SH", tx, conn));
+                Assert.Equal("M001", config.NextID("Memo", "", "", tx, conn));
+                tx.Rollback();
+                tx = conn.BeginTransaction();
+                Assert.Equal("M001", config.NextID("Memo", "", "", tx, conn));
+                tx.Commit();
+            }
+            Assert.Equal("SH001", config.NewID("JobID", "", "SH"));
+            Assert.Equal("M002", config.NewID("Memo", "", ""));
+        }
+
+        [Fact]
+        public void JobIDSeqAddsLettersAfterTheFirstAndJobYearComesFromTheJobID()
+        {
+            Templates("JobID", "SH^YEAR/2^^SEQ/()/4^", "DebitNo", "^JOBIDSEQ^", "CreditNo", "C^JOBYEAR/2^^SEQ/(JOBYEAR)/3^");
+            Account account = new Account();
+            Assert.Equal("SH240007", account.NextDebitNO("SH", "SH240007"));
+            AccountData accounts = new AccountData();
+            accounts.AddRow("Account", "AccountID", "A1", "InvoiceTypeID", "DebitNo", "InvoiceNo", "SH240007");
+            account.Update(accounts);
+            Assert.Equal("SH240007A", account.NewDebitNO("SH", "SH240007"));
+            Assert.Equal("C24001", account.NextCreditNO("SH", "SH240007"));
+            Assert.Equal("C25001", account.NewCreditNO("SH", "SH250001"));
+        }
+    }
+}
