@@ -42,7 +42,7 @@ namespace DormeVan.BusinessRules
 					}
 					index=sampleLenght;
 				}
-				int startIndex=configContent.IndexOf("/",index)+1;
+				int startIndex=configContent.IndexOf("/",configContent.IndexOf("^YEAR"))+1;
 				int endIndex=configContent.IndexOf("^",startIndex);
 				string yearLen=configContent.Substring(startIndex,endIndex-startIndex);
 				int yearLength=System.Convert.ToInt32(yearLen);

@@ -58,15 +58,16 @@ namespace DormeVan.Tests
         [Fact]
         public void JobIDSeqAddsLettersAfterTheFirstAndJobYearComesFromTheJobID()
         {
-            Templates("JobID", "SH^YEAR/2^^SEQ/()/4^", "DebitNo", "^JOBIDSEQ^", "CreditNo", "C^JOBYEAR/2^^SEQ/(JOBYEAR)/3^");
+            Templates("JobID", "^BRANCHID/3^^YEAR/2^^SEQ/()/4^", "DebitNo", "^JOBIDSEQ^", "CreditNo", "C^JOBYEAR/2^^SEQ/(JOBYEAR)/3^");
             Account account = new Account();
             Assert.Equal("SH240007", account.NextDebitNO("SH", "SH240007"));
             AccountData accounts = new AccountData();
             accounts.AddRow("Account", "AccountID", "A1", "InvoiceTypeID", "DebitNo", "InvoiceNo", "SH240007");
             account.Update(accounts);
             Assert.Equal("SH240007A", account.NewDebitNO("SH", "SH240007"));
-            Assert.Equal("C24001", account.NextCreditNO("SH", "SH240007"));
-            Assert.Equal("C25001", account.NewCreditNO("SH", "SH250001"));
+            Assert.Equal("C24001", account.NextCreditNO("SH", "SHA240007"));
+            Assert.Equal("C24002", account.NewCreditNO("SH", "SHA241007"));
+            Assert.Equal("C25001", account.NewCreditNO("SH", "SHA250001"));
         }
     }
 }
