@@ -503,7 +503,7 @@ CREATE TABLE DataHistory (
     ItemName NVARCHAR(100),
     OldValue NVARCHAR(500),
     NewValue NVARCHAR(500),
-    UpdateTime DATETIME,
+    UpdateTime NVARCHAR(50),
     Memo NVARCHAR(500)
 );
 
@@ -571,8 +571,8 @@ CREATE TABLE Job (
     BranchID NVARCHAR(50),
     CargoID NVARCHAR(50),
     CarrierID NVARCHAR(50),
-    ClearanceDate DATETIME,
-    ClosingDate DATETIME,
+    ClearanceDate NVARCHAR(50),
+    ClosingDate NVARCHAR(50),
     ComDescribe NVARCHAR(500),
     ConsigneeID NVARCHAR(50),
     ConsigneeInfo NVARCHAR(500),
@@ -584,10 +584,10 @@ CREATE TABLE Job (
     CustomerID NVARCHAR(50),
     CustomModeID NVARCHAR(50),
     CustomsBrokerID NVARCHAR(50),
-    ETA DATETIME,
-    ETD DATETIME,
+    ETA NVARCHAR(50),
+    ETD NVARCHAR(50),
     FinalDestination NVARCHAR(500),
-    FinishDate DATETIME,
+    FinishDate NVARCHAR(50),
     HouseBLNo NVARCHAR(50),
     HousePayModeID NVARCHAR(50),
     JobBLTypeID NVARCHAR(50),
@@ -617,7 +617,7 @@ CREATE TABLE Job (
     TransitTypeID NVARCHAR(50),
     TruckModeID NVARCHAR(50),
     UpdateID NVARCHAR(50),
-    UpdateTime DATETIME,
+    UpdateTime NVARCHAR(50),
     VesselName NVARCHAR(50)
 );
 
@@ -714,10 +714,10 @@ CREATE TABLE JobBalance (
     CreateTime DATETIME,
     TimeStamp NVARCHAR(50),
     UpdateID NVARCHAR(50),
-    UpdateTime DATETIME,
+    UpdateTime NVARCHAR(50),
     Memo NVARCHAR(500),
-    UnitNumber DECIMAL(18,4),
-    UnitPrice DECIMAL(18,4),
+    UnitNumber NVARCHAR(50),
+    UnitPrice NVARCHAR(50),
     AccountID NVARCHAR(50),
     ConsolBalanceID NVARCHAR(50)
 );
@@ -767,10 +767,10 @@ CREATE TABLE ConsolBalance (
     CreateTime DATETIME,
     TimeStamp NVARCHAR(50),
     UpdateID NVARCHAR(50),
-    UpdateTime DATETIME,
+    UpdateTime NVARCHAR(50),
     Memo NVARCHAR(500),
-    UnitNumber DECIMAL(18,4),
-    UnitPrice DECIMAL(18,4),
+    UnitNumber NVARCHAR(50),
+    UnitPrice NVARCHAR(50),
     AccountID NVARCHAR(50)
 );
 
@@ -820,7 +820,7 @@ CREATE TABLE Account (
     AccountMoneyTypeID NVARCHAR(50),
     AccountStatusID NVARCHAR(50),
     Attn NVARCHAR(200),
-    AuditingDate DATETIME,
+    AuditingDate NVARCHAR(50),
     AuditingHandler NVARCHAR(200),
     BalanceDirectionID NVARCHAR(50),
     BranchID NVARCHAR(50),
@@ -846,7 +846,7 @@ CREATE TABLE Account (
     PayApplyHandler NVARCHAR(200),
     PayApplyResultDesc NVARCHAR(200),
     PayApplyResultID NVARCHAR(50),
-    PayDate DATETIME,
+    PayDate NVARCHAR(50),
     SourceAccountID NVARCHAR(50),
     Tel NVARCHAR(200),
     TemplateID NVARCHAR(50),
@@ -878,7 +878,7 @@ CREATE TABLE TaxInvoice (
     CoagentID NVARCHAR(50),
     Creator NVARCHAR(200),
     InvoiceNoInfo NVARCHAR(200),
-    IssuedDate DATETIME,
+    IssuedDate NVARCHAR(50),
     JobIDInfo NVARCHAR(200),
     Memo NVARCHAR(200),
     MoneyTypeID NVARCHAR(50),
@@ -954,7 +954,7 @@ CREATE TABLE CJobBalance (
     Seq NVARCHAR(200),
     TimeStamp NVARCHAR(200),
     UpdateID NVARCHAR(50),
-    UpdateTime DATETIME
+    UpdateTime NVARCHAR(50)
 );
 
 CREATE TABLE CJobFeeConfig (
@@ -1022,7 +1022,7 @@ CREATE TABLE TTruckSource (
     TTruckSourceID NVARCHAR(50) PRIMARY KEY,
     Address NVARCHAR(200),
     BLNo NVARCHAR(200),
-    BookingTime DATETIME,
+    BookingTime NVARCHAR(50),
     BranchID NVARCHAR(50),
     Container20Number INT,
     Container40Number INT,
@@ -1047,7 +1047,7 @@ CREATE TABLE HKEOrder (
     HKEOrderID NVARCHAR(50) PRIMARY KEY,
     BeginPlaceID NVARCHAR(50),
     BranchID NVARCHAR(50),
-    ConsignDate DATETIME,
+    ConsignDate NVARCHAR(50),
     ConsigneeAddress NVARCHAR(200),
     ConsigneeID NVARCHAR(50),
     ConsigneeMobile NVARCHAR(200),
@@ -1056,11 +1056,11 @@ CREATE TABLE HKEOrder (
     CreateTime DATETIME,
     Creator NVARCHAR(200),
     DeliveryPlaceID NVARCHAR(50),
-    HKDExchangeRate DECIMAL(18,4),
+    HKDExchangeRate NVARCHAR(50),
     HKEOrderStatusID NVARCHAR(50),
     HKEPayModeID NVARCHAR(50),
     HKEPickGoodsModeID NVARCHAR(50),
-    IsCash BIT,
+    IsCash NVARCHAR(50),
     Memo NVARCHAR(200),
     SalesID NVARCHAR(50),
     ShipperAddress NVARCHAR(200),
@@ -1069,7 +1069,7 @@ CREATE TABLE HKEOrder (
     ShipperPic NVARCHAR(200),
     ShipperTel NVARCHAR(200),
     Updater NVARCHAR(200),
-    UpdateTime DATETIME
+    UpdateTime NVARCHAR(50)
 );
 
 CREATE TABLE HKEDispatch (
@@ -1094,20 +1094,20 @@ CREATE TABLE HKEGoods (
     HKEGoodsID NVARCHAR(50) PRIMARY KEY,
     GoodsMarkNo NVARCHAR(200),
     GoodsName NVARCHAR(200),
-    GoodsValue DECIMAL(18,4),
+    GoodsValue NVARCHAR(50),
     GrossWeight DECIMAL(18,4),
     HKEDispatchID NVARCHAR(50),
     HKEGoodsStatusID NVARCHAR(50),
     HKEOrderID NVARCHAR(50),
     Measurement DECIMAL(18,4),
     Memo NVARCHAR(200),
-    OriginalPieces DECIMAL(18,4),
+    OriginalPieces NVARCHAR(50),
     Pieces DECIMAL(18,4),
     SourceHKEGoodsID NVARCHAR(50),
-    UnitPriceMeasurementHKD DECIMAL(18,4),
-    UnitPriceMeasurementRMB DECIMAL(18,4),
-    UnitPriceWeightHKD DECIMAL(18,4),
-    UnitPriceWeightRMB DECIMAL(18,4)
+    UnitPriceMeasurementHKD NVARCHAR(50),
+    UnitPriceMeasurementRMB NVARCHAR(50),
+    UnitPriceWeightHKD NVARCHAR(50),
+    UnitPriceWeightRMB NVARCHAR(50)
 );
 
 CREATE TABLE OrderForm (

@@ -10,7 +10,7 @@ namespace DormeVan.Tests
         private static bool SaveOrder(DataSet balances)
         {
             TruckingTests.Templates("HKEOrderID", "HKEDispatchID");
-            DataSet order = PartRows.Add(new HKEOrderData(), "HKEOrder", "BranchID", "SZ", "IsCash", true);
+            DataSet order = PartRows.Add(new HKEOrderData(), "HKEOrder", "BranchID", "SZ", "IsCash", "Y");
             DataSet goods = PartRows.Add(new HKEGoodsData(), "HKEGoods", "GoodsMarkNo", "M1", "Pieces", 5m, "GrossWeight", 50m, "Measurement", 10m);
             PartRows.Add(goods, "HKEGoods", "GoodsMarkNo", "M2", "Pieces", 1m);
             PartRows.Add(goods, "HKEGoods", "GoodsMarkNo", "M1", "Pieces", 1m);
@@ -27,7 +27,7 @@ namespace DormeVan.Tests
         {
             Assert.True(SaveOrder(PartRows.Add(new HKEBalanceData(), "HKEBalance", "Amount", 9m)));
             Assert.Equal("HKSZ001", new HKEBalance().GetHKEBalanceByHKEBalanceID("000001").Tables[0].Rows[0]["HKEOrderID"]);
-            Assert.Equal(new object[] { "M1|M2", 0, true }, new[] { VOrder()["GoodsMarkNo"], VOrder()["IsDispatched"], VOrder()["IsCash"] });
+            Assert.Equal(new object[] { "M1|M2", 0, "Y" }, new[] { VOrder()["GoodsMarkNo"], VOrder()["IsDispatched"], VOrder()["IsCash"] });
 
             DataSet dispatch = PartRows.Add(new HKEDispatchData(), "HKEDispatch", "BranchID", "SZ");
             DataSet chosen = new VOrderGoods().GetVOrderGoodsByCondition("WHERE HKEGoodsID IN ('000001','000002')");

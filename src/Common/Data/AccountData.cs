@@ -18,7 +18,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("AccountMoneyTypeID", typeof(string));
             table.Columns.Add("AccountStatusID", typeof(string));
             table.Columns.Add("Attn", typeof(string));
-            table.Columns.Add("AuditingDate", typeof(DateTime));
+            table.Columns.Add("AuditingDate", typeof(string));
             table.Columns.Add("AuditingHandler", typeof(string));
             table.Columns.Add("BalanceDirectionID", typeof(string));
             table.Columns.Add("BranchID", typeof(string));
@@ -44,7 +44,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("PayApplyHandler", typeof(string));
             table.Columns.Add("PayApplyResultDesc", typeof(string));
             table.Columns.Add("PayApplyResultID", typeof(string));
-            table.Columns.Add("PayDate", typeof(DateTime));
+            table.Columns.Add("PayDate", typeof(string));
             table.Columns.Add("SourceAccountID", typeof(string));
             table.Columns.Add("Tel", typeof(string));
             table.Columns.Add("TemplateID", typeof(string));

@@ -10,11 +10,11 @@ namespace DormeVan.Common.Data
         {
             DataTable table = Tables.Add("AgentJob");
             table.Columns.Add("JobID", typeof(string));
-            table.Columns.Add("CloseDate", typeof(DateTime));
+            table.Columns.Add("CloseDate", typeof(string));
             table.Columns.Add("ContainerVolume", typeof(string));
             table.Columns.Add("VesselName", typeof(string));
-            table.Columns.Add("ETA", typeof(DateTime));
-            table.Columns.Add("ETD", typeof(DateTime));
+            table.Columns.Add("ETA", typeof(string));
+            table.Columns.Add("ETD", typeof(string));
             table.Columns.Add("FinalDestination", typeof(string));
             table.Columns.Add("GoodsDesc", typeof(string));
             table.Columns.Add("HouseBLNo", typeof(string));

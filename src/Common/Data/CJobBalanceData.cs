@@ -26,7 +26,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("Seq", typeof(string));
             table.Columns.Add("TimeStamp", typeof(string));
             table.Columns.Add("UpdateID", typeof(string));
-            table.Columns.Add("UpdateTime", typeof(DateTime));
+            table.Columns.Add("UpdateTime", typeof(string));
         }
     }
 }

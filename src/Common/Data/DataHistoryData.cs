@@ -16,7 +16,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("ItemName", typeof(string));
             table.Columns.Add("OldValue", typeof(string));
             table.Columns.Add("NewValue", typeof(string));
-            table.Columns.Add("UpdateTime", typeof(DateTime));
+            table.Columns.Add("UpdateTime", typeof(string));
             table.Columns.Add("Memo", typeof(string));
         }
     }

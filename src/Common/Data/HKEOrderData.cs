@@ -12,7 +12,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("HKEOrderID", typeof(string));
             table.Columns.Add("BeginPlaceID", typeof(string));
             table.Columns.Add("BranchID", typeof(string));
-            table.Columns.Add("ConsignDate", typeof(DateTime));
+            table.Columns.Add("ConsignDate", typeof(string));
             table.Columns.Add("ConsigneeAddress", typeof(string));
             table.Columns.Add("ConsigneeID", typeof(string));
             table.Columns.Add("ConsigneeMobile", typeof(string));
@@ -21,11 +21,11 @@ namespace DormeVan.Common.Data
             table.Columns.Add("CreateTime", typeof(DateTime));
             table.Columns.Add("Creator", typeof(string));
             table.Columns.Add("DeliveryPlaceID", typeof(string));
-            table.Columns.Add("HKDExchangeRate", typeof(decimal));
+            table.Columns.Add("HKDExchangeRate", typeof(string));
             table.Columns.Add("HKEOrderStatusID", typeof(string));
             table.Columns.Add("HKEPayModeID", typeof(string));
             table.Columns.Add("HKEPickGoodsModeID", typeof(string));
-            table.Columns.Add("IsCash", typeof(bool));
+            table.Columns.Add("IsCash", typeof(string));
             table.Columns.Add("Memo", typeof(string));
             table.Columns.Add("SalesID", typeof(string));
             table.Columns.Add("ShipperAddress", typeof(string));
@@ -34,7 +34,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("ShipperPic", typeof(string));
             table.Columns.Add("ShipperTel", typeof(string));
             table.Columns.Add("Updater", typeof(string));
-            table.Columns.Add("UpdateTime", typeof(DateTime));
+            table.Columns.Add("UpdateTime", typeof(string));
         }
     }
 }

@@ -26,10 +26,10 @@ namespace DormeVan.Common.Data
             table.Columns.Add("CreateTime", typeof(DateTime));
             table.Columns.Add("TimeStamp", typeof(string));
             table.Columns.Add("UpdateID", typeof(string));
-            table.Columns.Add("UpdateTime", typeof(DateTime));
+            table.Columns.Add("UpdateTime", typeof(string));
             table.Columns.Add("Memo", typeof(string));
-            table.Columns.Add("UnitNumber", typeof(decimal));
-            table.Columns.Add("UnitPrice", typeof(decimal));
+            table.Columns.Add("UnitNumber", typeof(string));
+            table.Columns.Add("UnitPrice", typeof(string));
             table.Columns.Add("AccountID", typeof(string));
             table.Columns.Add("ConsolBalanceID", typeof(string));
         }

@@ -30,7 +30,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("CreateID", typeof(string));
             table.Columns.Add("CreateTime", typeof(DateTime));
             table.Columns.Add("UpdateID", typeof(string));
-            table.Columns.Add("UpdateTime", typeof(DateTime));
+            table.Columns.Add("UpdateTime", typeof(string));
             table.Columns.Add("TimeStamp", typeof(string));
             table.Columns.Add("BalanceStatusID", typeof(string));
             table.Columns.Add("Memo", typeof(string));

@@ -14,8 +14,8 @@ namespace DormeVan.Common.Data
             table.Columns.Add("BranchID", typeof(string));
             table.Columns.Add("CargoID", typeof(string));
             table.Columns.Add("CarrierID", typeof(string));
-            table.Columns.Add("ClearanceDate", typeof(DateTime));
-            table.Columns.Add("ClosingDate", typeof(DateTime));
+            table.Columns.Add("ClearanceDate", typeof(string));
+            table.Columns.Add("ClosingDate", typeof(string));
             table.Columns.Add("ComDescribe", typeof(string));
             table.Columns.Add("ConsigneeID", typeof(string));
             table.Columns.Add("ConsigneeInfo", typeof(string));
@@ -27,10 +27,10 @@ namespace DormeVan.Common.Data
             table.Columns.Add("CustomerID", typeof(string));
             table.Columns.Add("CustomModeID", typeof(string));
             table.Columns.Add("CustomsBrokerID", typeof(string));
-            table.Columns.Add("ETA", typeof(DateTime));
-            table.Columns.Add("ETD", typeof(DateTime));
+            table.Columns.Add("ETA", typeof(string));
+            table.Columns.Add("ETD", typeof(string));
             table.Columns.Add("FinalDestination", typeof(string));
-            table.Columns.Add("FinishDate", typeof(DateTime));
+            table.Columns.Add("FinishDate", typeof(string));
             table.Columns.Add("HouseBLNo", typeof(string));
             table.Columns.Add("HousePayModeID", typeof(string));
             table.Columns.Add("JobBLTypeID", typeof(string));
@@ -60,7 +60,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("TransitTypeID", typeof(string));
             table.Columns.Add("TruckModeID", typeof(string));
             table.Columns.Add("UpdateID", typeof(string));
-            table.Columns.Add("UpdateTime", typeof(DateTime));
+            table.Columns.Add("UpdateTime", typeof(string));
             table.Columns.Add("VesselName", typeof(string));
         }
 

@@ -14,8 +14,8 @@ namespace DormeVan.Common.Data
             table.Columns.Add("BranchID", typeof(string));
             table.Columns.Add("CargoID", typeof(string));
             table.Columns.Add("CarrierID", typeof(string));
-            table.Columns.Add("ClearanceDate", typeof(DateTime));
-            table.Columns.Add("ClosingDate", typeof(DateTime));
+            table.Columns.Add("ClearanceDate", typeof(string));
+            table.Columns.Add("ClosingDate", typeof(string));
             table.Columns.Add("ConsigneeID", typeof(string));
             table.Columns.Add("ContainerInfo", typeof(string));
             table.Columns.Add("ContainerSumT", typeof(int));
@@ -23,8 +23,8 @@ namespace DormeVan.Common.Data
             table.Columns.Add("CustomerID", typeof(string));
             table.Columns.Add("CustomModeID", typeof(string));
             table.Columns.Add("CustomsBrokerID", typeof(string));
-            table.Columns.Add("ETA", typeof(DateTime));
-            table.Columns.Add("ETD", typeof(DateTime));
+            table.Columns.Add("ETA", typeof(string));
+            table.Columns.Add("ETD", typeof(string));
             table.Columns.Add("FinalDestination", typeof(string));
             table.Columns.Add("GrossProfit", typeof(decimal));
             table.Columns.Add("GrossWeight", typeof(decimal));

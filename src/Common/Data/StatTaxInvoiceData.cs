@@ -17,7 +17,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("FundDate", typeof(string));
             table.Columns.Add("FundSumRMB", typeof(decimal));
             table.Columns.Add("InvoiceNoInfo", typeof(string));
-            table.Columns.Add("IssuedDate", typeof(DateTime));
+            table.Columns.Add("IssuedDate", typeof(string));
             table.Columns.Add("JobIDInfo", typeof(string));
             table.Columns.Add("Memo", typeof(string));
             table.Columns.Add("MoneyTypeID", typeof(string));

@@ -12,7 +12,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("TTruckSourceID", typeof(string));
             table.Columns.Add("Address", typeof(string));
             table.Columns.Add("BLNo", typeof(string));
-            table.Columns.Add("BookingTime", typeof(DateTime));
+            table.Columns.Add("BookingTime", typeof(string));
             table.Columns.Add("BranchID", typeof(string));
             table.Columns.Add("Container20Number", typeof(int));
             table.Columns.Add("Container40Number", typeof(int));

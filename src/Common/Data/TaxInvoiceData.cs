@@ -15,7 +15,7 @@ namespace DormeVan.Common.Data
             table.Columns.Add("CoagentID", typeof(string));
             table.Columns.Add("Creator", typeof(string));
             table.Columns.Add("InvoiceNoInfo", typeof(string));
-            table.Columns.Add("IssuedDate", typeof(DateTime));
+            table.Columns.Add("IssuedDate", typeof(string));
             table.Columns.Add("JobIDInfo", typeof(string));
             table.Columns.Add("Memo", typeof(string));
             table.Columns.Add("MoneyTypeID", typeof(string));
