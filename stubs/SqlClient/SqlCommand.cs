@@ -16,10 +16,6 @@ namespace System.Data.SqlClient
         private SqlConnection connection;
         private SqlTransaction transaction;
 
-        public SqlCommand()
-        {
-        }
-
         public SqlCommand(string commandText) : this(commandText, null)
         {
         }

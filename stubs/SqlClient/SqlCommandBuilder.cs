@@ -8,14 +8,10 @@ namespace System.Data.SqlClient
     {
         private EventHandler<RowUpdatingEventArgs> rowUpdating;
 
-        public SqlCommandBuilder()
+        public SqlCommandBuilder(SqlDataAdapter adapter)
         {
             QuotePrefix = "[";
             QuoteSuffix = "]";
-        }
-
-        public SqlCommandBuilder(SqlDataAdapter adapter) : this()
-        {
             DataAdapter = adapter;
         }
 

@@ -13,10 +13,6 @@ namespace System.Data.SqlClient
 
         internal SqliteConnection Inner { get; }
 
-        public SqlConnection() : this(string.Empty)
-        {
-        }
-
         public SqlConnection(string connectionString)
         {
             Inner = new SqliteConnection(connectionString);
@@ -63,14 +59,9 @@ namespace System.Data.SqlClient
             return new SqlTransaction(this, Inner.BeginTransaction(isolationLevel, true));
         }
 
-        public new SqlCommand CreateCommand()
-        {
-            return new SqlCommand(null, this);
-        }
-
         protected override DbCommand CreateDbCommand()
         {
-            return CreateCommand();
+            return new SqlCommand(null, this);
         }
 
         protected override void Dispose(bool disposing)

@@ -6,18 +6,9 @@ namespace System.Data.SqlClient
 {
     public sealed class SqlDataAdapter : DbDataAdapter
     {
-        public SqlDataAdapter()
-        {
-        }
-
         public SqlDataAdapter(SqlCommand selectCommand)
         {
             SelectCommand = selectCommand;
-        }
-
-        public SqlDataAdapter(string selectCommandText, SqlConnection selectConnection)
-            : this(new SqlCommand(selectCommandText, selectConnection))
-        {
         }
 
         public event EventHandler<RowUpdatingEventArgs> RowUpdating;

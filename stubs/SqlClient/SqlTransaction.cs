@@ -16,8 +16,6 @@ namespace System.Data.SqlClient
 
         internal SqliteTransaction Inner { get; }
 
-        public new SqlConnection Connection { get { return connection; } }
-
         protected override DbConnection DbConnection { get { return connection; } }
 
         public override IsolationLevel IsolationLevel { get { return Inner.IsolationLevel; } }
