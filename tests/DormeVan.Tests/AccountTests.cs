@@ -9,30 +9,6 @@ namespace DormeVan.Tests
     {
         public const string Job = "2603SH0001";
 
-        public static void Store(params DataSet[] sets)
-        {
-            DataSet all = new DataSet();
-            foreach (DataSet set in sets)
-                all.Merge(set);
-            new DBSync().UpdateDs2DB(all);
-        }
-
-        public static void Templates(params string[] namesAndContents)
-        {
-            IDConfigData data = new IDConfigData();
-            for (int i = 0; i < namesAndContents.Length; i += 2)
-                PartRows.Add(data, "IDConfig", "IDConfigID", namesAndContents[i], "IDName", namesAndContents[i], "ConfigContent", namesAndContents[i + 1]);
-            new IDConfig().Update(data);
-        }
-
-        public static DataSet Ids(params string[] ids)
-        {
-            IDListData data = new IDListData();
-            foreach (string id in ids)
-                PartRows.Add(data, "ID", "ID", id);
-            return data;
-        }
-
         public static object[] Column(DataSet data, string column)
         {
             DataTable table = data.Tables[0];
@@ -60,19 +36,19 @@ namespace DormeVan.Tests
         [Fact]
         public void IDsDebitNotesUpdateFormsAndDisable()
         {
-            FinanceRows.Templates("DebitNo", "^JOBIDSEQ^", "CreditNo", "^JOBIDSEQ^");
+            TestRows.Templates("DebitNo", "^JOBIDSEQ^", "CreditNo", "^JOBIDSEQ^");
             Assert.Equal(new[] { "A000001", "A000001", "A000002" }, new[] { rules.NewAccountID(), rules.NextAccountID(), rules.NewAccountID() });
-            FinanceRows.Store(PartRows.Add(PartRows.Add(new JobBalanceData(), "JobBalance", "JobBalanceID", "B1"), "JobBalance", "JobBalanceID", "B2"));
+            TestRows.Store(new JobBalanceData().AddRow("JobBalance", "JobBalanceID", "B1").AddRow("JobBalance", "JobBalanceID", "B2"));
 
-            DataSet account = PartRows.Add(new AccountData(), "Account", "InvoiceTypeID", "DebitNo", "InvoiceNo", rules.NewDebitNO("SH", FinanceRows.Job), "JobID", FinanceRows.Job, "AccountStatusID", "Normal");
-            Assert.True(rules.Update(ref account, FinanceRows.Ids("B1", "B2")));
+            DataSet account = new AccountData().AddRow("Account", "InvoiceTypeID", "DebitNo", "InvoiceNo", rules.NewDebitNO("SH", FinanceRows.Job), "JobID", FinanceRows.Job, "AccountStatusID", "Normal");
+            Assert.True(rules.Update(ref account, TestRows.Ids("B1", "B2")));
             DataRow saved = rules.GetAccountByAccountID("A000002").Tables["Account"].Rows[0];
             Assert.Equal(new object[] { FinanceRows.Job, "A000002" }, new[] { saved["InvoiceNo"], saved["SourceAccountID"] });
             Assert.Equal(new object[] { "A000002", "A000002" }, FinanceRows.Column(JobBalances(""), "AccountID"));
             Assert.Equal(new[] { FinanceRows.Job + "A", FinanceRows.Job }, new[] { rules.NextDebitNO("SH", FinanceRows.Job), rules.NewCreditNO("SH", FinanceRows.Job) });
 
             account.Tables[0].Rows[0]["AccountStatusID"] = "Disabled";
-            Assert.True(rules.Update(ref account, FinanceRows.Ids("B1")));
+            Assert.True(rules.Update(ref account, TestRows.Ids("B1")));
             Assert.Equal(new object[] { System.DBNull.Value, "A000002" }, FinanceRows.Column(JobBalances(""), "AccountID"));
 
             saved["AccountStatusID"] = "Normal";
@@ -86,10 +62,10 @@ namespace DormeVan.Tests
         [Fact]
         public void AccountFundInfoCarriesTaxInvoiceNumbersAndFund()
         {
-            FinanceRows.Store(PartRows.Add(new AccountData(), "Account", "AccountID", "A1", "AccountAmount", 9m),
-                PartRows.Add(new AccountFundData(), "AccountFund", "AccountFundID", "AF1", "AccountID", "A1", "FundID", "F1", "FundAmount", 8m),
-                PartRows.Add(PartRows.Add(new TaxInvoiceData(), "TaxInvoice", "TaxInvoiceID", "T1", "TaxInvoiceNo", "N1"), "TaxInvoice", "TaxInvoiceID", "T2", "TaxInvoiceNo", "N2"),
-                PartRows.Add(PartRows.Add(new TaxInvoiceAccountData(), "TaxInvoiceAccount", "TaxInvoiceAccountID", "1", "TaxInvoiceID", "T1", "AccountID", "A1"), "TaxInvoiceAccount", "TaxInvoiceAccountID", "2", "TaxInvoiceID", "T2", "AccountID", "A1"));
+            TestRows.Store(new AccountData().AddRow("Account", "AccountID", "A1", "AccountAmount", 9m),
+                new AccountFundData().AddRow("AccountFund", "AccountFundID", "AF1", "AccountID", "A1", "FundID", "F1", "FundAmount", 8m),
+                new TaxInvoiceData().AddRow("TaxInvoice", "TaxInvoiceID", "T1", "TaxInvoiceNo", "N1").AddRow("TaxInvoice", "TaxInvoiceID", "T2", "TaxInvoiceNo", "N2"),
+                new TaxInvoiceAccountData().AddRow("TaxInvoiceAccount", "TaxInvoiceAccountID", "1", "TaxInvoiceID", "T1", "AccountID", "A1").AddRow("TaxInvoiceAccount", "TaxInvoiceAccountID", "2", "TaxInvoiceID", "T2", "AccountID", "A1"));
             DataRow row = rules.GetAccountFundInfoByCondition("WHERE AccountID='A1'").Tables[0].Rows[0];
             Assert.Equal(new object[] { 9m, "N1,N2", 8m, "F1" }, new[] { row["AccountAmount"], row["TaxInvoiceNo"], row["FundAmount"], row["FundID"] });
         }
@@ -97,10 +73,10 @@ namespace DormeVan.Tests
         [Fact]
         public void SaveAccountConsolNumbersTheNoteByConsol()
         {
-            FinanceRows.Templates("DebitNo", "^JOBIDSEQ^");
-            FinanceRows.Store(PartRows.Add(new ConsolBalanceData(), "ConsolBalance", "ConsolBalanceID", "CB1"));
-            DataSet account = PartRows.Add(new AccountData(), "Account", "InvoiceTypeID", "DebitNo", "InvoiceNo", "2603SH", "ConsolID", "C2603SH01");
-            Assert.True(rules.SaveAccountConsol(ref account, FinanceRows.Ids("CB1")));
+            TestRows.Templates("DebitNo", "^JOBIDSEQ^");
+            TestRows.Store(new ConsolBalanceData().AddRow("ConsolBalance", "ConsolBalanceID", "CB1"));
+            DataSet account = new AccountData().AddRow("Account", "InvoiceTypeID", "DebitNo", "InvoiceNo", "2603SH", "ConsolID", "C2603SH01");
+            Assert.True(rules.SaveAccountConsol(ref account, TestRows.Ids("CB1")));
             Assert.Equal("C2603SH01", FinanceRows.Accounts("").Tables[0].Rows[0]["InvoiceNo"]);
             Assert.Equal("A000001", new ConsolBalance().GetConsolBalanceByConsolBalanceID("CB1").Tables[0].Rows[0]["AccountID"]);
         }
@@ -108,17 +84,17 @@ namespace DormeVan.Tests
         [Fact]
         public void AccountBatchNewSumsPerCoagentAndMoneyTypeWithCommissionAloneOrNot()
         {
-            FinanceRows.Templates("DebitNo", "^JOBIDSEQ^", "CreditNo", "^JOBIDSEQ^");
+            TestRows.Templates("DebitNo", "^JOBIDSEQ^", "CreditNo", "^JOBIDSEQ^");
             JobBalanceData balances = new JobBalanceData();
             object[][] rows = { new object[] { "B1", "C1", "RMB", "Income", 100m, "FT0001" }, new object[] { "B2", "C1", "RMB", "Payout", 30m, "FT0002" },
                 new object[] { "B3", "C1", "RMB", "Income", 10m, "FT0024" }, new object[] { "B4", "C2", "USD", "Payout", 5m, "FT0001" } };
             foreach (object[] r in rows)
-                PartRows.Add(balances, "JobBalance", "JobBalanceID", r[0], "CoagentID", r[1], "MoneyTypeID", r[2], "BalanceDirectionID", r[3], "Amount", r[4], "FeeTypeID", r[5], "JobID", FinanceRows.Job);
-            FinanceRows.Store(balances, PartRows.Add(new OperatorData(), "Operator", "OperatorID", "op", "BranchID", "SH"),
-                PartRows.Add(new BranchData(), "Branch", "BranchID", "SH", "AccountBranchID", "AB"));
+                balances.AddRow("JobBalance", "JobBalanceID", r[0], "CoagentID", r[1], "MoneyTypeID", r[2], "BalanceDirectionID", r[3], "Amount", r[4], "FeeTypeID", r[5], "JobID", FinanceRows.Job);
+            TestRows.Store(balances, new OperatorData().AddRow("Operator", "OperatorID", "op", "BranchID", "SH"),
+                new BranchData().AddRow("Branch", "BranchID", "SH", "AccountBranchID", "AB"));
 
-            Assert.True(rules.AccountBatchNew(FinanceRows.Ids("B1", "B2", "B3", "B4"), false, "op"));
-            Assert.True(rules.AccountBatchNew(FinanceRows.Ids("B1", "B2", "B3", "B4"), true, "op"));
+            Assert.True(rules.AccountBatchNew(TestRows.Ids("B1", "B2", "B3", "B4"), false, "op"));
+            Assert.True(rules.AccountBatchNew(TestRows.Ids("B1", "B2", "B3", "B4"), true, "op"));
             DataSet accounts = FinanceRows.Accounts("");
             Assert.Equal(new object[] { 80m, 5m, 70m, 5m, 10m }, FinanceRows.Column(accounts, "AccountAmount"));
             Assert.Equal(new object[] { "DebitNo", "CreditNo", "DebitNo", "CreditNo", "DebitNo" }, FinanceRows.Column(accounts, "InvoiceTypeID"));
@@ -129,8 +105,8 @@ namespace DormeVan.Tests
         [Fact]
         public void SaveAccountPayApplyPermitSetsOrClearsTheResult()
         {
-            FinanceRows.Store(PartRows.Add(PartRows.Add(new AccountData(), "Account", "AccountID", "A1"), "Account", "AccountID", "A2", "PayApplyHandler", "x"));
-            DataSet ids = FinanceRows.Ids("A1", "A2");
+            TestRows.Store(new AccountData().AddRow("Account", "AccountID", "A1").AddRow("Account", "AccountID", "A2", "PayApplyHandler", "x"));
+            DataSet ids = TestRows.Ids("A1", "A2");
             ids.Tables[0].Rows[0]["Value"] = "1";
             ids.Tables[0].Rows[0]["Attribute1"] = "ok";
             Assert.True(rules.SaveAccountPayApplyPermit(ids, "op"));
@@ -143,11 +119,11 @@ namespace DormeVan.Tests
         [Fact]
         public void SaveFeeDispartMakesACreditNotePerNewBalanceAndSavesNothingWhenOneFails()
         {
-            FinanceRows.Templates("CreditNo", "^JOBIDSEQ^");
-            FinanceRows.Store(PartRows.Add(new JobData(), "Job", "JobID", FinanceRows.Job, "BranchID", "SH"),
-                PartRows.Add(new BranchData(), "Branch", "BranchID", "SH", "AccountBranchID", "AB"),
-                PartRows.Add(new JobBalanceData(), "JobBalance", "JobBalanceID", "1"));
-            DataSet balances = PartRows.Add(new JobBalanceData(), "JobBalance", "JobID", FinanceRows.Job, "Amount", 12m, "MoneyTypeID", "RMB", "CoagentID", "C1");
+            TestRows.Templates("CreditNo", "^JOBIDSEQ^");
+            TestRows.Store(new JobData().AddRow("Job", "JobID", FinanceRows.Job, "BranchID", "SH"),
+                new BranchData().AddRow("Branch", "BranchID", "SH", "AccountBranchID", "AB"),
+                new JobBalanceData().AddRow("JobBalance", "JobBalanceID", "1"));
+            DataSet balances = new JobBalanceData().AddRow("JobBalance", "JobID", FinanceRows.Job, "Amount", 12m, "MoneyTypeID", "RMB", "CoagentID", "C1");
             Assert.False(rules.SaveFeeDispart(balances));
             Assert.Empty(FinanceRows.Accounts("").Tables[0].Rows);
 
@@ -161,10 +137,10 @@ namespace DormeVan.Tests
         [Fact]
         public void AccountNewAndModifyLinkAndFreeCJobBalances()
         {
-            FinanceRows.Store(PartRows.Add(PartRows.Add(new CJobBalanceData(), "CJobBalance", "CJobBalanceID", "CB1"), "CJobBalance", "CJobBalanceID", "CB2"));
-            DataSet account = PartRows.Add(new AccountData(), "Account", "AccountStatusID", "Normal");
-            Assert.True(rules.AccountNew(ref account, FinanceRows.Ids("CB1", "CB2")));
-            Assert.False(rules.AccountNew(ref account, FinanceRows.Ids("CB1")));
+            TestRows.Store(new CJobBalanceData().AddRow("CJobBalance", "CJobBalanceID", "CB1").AddRow("CJobBalance", "CJobBalanceID", "CB2"));
+            DataSet account = new AccountData().AddRow("Account", "AccountStatusID", "Normal");
+            Assert.True(rules.AccountNew(ref account, TestRows.Ids("CB1", "CB2")));
+            Assert.False(rules.AccountNew(ref account, TestRows.Ids("CB1")));
             Assert.Equal(2, new CJobBalance().GetCJobBalanceByCondition("WHERE AccountID='A000001'").Tables[0].Rows.Count);
 
             account.Tables[0].Rows[0]["AccountStatusID"] = "Disabled";
@@ -176,8 +152,8 @@ namespace DormeVan.Tests
         [Fact]
         public void Update2SavesTheAccountWithItsFTJobBalances()
         {
-            DataSet account = PartRows.Add(new AccountData(), "Account", "Memo", "ft");
-            DataSet balances = PartRows.Add(new FTJobBalanceData(), "FTJobBalance", "FTJobBalanceID", "FB1");
+            DataSet account = new AccountData().AddRow("Account", "Memo", "ft");
+            DataSet balances = new FTJobBalanceData().AddRow("FTJobBalance", "FTJobBalanceID", "FB1");
             Assert.True(rules.Update2(ref account, balances));
             Assert.Equal("ft", rules.GetAccountByAccountID("A000001").Tables[0].Rows[0]["Memo"]);
             Assert.Equal("A000001", new FTJobBalance().GetFTJobBalanceByCondition("").Tables[0].Rows[0]["AccountID"]);

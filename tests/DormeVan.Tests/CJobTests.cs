@@ -11,17 +11,17 @@ namespace DormeVan.Tests
         [Fact]
         public void CJobsGetIDsSaveWithTheirPartsAndAreFound()
         {
-            ConsolTests.Templates("CJobID", "^BRANCHID^CJ^SEQ/()/3^");
-            new DBSync().UpdateDs2DB(PartRows.Add(new CoagentData(), "Coagent", "CoagentID", "C1", "CoagentNameEN", "Acme Ltd"));
+            TestRows.Templates("CJobID", "^BRANCHID^CJ^SEQ/()/3^");
+            new DBSync().UpdateDs2DB(new CoagentData().AddRow("Coagent", "CoagentID", "C1", "CoagentNameEN", "Acme Ltd"));
             CJob rules = new CJob();
             Assert.Equal("SZCJ001", rules.NewCJobID("SZ"));
             Assert.Equal("SZCJ001", rules.NextCJobID("SZ"));
 
-            DataSet job = PartRows.Add(new CJobData(), "CJob", "BranchID", "SZ", "CJobStatusID", "Normal", "SO", "SO-5", "CustomerID", "C1");
-            DataSet goods = PartRows.Add(new CJobGoodsData(), "CJobGoods", "ContainerNum", "TGHU1", "ContainerSizeID", "20'");
-            PartRows.Add(goods, "CJobGoods", "ContainerNum", "TGHU2", "ContainerSizeID", "40HQ");
-            DataSet infos = PartRows.Add(new CJobBalanceInfoData(), "CJobBalanceInfo", "BalanceDirectionID", "Income", "Amount", 80m, "FeeTypeID", "CUS");
-            DataSet logs = PartRows.Add(new CJobLogData(), "CJobLog", "Memo", "Declared");
+            DataSet job = new CJobData().AddRow("CJob", "BranchID", "SZ", "CJobStatusID", "Normal", "SO", "SO-5", "CustomerID", "C1");
+            DataSet goods = new CJobGoodsData().AddRow("CJobGoods", "ContainerNum", "TGHU1", "ContainerSizeID", "20'");
+            goods.AddRow("CJobGoods", "ContainerNum", "TGHU2", "ContainerSizeID", "40HQ");
+            DataSet infos = new CJobBalanceInfoData().AddRow("CJobBalanceInfo", "BalanceDirectionID", "Income", "Amount", 80m, "FeeTypeID", "CUS");
+            DataSet logs = new CJobLogData().AddRow("CJobLog", "Memo", "Declared");
             Assert.True(rules.Update(ref job, ref goods, ref infos, ref logs));
             DataSet info = rules.GetCJobInfoByCJobID("SZCJ002");
             Assert.Equal(5, info.Tables.Count);
@@ -32,7 +32,7 @@ namespace DormeVan.Tests
 
             job.Row("CJob")["CJobStatusID"] = "Disabled";
             info.Row("CJobBalanceInfo")["Amount"] = 90m;
-            DataSet pages = PartRows.Add(new CJobJoinPageData(), "CJobJoinPage", "Memo", "p1");
+            DataSet pages = new CJobJoinPageData().AddRow("CJobJoinPage", "Memo", "p1");
             goods = new CJobGoodsData();
             logs = new CJobLogData();
             Assert.True(rules.Update(ref job, ref goods, ref info, ref logs, ref pages));
@@ -48,12 +48,12 @@ namespace DormeVan.Tests
         [Fact]
         public void CJobUpdateWhosePartFailsSavesNothing()
         {
-            ConsolTests.Templates("CJobID", "CJ^SEQ/()/3^");
-            DataSet job = PartRows.Add(new CJobData(), "CJob", "BranchID", "SZ");
-            DataSet logs = PartRows.Add(new CJobLogData(), "CJobLog", "CJobLogID", "gone");
+            TestRows.Templates("CJobID", "CJ^SEQ/()/3^");
+            DataSet job = new CJobData().AddRow("CJob", "BranchID", "SZ");
+            DataSet logs = new CJobLogData().AddRow("CJobLog", "CJobLogID", "gone");
             logs.AcceptChanges();
             logs.Tables[0].Rows[0].Delete();
-            DataSet goods = PartRows.Add(new CJobGoodsData(), "CJobGoods", "ContainerNum", "TGHU1");
+            DataSet goods = new CJobGoodsData().AddRow("CJobGoods", "ContainerNum", "TGHU1");
             DataSet infos = new CJobBalanceInfoData();
             Assert.Throws<DBConcurrencyException>(() => new CJob().Update(ref job, ref goods, ref infos, ref logs));
             Assert.Empty(new CJob().GetCJobByCondition("").Tables["CJob"].Rows);
@@ -63,12 +63,12 @@ namespace DormeVan.Tests
         [Fact]
         public void CJobFeesAreBatchedIntoAccountsPerCoagentAndBranch()
         {
-            new DBSync().UpdateDs2DB(PartRows.Add(new BranchData(), "Branch", "BranchID", "SZ", "AccountBranchID", "HQ"));
-            new CJob().Update(PartRows.Add(PartRows.Add(new CJobData(), "CJob", "CJobID", "X", "BranchID", "SZ"), "CJob", "CJobID", "Y", "BranchID", "GZ"));
+            new DBSync().UpdateDs2DB(new BranchData().AddRow("Branch", "BranchID", "SZ", "AccountBranchID", "HQ"));
+            new CJob().Update(new CJobData().AddRow("CJob", "CJobID", "X", "BranchID", "SZ").AddRow("CJob", "CJobID", "Y", "BranchID", "GZ"));
             CJobBalance rules = new CJobBalance();
             DataSet fees = new CJobBalanceData();
             foreach (object[] f in new[] { new object[] { "1", "X", "C1", "Income", 100m }, new object[] { "2", "X", "C1", "Payout", 130m }, new object[] { "3", "X", "C2", "Income", 40m }, new object[] { "4", "Y", "C1", "Income", 7m } })
-                PartRows.Add(fees, "CJobBalance", "CJobBalanceID", f[0], "CJobID", f[1], "CoagentID", f[2], "BranchID", "SZ", "BalanceDirectionID", f[3], "Amount", f[4]);
+                fees.AddRow("CJobBalance", "CJobBalanceID", f[0], "CJobID", f[1], "CoagentID", f[2], "BranchID", "SZ", "BalanceDirectionID", f[3], "Amount", f[4]);
             Assert.True(rules.Update(fees));
 
             DataSet batch = rules.GetVCCoagentAccountByCondition("WHERE BranchID='SZ'");

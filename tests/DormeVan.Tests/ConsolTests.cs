@@ -8,32 +8,24 @@ namespace DormeVan.Tests
 {
     public class ConsolTests : DatabaseTest
     {
-        internal static void Templates(params string[] namesAndContents)
-        {
-            IDConfigData data = new IDConfigData();
-            for (int i = 0; i < namesAndContents.Length; i += 2)
-                data.AddRow("IDConfig", "IDConfigID", namesAndContents[i], "IDName", namesAndContents[i], "ConfigContent", namesAndContents[i + 1]);
-            new IDConfig().Update(data);
-        }
-
         [Fact]
         public void ConsolsGetIDsSaveWithJobsBalancesAndLogsAndAreFound()
         {
-            Templates("ConsolID", "^BRANCHID^M^SEQ/(BRANCHID)/3^");
-            new DBSync().UpdateDs2DB(PartRows.Add(new CoagentData(), "Coagent", "CoagentID", "C1", "CoagentShort", "ACME"));
-            new DBSync().UpdateDs2DB(PartRows.Add(new PortData(), "Port", "PortID", "P1", "PortName", "Yantian"));
+            TestRows.Templates("ConsolID", "^BRANCHID^M^SEQ/(BRANCHID)/3^");
+            new DBSync().UpdateDs2DB(new CoagentData().AddRow("Coagent", "CoagentID", "C1", "CoagentShort", "ACME"));
+            new DBSync().UpdateDs2DB(new PortData().AddRow("Port", "PortID", "P1", "PortName", "Yantian"));
             Consol rules = new Consol();
             Assert.Equal("SZM001", rules.NewConsolID("SZ"));
             Assert.Equal("SZM001", rules.NextConsolID("SZ"));
-            DataSet plain = PartRows.Add(new ConsolData(), "Consol", "AgentID", "C1");
+            DataSet plain = new ConsolData().AddRow("Consol", "AgentID", "C1");
             Assert.True(rules.Update(plain));
             Assert.Equal("SZM002", plain.Row("Consol")["ConsolID"]);
 
-            DataSet consol = PartRows.Add(new ConsolData(), "Consol", "BranchID", "SZ", "ConsolStatusID", "Normal", "MasterBLNo", "MB-9", "POL", "P1");
-            DataSet jobs = PartRows.Add(new JobData(), "Job", "JobID", "J1", "ConsolID", "new");
-            DataSet infos = PartRows.Add(new ConsolBalanceInfoData(), "ConsolBalanceInfo", "BalanceDirectionID", "Income", "Amount", 100m, "CoagentID", "C1");
-            PartRows.Add(infos, "ConsolBalanceInfo", "BalanceDirectionID", "Payout", "Amount", 5m);
-            DataSet logs = PartRows.Add(new ConsolLogData(), "ConsolLog", "Memo", "Booked");
+            DataSet consol = new ConsolData().AddRow("Consol", "BranchID", "SZ", "ConsolStatusID", "Normal", "MasterBLNo", "MB-9", "POL", "P1");
+            DataSet jobs = new JobData().AddRow("Job", "JobID", "J1", "ConsolID", "new");
+            DataSet infos = new ConsolBalanceInfoData().AddRow("ConsolBalanceInfo", "BalanceDirectionID", "Income", "Amount", 100m, "CoagentID", "C1");
+            infos.AddRow("ConsolBalanceInfo", "BalanceDirectionID", "Payout", "Amount", 5m);
+            DataSet logs = new ConsolLogData().AddRow("ConsolLog", "Memo", "Booked");
             Assert.True(rules.Update(ref consol, ref jobs, ref infos, ref logs));
             DataSet info = rules.GetConsolInfoByConsolID("SZM003");
             Assert.Equal(8, info.Tables.Count);
@@ -53,7 +45,7 @@ namespace DormeVan.Tests
             Assert.Single(balances.Rows);
             Assert.Equal(new object[] { 120m, "Disabled" }, new[] { balance["Amount"], balance["BalanceStatusID"] });
 
-            DataSet files = PartRows.Add(new ConsolFileData(), "ConsolFile", "ConsolID", "SZM002", "FileNo", "F-77");
+            DataSet files = new ConsolFileData().AddRow("ConsolFile", "ConsolID", "SZM002", "FileNo", "F-77");
             new ConsolFile().Update(ref files);
             Assert.Equal("SZM003", rules.QueryConsol("MB-9", null).Row("Consol")["ConsolID"]);
             Assert.Equal("SZM002", rules.QueryConsol("ACM", null).Row("Consol")["ConsolID"]);
@@ -64,20 +56,20 @@ namespace DormeVan.Tests
         [Fact]
         public void ConsolFeesAreDispartedToJobsAndMerged()
         {
-            Templates("DebitNo", "^JOBIDSEQ^", "CreditNo", "C^JOBIDSEQ^");
+            TestRows.Templates("DebitNo", "^JOBIDSEQ^", "CreditNo", "C^JOBIDSEQ^");
             ConsolBalance rules = new ConsolBalance();
-            DataSet fee = PartRows.Add(new ConsolBalanceData(), "ConsolBalance", "ConsolID", "M1", "Amount", 300m);
+            DataSet fee = new ConsolBalanceData().AddRow("ConsolBalance", "ConsolID", "M1", "Amount", 300m);
             Assert.True(rules.Update(fee));
-            DataSet parts = PartRows.Add(new JobBalanceData(), "JobBalance", "ConsolBalanceID", "000001", "JobID", "J1", "Amount", 100m, "BalanceDirectionID", "Income");
-            PartRows.Add(parts, "JobBalance", "ConsolBalanceID", "000001", "JobID", "J2", "Amount", 50m, "BalanceDirectionID", "Payout");
+            DataSet parts = new JobBalanceData().AddRow("JobBalance", "ConsolBalanceID", "000001", "JobID", "J1", "Amount", 100m, "BalanceDirectionID", "Income");
+            parts.AddRow("JobBalance", "ConsolBalanceID", "000001", "JobID", "J2", "Amount", 50m, "BalanceDirectionID", "Payout");
             Assert.True(rules.ConsolFeeDispart(parts));
             DataTable accounts = new Account().GetAccountByCondition("WHERE ConsolID='M1' ORDER BY AccountID").Tables["Account"];
             Assert.Equal(new object[] { "J1", "CJ2", 50m }, new[] { accounts.Rows[0]["InvoiceNo"], accounts.Rows[1]["InvoiceNo"], accounts.Rows[1]["AccountAmount"] });
             Assert.Equal("A000002", new JobBalance().GetJobBalanceByCondition("WHERE JobID='J2'").Row("JobBalance")["AccountID"]);
 
-            new DBSync().UpdateDs2DB(PartRows.Add(new JobBalanceData(), "JobBalance", "JobBalanceID", "9", "JobID", "J3", "Amount", 20m, "BalanceDirectionID", "Income"));
-            DataSet merged = PartRows.Add(new ConsolBalanceData(), "ConsolBalance", "ConsolID", "M1", "Amount", 120m, "AccountID", "A000001");
-            DataSet ids = PartRows.Add(PartRows.Add(new IDListData(), "ID", "ID", "1"), "ID", "ID", "9");
+            new DBSync().UpdateDs2DB(new JobBalanceData().AddRow("JobBalance", "JobBalanceID", "9", "JobID", "J3", "Amount", 20m, "BalanceDirectionID", "Income"));
+            DataSet merged = new ConsolBalanceData().AddRow("ConsolBalance", "ConsolID", "M1", "Amount", 120m, "AccountID", "A000001");
+            DataSet ids = TestRows.Ids("1", "9");
             Assert.True(rules.ConsolFeeMerge(merged, ids));
             Assert.Equal("A000003", new JobBalance().GetJobBalanceByCondition("WHERE JobID='J3' AND ConsolBalanceID='000002'").Row("JobBalance")["AccountID"]);
 

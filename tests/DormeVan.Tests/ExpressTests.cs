@@ -9,11 +9,11 @@ namespace DormeVan.Tests
     {
         private static bool SaveOrder(DataSet balances)
         {
-            TruckingTests.Templates("HKEOrderID", "HKEDispatchID");
-            DataSet order = PartRows.Add(new HKEOrderData(), "HKEOrder", "BranchID", "SZ", "IsCash", "Y");
-            DataSet goods = PartRows.Add(new HKEGoodsData(), "HKEGoods", "GoodsMarkNo", "M1", "Pieces", 5m, "GrossWeight", 50m, "Measurement", 10m);
-            PartRows.Add(goods, "HKEGoods", "GoodsMarkNo", "M2", "Pieces", 1m);
-            PartRows.Add(goods, "HKEGoods", "GoodsMarkNo", "M1", "Pieces", 1m);
+            TestRows.Templates("HKEOrderID", "HK^BRANCHID^^SEQ/()/3^", "HKEDispatchID", "HK^BRANCHID^^SEQ/()/3^");
+            DataSet order = new HKEOrderData().AddRow("HKEOrder", "BranchID", "SZ", "IsCash", "Y");
+            DataSet goods = new HKEGoodsData().AddRow("HKEGoods", "GoodsMarkNo", "M1", "Pieces", 5m, "GrossWeight", 50m, "Measurement", 10m);
+            goods.AddRow("HKEGoods", "GoodsMarkNo", "M2", "Pieces", 1m);
+            goods.AddRow("HKEGoods", "GoodsMarkNo", "M1", "Pieces", 1m);
             return new HKEOrder().Update2(ref order, ref goods, ref balances);
         }
 
@@ -25,11 +25,11 @@ namespace DormeVan.Tests
         [Fact]
         public void OrderWithGoodsIsDispatchedInPartsAndShowsItsDispatchState()
         {
-            Assert.True(SaveOrder(PartRows.Add(new HKEBalanceData(), "HKEBalance", "Amount", 9m)));
+            Assert.True(SaveOrder(new HKEBalanceData().AddRow("HKEBalance", "Amount", 9m)));
             Assert.Equal("HKSZ001", new HKEBalance().GetHKEBalanceByHKEBalanceID("000001").Tables[0].Rows[0]["HKEOrderID"]);
             Assert.Equal(new object[] { "M1|M2", 0, "Y" }, new[] { VOrder()["GoodsMarkNo"], VOrder()["IsDispatched"], VOrder()["IsCash"] });
 
-            DataSet dispatch = PartRows.Add(new HKEDispatchData(), "HKEDispatch", "BranchID", "SZ");
+            DataSet dispatch = new HKEDispatchData().AddRow("HKEDispatch", "BranchID", "SZ");
             DataSet chosen = new VOrderGoods().GetVOrderGoodsByCondition("WHERE HKEGoodsID IN ('000001','000002')");
             chosen.Tables[0].Select("HKEGoodsID='000001'")[0]["DispatchPieces"] = 2;
             Assert.True(new HKEDispatch().Update2(ref dispatch, ref chosen));
@@ -48,7 +48,7 @@ namespace DormeVan.Tests
         [Fact]
         public void OrderWhoseBalancesFailSavesNothing()
         {
-            DataSet balances = PartRows.Add(new HKEBalanceData(), "HKEBalance", "HKEBalanceID", "X");
+            DataSet balances = new HKEBalanceData().AddRow("HKEBalance", "HKEBalanceID", "X");
             balances.AcceptChanges();
             balances.Tables[0].Rows[0]["Memo"] = "gone";
             Assert.False(SaveOrder(balances));
@@ -59,11 +59,11 @@ namespace DormeVan.Tests
         [Fact]
         public void CoagentBalancesAreNettedAndBilledOncePerCoagent()
         {
-            new Branch().Update(PartRows.Add(new BranchData(), "Branch", "BranchID", "SZ", "AccountBranchID", "HQ"));
+            new Branch().Update(new BranchData().AddRow("Branch", "BranchID", "SZ", "AccountBranchID", "HQ"));
             DataSet balances = new HKEBalanceData();
             foreach (object[] b in new[] { new object[] { "C1", "Income", 100m }, new object[] { "C1", "Payout", 130m }, new object[] { "C2", "Income", 5m } })
             {
-                PartRows.Add(balances, "HKEBalance", "CoagentID", b[0], "BalanceDirectionID", b[1], "Amount", b[2], "BranchID", "SZ", "MoneyTypeID", "RMB");
+                balances.AddRow("HKEBalance", "CoagentID", b[0], "BalanceDirectionID", b[1], "Amount", b[2], "BranchID", "SZ", "MoneyTypeID", "RMB");
             }
             Assert.True(SaveOrder(balances));
             HKEBalance rules = new HKEBalance();

@@ -11,12 +11,12 @@ namespace DormeVan.Tests
 
         public FundTests()
         {
-            FinanceRows.Templates("FundID", "F^BRANCHID/2^^SEQ/(BRANCHID)/4^");
+            TestRows.Templates("FundID", "F^BRANCHID/2^^SEQ/(BRANCHID)/4^");
         }
 
         private static DataSet NewFund(decimal amount)
         {
-            return PartRows.Add(new FundData(), "Fund", "BranchID", "SH", "BalanceDirectionID", "Income", "FundAmount", amount, "BankCommision", 1m, "FundMoneyTypeID", "RMB");
+            return new FundData().AddRow("Fund", "BranchID", "SH", "BalanceDirectionID", "Income", "FundAmount", amount, "BankCommision", 1m, "FundMoneyTypeID", "RMB");
         }
 
         [Fact]
@@ -27,11 +27,11 @@ namespace DormeVan.Tests
             object[][] rows = { new object[] { "F1", "Income", "RMB", 10m, "Normal" }, new object[] { "F2", "Income", "RMB", 2.5m, "Normal" },
                 new object[] { "F3", "Income", "RMB", 7m, "Disabled" }, new object[] { "F4", "Payout", "RMB", 7m, "Normal" }, new object[] { "F5", "Income", "USD", 7m, "Normal" } };
             foreach (object[] r in rows)
-                PartRows.Add(funds, "Fund", "FundID", r[0], "CoagentID", "C1", "BalanceDirectionID", r[1], "FundMoneyTypeID", r[2], "PrePayAmount", r[3], "FundStatusID", r[4]);
-            FinanceRows.Store(funds,
-                PartRows.Add(PartRows.Add(new CoagentData(), "Coagent", "CoagentID", "C1"), "Coagent", "CoagentID", "C2"),
-                PartRows.Add(PartRows.Add(new AccountData(), "Account", "AccountID", "A1", "CoagentID", "C1", "AccountStatusID", "Normal", "AccountBranchID", "AB"),
-                    "Account", "AccountID", "A2", "CoagentID", "C2", "AccountStatusID", "Settle", "AccountBranchID", "AB"));
+                funds.AddRow("Fund", "FundID", r[0], "CoagentID", "C1", "BalanceDirectionID", r[1], "FundMoneyTypeID", r[2], "PrePayAmount", r[3], "FundStatusID", r[4]);
+            TestRows.Store(funds,
+                new CoagentData().AddRow("Coagent", "CoagentID", "C1").AddRow("Coagent", "CoagentID", "C2"),
+                new AccountData().AddRow("Account", "AccountID", "A1", "CoagentID", "C1", "AccountStatusID", "Normal", "AccountBranchID", "AB")
+                    .AddRow("Account", "AccountID", "A2", "CoagentID", "C2", "AccountStatusID", "Settle", "AccountBranchID", "AB"));
             Assert.Equal(12.5m, rules.GetCoagentPrepayAmount("C1", "RMB"));
             Assert.Equal(new object[] { "C1" }, FinanceRows.Column(rules.GetCoagentFund("AB"), "CoagentID"));
             Assert.Equal("", rules.CheckFundAccount(funds));
@@ -40,9 +40,9 @@ namespace DormeVan.Tests
         [Fact]
         public void UpdateSettlesAndSplitsAccountsThenConfirmAndDisableUndoTheSplit()
         {
-            FinanceRows.Store(PartRows.Add(PartRows.Add(new AccountData(), "Account", "AccountID", "A1", "SourceAccountID", "A1", "AccountAmount", 50m, "InvoiceAmount", 50m, "AccountStatusID", "Normal"),
-                    "Account", "AccountID", "A2", "SourceAccountID", "A2", "AccountAmount", 100m, "InvoiceAmount", 100m, "AccountStatusID", "Normal", "CoagentID", "C1"),
-                PartRows.Add(new TaxInvoiceAccountData(), "TaxInvoiceAccount", "TaxInvoiceAccountID", "T", "TaxInvoiceID", "TI1", "AccountID", "A2"));
+            TestRows.Store(new AccountData().AddRow("Account", "AccountID", "A1", "SourceAccountID", "A1", "AccountAmount", 50m, "InvoiceAmount", 50m, "AccountStatusID", "Normal")
+                    .AddRow("Account", "AccountID", "A2", "SourceAccountID", "A2", "AccountAmount", 100m, "InvoiceAmount", 100m, "AccountStatusID", "Normal", "CoagentID", "C1"),
+                new TaxInvoiceAccountData().AddRow("TaxInvoiceAccount", "TaxInvoiceAccountID", "T", "TaxInvoiceID", "TI1", "AccountID", "A2"));
             AccountFundInfoData info = new Account().GetAccountFundInfoByCondition("ORDER BY AccountID");
             foreach (DataRow row in info.Tables[0].Rows)
             {
@@ -59,7 +59,7 @@ namespace DormeVan.Tests
             Assert.Equal(new object[] { "FSH0001", "FSH0001" }, FinanceRows.Column(new AccountFund().GetAccountFundByCondition("ORDER BY AccountID"), "FundID"));
             Assert.Equal("TI1", new TaxInvoiceAccount().GetTaxInvoiceAccountByCondition("WHERE AccountID='A000001'").Tables[0].Rows[0]["TaxInvoiceID"]);
 
-            Assert.True(rules.ConfirmFund(FinanceRows.Ids("FSH0001"), "op"));
+            Assert.True(rules.ConfirmFund(TestRows.Ids("FSH0001"), "op"));
             DataRow saved = rules.GetFundByFundID("FSH0001").Tables[0].Rows[0];
             Assert.Equal(new object[] { true, "op" }, new[] { saved["IsConfirmed"], saved["ConfirmOp"] });
 
@@ -76,13 +76,13 @@ namespace DormeVan.Tests
         [Fact]
         public void QuickFundAndCQuickFundLinkFundAndAccount()
         {
-            FinanceRows.Store(PartRows.Add(new AccountData(), "Account", "AccountID", "A1"),
-                PartRows.Add(new CJobBalanceData(), "CJobBalance", "CJobBalanceID", "CB1"));
+            TestRows.Store(new AccountData().AddRow("Account", "AccountID", "A1"),
+                new CJobBalanceData().AddRow("CJobBalance", "CJobBalanceID", "CB1"));
             DataSet account = FinanceRows.Accounts("");
             account.Tables[0].Rows[0]["AccountStatusID"] = "Settle";
             Assert.True(rules.QuickFund(NewFund(30m), account));
 
-            Assert.True(rules.CQuickFund(NewFund(40m), PartRows.Add(new AccountData(), "Account", "AccountStatusID", "Settle"), FinanceRows.Ids("CB1")));
+            Assert.True(rules.CQuickFund(NewFund(40m), new AccountData().AddRow("Account", "AccountStatusID", "Settle"), TestRows.Ids("CB1")));
             Assert.Equal(new object[] { "Settle", "Settle" }, FinanceRows.Column(FinanceRows.Accounts(""), "AccountStatusID"));
             DataSet links = new AccountFund().GetAccountFundByCondition("ORDER BY FundID");
             Assert.Equal(new object[] { "A1", "A000001" }, FinanceRows.Column(links, "AccountID"));

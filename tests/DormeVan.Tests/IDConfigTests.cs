@@ -10,20 +10,12 @@ namespace DormeVan.Tests
 {
     public class IDConfigTests : DatabaseTest
     {
-        internal static void Templates(params string[] nameContents)
-        {
-            IDConfigData data = new IDConfigData();
-            for (int i = 0; i < nameContents.Length; i += 2)
-                data.AddRow("IDConfig", "IDConfigID", nameContents[i], "IDName", nameContents[i], "ConfigContent", nameContents[i + 1]);
-            Assert.True(new IDConfig().Update(data));
-        }
-
         private static readonly string YearMonth = DateTime.Now.ToString("yyMM");
 
         [Fact]
         public void NewPreviewsAndNextTakesPerScope()
         {
-            Templates("JobID", "^BRANCHID/2^^YEAR/2^^MONTH/2^^SEQ/(BRANCHID,YEAR)/4^", "Memo", "M^SEQ/()/3^");
+            Assert.True(TestRows.Templates("JobID", "^BRANCHID/2^^YEAR/2^^MONTH/2^^SEQ/(BRANCHID,YEAR)/4^", "Memo", "M^SEQ/()/3^"));
             IDConfig config = new IDConfig();
             Assert.Equal("SH" + YearMonth + "0001", config.NewID("JobID", "", "SH"));
             Assert.Equal("SH" + YearMonth + "0001", config.NextID("JobID", "", "SH"));
@@ -38,7 +30,7 @@ namespace DormeVan.Tests
         [Fact]
         public void NextInACallersTransactionIsGivenBackOnRollback()
         {
-            Templates("JobID", "^BRANCHID/2^^SEQ/(BRANCHID)/3^", "Memo", "M^SEQ/()/3^");
+            Assert.True(TestRows.Templates("JobID", "^BRANCHID/2^^SEQ/(BRANCHID)/3^", "Memo", "M^SEQ/()/3^"));
             IDConfig config = new IDConfig();
             using (SqlConnection conn = new SqlConnection(DormeVanConfiguration.ConnectionString))
             {
@@ -58,7 +50,7 @@ namespace DormeVan.Tests
         [Fact]
         public void JobIDSeqAddsLettersAfterTheFirstAndJobYearComesFromTheJobID()
         {
-            Templates("JobID", "^BRANCHID/3^^YEAR/2^^SEQ/()/4^", "DebitNo", "^JOBIDSEQ^", "CreditNo", "C^JOBYEAR/2^^SEQ/(JOBYEAR)/3^");
+            Assert.True(TestRows.Templates("JobID", "^BRANCHID/3^^YEAR/2^^SEQ/()/4^", "DebitNo", "^JOBIDSEQ^", "CreditNo", "C^JOBYEAR/2^^SEQ/(JOBYEAR)/3^"));
             Account account = new Account();
             Assert.Equal("SH240007", account.NextDebitNO("SH", "SH240007"));
             AccountData accounts = new AccountData();

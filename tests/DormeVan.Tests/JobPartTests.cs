@@ -6,23 +6,6 @@ using Xunit;
 
 namespace DormeVan.Tests
 {
-    internal static class RowHelper
-    {
-        public static DataRow AddRow(this DataSet data, string table, params object[] nameValues)
-        {
-            DataRow row = data.Tables[table].NewRow();
-            for (int i = 0; i < nameValues.Length; i += 2)
-                row[(string)nameValues[i]] = nameValues[i + 1];
-            data.Tables[table].Rows.Add(row);
-            return row;
-        }
-
-        public static DataRow Row(this DataSet data, string table)
-        {
-            return data.Tables[table].Rows[0];
-        }
-    }
-
     public class JobPartTests : DatabaseTest
     {
         [Fact]

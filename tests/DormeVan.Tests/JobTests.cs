@@ -34,7 +34,7 @@ namespace DormeVan.Tests
 
         private static void BasicData()
         {
-            IDConfigTests.Templates("JobID", "^BRANCHID/2^^SEQ/(BRANCHID)/3^", "BLNo", "^JOBIDSEQ^");
+            Assert.True(TestRows.Templates("JobID", "^BRANCHID/2^^SEQ/(BRANCHID)/3^", "BLNo", "^JOBIDSEQ^"));
             CoagentData coagents = new CoagentData();
             coagents.AddRow("Coagent", "CoagentID", "C1", "CoagentNameEN", "Blue Line");
             using (Coagents db = new Coagents())

@@ -11,9 +11,9 @@ namespace DormeVan.Tests
         public void UpdateSavesFormWithBalancesAndPickInfosThenFinishes()
         {
             OrderForm rules = new OrderForm();
-            DataSet form = PartRows.Add(new OrderFormData(), "OrderForm", "Memo", "order");
-            DataSet balances = PartRows.Add(new OrderFormBalanceData(), "OrderFormBalance", "Memo", "fee");
-            DataSet picks = PartRows.Add(new OrderFormPickInfoData(), "OrderFormPickInfo", "Memo", "yard");
+            DataSet form = new OrderFormData().AddRow("OrderForm", "Memo", "order");
+            DataSet balances = new OrderFormBalanceData().AddRow("OrderFormBalance", "Memo", "fee");
+            DataSet picks = new OrderFormPickInfoData().AddRow("OrderFormPickInfo", "Memo", "yard");
             Assert.True(rules.Update(ref form, ref balances, ref picks));
             Assert.Equal("OF000001", form.Tables[0].Rows[0]["OrderFormID"]);
             Assert.Equal("OF000001", new OrderFormBalance().GetOrderFormBalanceByOrderFormBalanceID("000001").Tables[0].Rows[0]["OrderFormID"]);
@@ -33,14 +33,14 @@ namespace DormeVan.Tests
         public void UpdateWithJobGoodsSavesAllOrNothing()
         {
             OrderForm rules = new OrderForm();
-            DataSet form = PartRows.Add(new OrderFormData(), "OrderForm", "Memo", "order");
+            DataSet form = new OrderFormData().AddRow("OrderForm", "Memo", "order");
             DataSet balances = new OrderFormBalanceData();
             DataSet picks = new OrderFormPickInfoData();
-            Assert.True(rules.Update(ref form, ref balances, ref picks, PartRows.Add(new JobGoodsData(), "JobGoods", "JobGoodsID", "G1", "Piece", 3m)));
+            Assert.True(rules.Update(ref form, ref balances, ref picks, new JobGoodsData().AddRow("JobGoods", "JobGoodsID", "G1", "Piece", 3m)));
             Assert.Equal(3m, new JobGoods().GetJobGoodsByJobGoodsID("G1").Tables[0].Rows[0]["Piece"]);
 
-            DataSet second = PartRows.Add(new OrderFormData(), "OrderForm", "Memo", "second");
-            DataSet goods = PartRows.Add(new JobGoodsData(), "JobGoods", "JobGoodsID", "G1");
+            DataSet second = new OrderFormData().AddRow("OrderForm", "Memo", "second");
+            DataSet goods = new JobGoodsData().AddRow("JobGoods", "JobGoodsID", "G1");
             Assert.ThrowsAny<System.Exception>(() => rules.Update(ref second, ref balances, ref picks, goods));
             Assert.Single(rules.GetOrderFormByCondition("").Tables[0].Rows);
         }
@@ -49,13 +49,13 @@ namespace DormeVan.Tests
         public void BalancesAndPickInfosGetIDsAndAreFound()
         {
             OrderFormBalance balances = new OrderFormBalance();
-            Assert.True(balances.Update(PartRows.Add(new OrderFormBalanceData(), "OrderFormBalance", "OrderFormID", "OF1", "Memo", "fee")));
+            Assert.True(balances.Update(new OrderFormBalanceData().AddRow("OrderFormBalance", "OrderFormID", "OF1", "Memo", "fee")));
             Assert.Equal("OF1", balances.GetOrderFormBalanceByOrderFormBalanceID("000001").Tables[0].Rows[0]["OrderFormID"]);
             Assert.Single(balances.QueryOrderFormBalance("fe", "OrderFormID='OF1'").Tables[0].Rows);
             Assert.Single(balances.GetOrderFormBalanceByCondition("WHERE OrderFormID='OF1'").Tables[0].Rows);
 
             OrderFormPickInfo picks = new OrderFormPickInfo();
-            Assert.True(picks.Update(PartRows.Add(new OrderFormPickInfoData(), "OrderFormPickInfo", "OrderFormID", "OF1", "Memo", "yard")));
+            Assert.True(picks.Update(new OrderFormPickInfoData().AddRow("OrderFormPickInfo", "OrderFormID", "OF1", "Memo", "yard")));
             Assert.Equal("yard", picks.GetOrderFormPickInfoByOrderFormPickInfoID("000001").Tables[0].Rows[0]["Memo"]);
             Assert.Single(picks.QueryOrderFormPickInfo("000001", null).Tables[0].Rows);
             Assert.Single(picks.GetOrderFormPickInfoByCondition("WHERE OrderFormID='OF1'").Tables[0].Rows);

@@ -10,11 +10,10 @@ namespace DormeVan.Tests
     {
         public StatTests()
         {
-            Assert.True(new IDConfig().Update(PartRows.Add(PartRows.Add(new IDConfigData(), "IDConfig", "IDConfigID", "1", "IDName", "JobID", "ConfigContent", "J^SEQ/(BRANCHID)/4^"),
-                "IDConfig", "IDConfigID", "2", "IDName", "FundID", "ConfigContent", "F^SEQ/()/4^")));
-            Assert.True(new ExchangeRate().Update(PartRows.Add(new ExchangeRateData(), "ExchangeRate", "MoneyTypeID", "Dollar", "Rate", 7m, "EffectDate", new DateTime(2020, 1, 1))));
-            Assert.True(new ContainerSize().Update(PartRows.Add(new ContainerSizeData(), "ContainerSize", "ContainerSizeDefCN", "20'", "TUnit", 1m)));
-            Assert.True(new CodeTable().Update("PackType", PartRows.Add(new CodeTableData(), "CodeTable", "DefCN", "箱")));
+            Assert.True(TestRows.Templates("JobID", "J^SEQ/(BRANCHID)/4^", "FundID", "F^SEQ/()/4^"));
+            Assert.True(new ExchangeRate().Update(new ExchangeRateData().AddRow("ExchangeRate", "MoneyTypeID", "Dollar", "Rate", 7m, "EffectDate", new DateTime(2020, 1, 1))));
+            Assert.True(new ContainerSize().Update(new ContainerSizeData().AddRow("ContainerSize", "ContainerSizeDefCN", "20'", "TUnit", 1m)));
+            Assert.True(new CodeTable().Update("PackType", new CodeTableData().AddRow("CodeTable", "DefCN", "箱")));
         }
 
         private static DataRow One(DataTable table)
@@ -25,13 +24,13 @@ namespace DormeVan.Tests
 
         private static string NewJob(string mode, DateTime settle, params object[] goods)
         {
-            DataSet job = PartRows.Add(new JobData(), "Job", "BranchID", "SH", "AgentID", "AG", "CustomerID", "CU", "Principal", "OP", "SalesID", "SA",
+            DataSet job = new JobData().AddRow("Job", "BranchID", "SH", "AgentID", "AG", "CustomerID", "CU", "Principal", "OP", "SalesID", "SA",
                 "TransitTypeID", "Sea", "TransitModeID", mode, "SettleFlagDate", settle, "JobStatusID", "Normal");
             DataSet jobGoods = new JobGoodsData();
             for (int i = 0; i < goods.Length; i += 2)
-                PartRows.Add(jobGoods, "JobGoods", "ContainerSizeID", goods[i], "ContainerNumber", "C" + i, "PackTypeID", "CT000001", "Piece", 5m, "GrossWeight", goods[i + 1], "Measurement", 2m);
-            DataSet balances = PartRows.Add(PartRows.Add(new JobBalanceInfoData(), "JobBalanceInfo", "BalanceDirectionID", "Income", "Amount", 100m, "MoneyTypeID", "Dollar"),
-                "JobBalanceInfo", "BalanceDirectionID", "Payout", "Amount", 200m, "MoneyTypeID", "RMB");
+                jobGoods.AddRow("JobGoods", "ContainerSizeID", goods[i], "ContainerNumber", "C" + i, "PackTypeID", "CT000001", "Piece", 5m, "GrossWeight", goods[i + 1], "Measurement", 2m);
+            DataSet balances = new JobBalanceInfoData().AddRow("JobBalanceInfo", "BalanceDirectionID", "Income", "Amount", 100m, "MoneyTypeID", "Dollar")
+                .AddRow("JobBalanceInfo", "BalanceDirectionID", "Payout", "Amount", 200m, "MoneyTypeID", "RMB");
             DataSet logs = new JobLogData(), principals = new JobCoPrincipalData();
             Assert.True(new Job().Update(ref job, ref jobGoods, ref balances, ref logs, ref principals));
             return (string)job.Tables["Job"].Rows[0]["JobID"];
@@ -86,10 +85,10 @@ namespace DormeVan.Tests
         {
             Account account = new Account();
             DataSet ids = new IDListData();
-            DataSet income = PartRows.Add(new AccountData(), "Account", "CoagentID", "C1", "BalanceDirectionID", "Income", "AccountMoneyTypeID", "Dollar", "AccountAmount", 100m, "CreateTime", DateTime.Now);
-            DataSet payout = PartRows.Add(new AccountData(), "Account", "CoagentID", "C1", "BalanceDirectionID", "Payout", "AccountMoneyTypeID", "RMB", "AccountAmount", 50m, "CreateTime", DateTime.Now.AddDays(-70));
+            DataSet income = new AccountData().AddRow("Account", "CoagentID", "C1", "BalanceDirectionID", "Income", "AccountMoneyTypeID", "Dollar", "AccountAmount", 100m, "CreateTime", DateTime.Now);
+            DataSet payout = new AccountData().AddRow("Account", "CoagentID", "C1", "BalanceDirectionID", "Payout", "AccountMoneyTypeID", "RMB", "AccountAmount", 50m, "CreateTime", DateTime.Now.AddDays(-70));
             Assert.True(account.Update(ref income, ids) && account.Update(ref payout, ids));
-            Assert.True(new Fund().QuickFund(PartRows.Add(new FundData(), "Fund", "BranchID", "SH", "CoagentID", "C1", "BalanceDirectionID", "Income",
+            Assert.True(new Fund().QuickFund(new FundData().AddRow("Fund", "BranchID", "SH", "CoagentID", "C1", "BalanceDirectionID", "Income",
                 "FundMoneyTypeID", "Dollar", "FundAmount", 100m, "FundDate", new DateTime(2024, 3, 1)), account.GetAccountByAccountID("A000001")));
 
             Stat stat = new Stat();
@@ -103,12 +102,9 @@ namespace DormeVan.Tests
             TaxInvoice taxInvoice = new TaxInvoice();
             foreach (string[] accounts in new[] { new[] { "A000001", "A000002" }, new[] { "A000002" } })
             {
-                DataSet invoice = PartRows.Add(new TaxInvoiceData(), "TaxInvoice", "CoagentID", "C1", "TaxInvoiceNo", "No" + accounts.Length);
+                DataSet invoice = new TaxInvoiceData().AddRow("TaxInvoice", "CoagentID", "C1", "TaxInvoiceNo", "No" + accounts.Length);
                 DataSet balances = new TaxInvoiceJobBalanceData();
-                DataSet accountIDs = new IDListData();
-                foreach (string id in accounts)
-                    PartRows.Add(accountIDs, "ID", "ID", id);
-                Assert.True(taxInvoice.Update(ref invoice, ref balances, accountIDs));
+                Assert.True(taxInvoice.Update(ref invoice, ref balances, TestRows.Ids(accounts)));
             }
             DataTable stats = stat.GetStatTaxInvoice("WHERE 1=1 ORDER BY TaxInvoiceNo").Tables["StatTaxInvoice"];
             Assert.Equal(new object[] { "No1", 0m, "未收", "" }, new[] { stats.Rows[0]["TaxInvoiceNo"], stats.Rows[0]["FundSumRMB"], stats.Rows[0]["TaxInvoiceFundStatus"], stats.Rows[0]["FundDate"] });

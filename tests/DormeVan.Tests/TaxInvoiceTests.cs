@@ -7,21 +7,13 @@ namespace DormeVan.Tests
 {
     public class TaxInvoiceTests : DatabaseTest
     {
-        private static DataSet Ids(params string[] ids)
-        {
-            IDListData data = new IDListData();
-            foreach (string id in ids)
-                PartRows.Add(data, IDListData.ID_TABLE, IDListData.ID_FIELD, id);
-            return data;
-        }
-
         [Fact]
         public void UpdateSavesInvoiceWithAccountsAndJobBalancesThenDisableDropsThem()
         {
             TaxInvoice rules = new TaxInvoice();
-            DataSet invoice = PartRows.Add(new TaxInvoiceData(), "TaxInvoice", "TaxInvoiceNo", "No.1", "TaxInvoiceTypeID", "Normal");
-            DataSet balances = PartRows.Add(new TaxInvoiceJobBalanceData(), "TaxInvoiceJobBalance", "Memo", "JB1");
-            Assert.True(rules.Update(ref invoice, ref balances, Ids("A000001", "A000002")));
+            DataSet invoice = new TaxInvoiceData().AddRow("TaxInvoice", "TaxInvoiceNo", "No.1", "TaxInvoiceTypeID", "Normal");
+            DataSet balances = new TaxInvoiceJobBalanceData().AddRow("TaxInvoiceJobBalance", "Memo", "JB1");
+            Assert.True(rules.Update(ref invoice, ref balances, TestRows.Ids("A000001", "A000002")));
 
             Assert.Equal("TI00000001", invoice.Tables[0].Rows[0]["TaxInvoiceID"]);
             Assert.Equal("TI00000001", new TaxInvoiceJobBalance().GetTaxInvoiceJobBalanceByTaxInvoiceJobBalanceID("000001").Tables[0].Rows[0]["TaxInvoiceID"]);
@@ -29,7 +21,7 @@ namespace DormeVan.Tests
             Assert.Equal(new object[] { "A000001", "A000002" }, new[] { accounts.Rows[0]["AccountID"], accounts.Rows[1]["AccountID"] });
 
             invoice.Tables[0].Rows[0]["Memo"] = "changed";
-            Assert.True(rules.Update(ref invoice, ref balances, Ids("A000003")));
+            Assert.True(rules.Update(ref invoice, ref balances, TestRows.Ids("A000003")));
             Assert.Equal(2, new TaxInvoiceAccount().GetTaxInvoiceAccountByCondition("").Tables[0].Rows.Count);
             Assert.Single(rules.QueryTaxInvoice("chang", "TaxInvoiceNo='No.1'").TaxInvoice.Rows);
 
@@ -44,11 +36,11 @@ namespace DormeVan.Tests
         [Fact]
         public void UpdateWhoseJobBalancesFailSavesNothing()
         {
-            DataSet invoice = PartRows.Add(new TaxInvoiceData(), "TaxInvoice", "TaxInvoiceNo", "No.1");
-            DataSet balances = PartRows.Add(new TaxInvoiceJobBalanceData(), "TaxInvoiceJobBalance", "TaxInvoiceJobBalanceID", "gone");
+            DataSet invoice = new TaxInvoiceData().AddRow("TaxInvoice", "TaxInvoiceNo", "No.1");
+            DataSet balances = new TaxInvoiceJobBalanceData().AddRow("TaxInvoiceJobBalance", "TaxInvoiceJobBalanceID", "gone");
             balances.AcceptChanges();
             balances.Tables[0].Rows[0]["Memo"] = "changed";
-            Assert.False(new TaxInvoice().Update(ref invoice, ref balances, Ids("A000001")));
+            Assert.False(new TaxInvoice().Update(ref invoice, ref balances, TestRows.Ids("A000001")));
             Assert.Empty(new TaxInvoice().GetTaxInvoiceByCondition("").TaxInvoice.Rows);
             Assert.Empty(new TaxInvoiceAccount().GetTaxInvoiceAccountByCondition("").Tables[0].Rows);
         }
@@ -57,7 +49,7 @@ namespace DormeVan.Tests
         public void DeleteTaxInvoiceDoForDeletesOnlyDoForInvoices()
         {
             TaxInvoice rules = new TaxInvoice();
-            Assert.True(rules.Update(PartRows.Add(new TaxInvoiceData(), "TaxInvoice", "TaxInvoiceID", "T1", "TaxInvoiceTypeID", "DoFor")));
+            Assert.True(rules.Update(new TaxInvoiceData().AddRow("TaxInvoice", "TaxInvoiceID", "T1", "TaxInvoiceTypeID", "DoFor")));
             Assert.True(rules.DeleteTaxInvoiceDoFor("T1"));
             Assert.Empty(rules.GetTaxInvoiceByTaxInvoiceID("T1").TaxInvoice.Rows);
         }
@@ -65,11 +57,11 @@ namespace DormeVan.Tests
         [Fact]
         public void TaxInvoiceAccountsAndJobBalancesGetIDsAndAreFound()
         {
-            Assert.True(new TaxInvoiceAccount().Update(PartRows.Add(new TaxInvoiceAccountData(), "TaxInvoiceAccount", "Memo", "first")));
+            Assert.True(new TaxInvoiceAccount().Update(new TaxInvoiceAccountData().AddRow("TaxInvoiceAccount", "Memo", "first")));
             Assert.Equal("first", new TaxInvoiceAccount().GetTaxInvoiceAccountByTaxInvoiceAccountID("000001").Tables[0].Rows[0]["Memo"]);
             Assert.Single(new TaxInvoiceAccount().QueryTaxInvoiceAccount("irs", null).Tables[0].Rows);
 
-            Assert.True(new TaxInvoiceJobBalance().Update(PartRows.Add(new TaxInvoiceJobBalanceData(), "TaxInvoiceJobBalance", "Memo", "second")));
+            Assert.True(new TaxInvoiceJobBalance().Update(new TaxInvoiceJobBalanceData().AddRow("TaxInvoiceJobBalance", "Memo", "second")));
             Assert.Single(new TaxInvoiceJobBalance().QueryTaxInvoiceJobBalance("000001", "Memo='second'").Tables[0].Rows);
             Assert.Empty(new TaxInvoiceJobBalance().QueryTaxInvoiceJobBalance("' OR '1'='1", null).Tables[0].Rows);
         }

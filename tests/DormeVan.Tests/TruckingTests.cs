@@ -7,25 +7,15 @@ namespace DormeVan.Tests
 {
     public class TruckingTests : DatabaseTest
     {
-        internal static void Templates(params string[] names)
-        {
-            DataSet ids = new IDConfigData();
-            foreach (string name in names)
-            {
-                ids.Tables["IDConfig"].Rows.Add(name, name, name.Substring(0, 2) + "^BRANCHID^^SEQ/()/3^");
-            }
-            new IDConfig().Update(ids);
-        }
-
         [Fact]
         public void FTJobIsSavedWithItsBalancesAndReadBackWithTheirAccounts()
         {
-            Templates("FTJobID");
-            DataSet account = PartRows.Add(new AccountData(), "Account", "AccountID", "A1", "BranchID", "SZ");
+            TestRows.Templates("FTJobID", "FT^BRANCHID^^SEQ/()/3^");
+            DataSet account = new AccountData().AddRow("Account", "AccountID", "A1", "BranchID", "SZ");
             new Account().Update(account);
-            DataSet job = PartRows.Add(new FTJobData(), "FTJob", "BranchID", "SZ", "Memo", "ft");
-            DataSet balances = PartRows.Add(new FTJobBalanceData(), "FTJobBalance", "AccountID", "A1", "Memo", "fee");
-            PartRows.Add(balances, "FTJobBalance", "Memo", "fee2");
+            DataSet job = new FTJobData().AddRow("FTJob", "BranchID", "SZ", "Memo", "ft");
+            DataSet balances = new FTJobBalanceData().AddRow("FTJobBalance", "AccountID", "A1", "Memo", "fee");
+            balances.AddRow("FTJobBalance", "Memo", "fee2");
             Assert.True(new FTJob().Update2(ref job, ref balances));
 
             DataSet info = new FTJob().GetFTJobInfoByFTJobID("FTSZ001");
@@ -39,9 +29,9 @@ namespace DormeVan.Tests
         [Fact]
         public void DisablingTJobDisablesItsBalancesAndHidesItFromQuery()
         {
-            Templates("TJobID");
-            DataSet job = PartRows.Add(new TJobData(), "TJob", "BranchID", "SZ", "TJobStatusID", "Normal", "BLNo", "BL7");
-            DataSet balances = PartRows.Add(new TJobBalanceData(), "TJobBalance", "AccountID", "A1");
+            TestRows.Templates("TJobID", "TJ^BRANCHID^^SEQ/()/3^");
+            DataSet job = new TJobData().AddRow("TJob", "BranchID", "SZ", "TJobStatusID", "Normal", "BLNo", "BL7");
+            DataSet balances = new TJobBalanceData().AddRow("TJobBalance", "AccountID", "A1");
             Assert.True(new TJob().Update2(ref job, ref balances));
             DataRow balance = new TJobBalance().GetTJobBalanceByCondition("WHERE TJobID='TJSZ001'").Tables[0].Rows[0];
             Assert.Equal("Normal", balance["BalanceStatusID"]);
@@ -58,17 +48,17 @@ namespace DormeVan.Tests
         [Fact]
         public void TTruckSourceCountsCompletedAndLeftContainersOfItsLiveTJobs()
         {
-            Templates("TTruckSourceID", "TJobID");
+            TestRows.Templates("TTruckSourceID", "TT^BRANCHID^^SEQ/()/3^", "TJobID", "TJ^BRANCHID^^SEQ/()/3^");
             TTruckSource rules = new TTruckSource();
             Assert.Equal("TTSZ001", rules.NewTTruckSourceID("SZ"));
             Assert.Equal("TTSZ001", rules.NextTTruckSourceID("SZ"));
-            DataSet source = PartRows.Add(new TTruckSourceData(), "TTruckSource", "BranchID", "SZ", "BLNo", "BL9", "Container20Number", 4, "Container40Number", 2);
+            DataSet source = new TTruckSourceData().AddRow("TTruckSource", "BranchID", "SZ", "BLNo", "BL9", "Container20Number", 4, "Container40Number", 2);
             Assert.True(rules.Update(ref source));
             Assert.Equal("TTSZ002", source.Tables[0].Rows[0]["TTruckSourceID"]);
             DataSet jobs = new TJobData();
             foreach (string[] t in new[] { new[] { "TT0001", "Normal" }, new[] { "TT0003", "Normal" }, new[] { "TT0002", "Normal" }, new[] { "TT0001", "Disabled" } })
             {
-                PartRows.Add(jobs, "TJob", "BranchID", "SZ", "TTruckSourceID", "TTSZ002", "TTransitTypeID", t[0], "TJobStatusID", t[1]);
+                jobs.AddRow("TJob", "BranchID", "SZ", "TTruckSourceID", "TTSZ002", "TTransitTypeID", t[0], "TJobStatusID", t[1]);
             }
             Assert.True(new TJob().Update(jobs));
 
