@@ -201,8 +201,8 @@ namespace DormeVan.Tests
             Assert.Equal(false, balance.GetJobBalanceInfoByJobID("SH001").Row("JobBalanceInfo")["IsSettled"]);
 
             DataRow info2 = balance.GetJobBalanceInfo2ByCondition("WHERE JobBalanceID='1'").Row("JobBalanceInfo2");
-            Assert.Equal(new object[] { "SO9", "EVER/V1", "Shanghai", "1X20' ", "CN1/20' " },
-                new[] { info2["SO"], info2["Vessel"], info2["POL"], info2["Volume"], info2["ContainerInfo"] });
+            Assert.Equal(new object[] { "SO9", "EVER/V1", "Shanghai", "1X20' ", "CN1/20' ", "Normal" },
+                new[] { info2["SO"], info2["Vessel"], info2["POL"], info2["Volume"], info2["ContainerInfo"], info2["BalanceStatusID"] });
         }
     }
 }

@@ -141,7 +141,7 @@ namespace DormeVan.BusinessRules
                 newDr["UpdateID"] = dr["UpdateID"];
                 newDr["UpdateTime"] = dr["UpdateTime"];
                 newDr["TimeStamp"] = dr["TimeStamp"];
-                newDr["BalanceStatusID"] = dr["BalanceDirectionID"];
+                newDr["BalanceStatusID"] = dr["BalanceStatusID"];
                 newDr["Memo"] = dr["Memo"];
                 retDS.Tables["JobBalanceInfo2"].Rows.Add(newDr);
             }
