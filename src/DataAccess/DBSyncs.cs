@@ -30,14 +30,7 @@ namespace DormeVan.DataAccess
 
         public DataSet LoadDataSetBySPCondition(string condition, string spName)
         {
-            DataSet ds = new DataSet();
-            using (SqlCommand command = new SqlCommand(spName))
-            {
-                command.CommandType = CommandType.StoredProcedure;
-                AddParameter(command, "@Condition", condition);
-                Fill(ds, "Table", command);
-            }
-            return ds;
+            return LoadProcedure(spName, "@Condition", condition);
         }
 
         public int ExecSqlCommand(string sqlCmd)

@@ -27,6 +27,19 @@ namespace DormeVan.DataAccess
             }
         }
 
+        protected static DataSet LoadProcedure(string spName, params object[] namesAndValues)
+        {
+            DataSet ds = new DataSet();
+            using (SqlCommand command = new SqlCommand(spName))
+            {
+                command.CommandType = CommandType.StoredProcedure;
+                for (int i = 0; i < namesAndValues.Length; i += 2)
+                    AddParameter(command, (string)namesAndValues[i], namesAndValues[i + 1]);
+                Fill(ds, "Table", command);
+            }
+            return ds;
+        }
+
         protected static void InTransaction(SqlTransaction tx, SqlConnection conn, Action<SqlTransaction, SqlConnection> work)
         {
             if (tx != null)

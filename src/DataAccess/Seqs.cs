@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using DormeVan.Common;
 using DormeVan.Common.Data;
 
 namespace DormeVan.DataAccess
@@ -29,16 +28,9 @@ namespace DormeVan.DataAccess
 
         public int GetSeqNext(string objectID, object parm1, object parm2, object parm3)
         {
-            using (SqlConnection conn = new SqlConnection(DormeVanConfiguration.ConnectionString))
-            {
-                conn.Open();
-                using (SqlTransaction tx = conn.BeginTransaction())
-                {
-                    int next = GetSeqNext(objectID, parm1, parm2, parm3, tx, conn);
-                    tx.Commit();
-                    return next;
-                }
-            }
+            int next = 0;
+            InTransaction(null, null, (tx, conn) => next = GetSeqNext(objectID, parm1, parm2, parm3, tx, conn));
+            return next;
         }
 
         public int GetSeqNext(string objectID, object parm1, object parm2, object parm3, SqlTransaction tx, SqlConnection conn)
