@@ -235,14 +235,16 @@ namespace DormeVan.BusinessRules
 					dr["HKEGoodsID"] = hkegoodsID;
 					dr["SourceHKEGoodsID"] = hkegoodsID;
 				}
-				dr["HKEOrderID"] = hkeorderData.Tables["HKEOrder"].Rows[0]["HKEOrderID"];
+				if (DataRowState.Deleted != dr.RowState)
+					dr["HKEOrderID"] = hkeorderData.Tables["HKEOrder"].Rows[0]["HKEOrderID"];
 			}
 			
 			foreach (DataRow dr in hkebalanceData.Tables["HKEBalance"].Rows)
 			{
 				if (DataRowState.Added == dr.RowState)
 					dr["HKEBalanceID"] = new HKEBalance().NextHKEBalanceID();
-				dr["HKEOrderID"] = hkeorderData.Tables["HKEOrder"].Rows[0]["HKEOrderID"];
+				if (DataRowState.Deleted != dr.RowState)
+					dr["HKEOrderID"] = hkeorderData.Tables["HKEOrder"].Rows[0]["HKEOrderID"];
 			}
 
 			HKEOrders HKEOrders = new HKEOrders();

@@ -57,6 +57,21 @@ namespace DormeVan.Tests
         }
 
         [Fact]
+        public void OrderSaveDropsDeletedGoodsAndFees()
+        {
+            TestRows.Templates("HKEOrderID", "HK^BRANCHID^^SEQ/()/3^");
+            DataSet order = new HKEOrderData().AddRow("HKEOrder", "BranchID", "SZ");
+            DataSet goods = new HKEGoodsData().AddRow("HKEGoods", "GoodsMarkNo", "M1").AddRow("HKEGoods", "GoodsMarkNo", "M2");
+            DataSet balances = new HKEBalanceData().AddRow("HKEBalance", "Amount", 9m).AddRow("HKEBalance", "Amount", 1m);
+            Assert.True(new HKEOrder().Update2(ref order, ref goods, ref balances));
+            goods.Tables[0].Rows[1].Delete();
+            balances.Tables[0].Rows[1].Delete();
+            Assert.True(new HKEOrder().Update2(ref order, ref goods, ref balances));
+            Assert.Single(new HKEGoods().GetHKEGoodsByCondition("WHERE HKEOrderID='HKSZ001'").Tables[0].Rows);
+            Assert.Single(new HKEBalance().GetHKEBalanceByCondition("WHERE HKEOrderID='HKSZ001'").Tables[0].Rows);
+        }
+
+        [Fact]
         public void CoagentBalancesAreNettedAndBilledOncePerCoagent()
         {
             new Branch().Update(new BranchData().AddRow("Branch", "BranchID", "SZ", "AccountBranchID", "HQ"));

@@ -69,6 +69,9 @@ namespace DormeVan.Tests
             DataSet contacts = Rows<SCustomerContactData>("Ann", "Bob");
             Assert.True(customer.Update(ref customers, ref contacts));
             Assert.Equal(2, contact.GetSCustomerContactByCondition("WHERE SCustomerID='000001'").Tables[0].Rows.Count);
+            contacts.Tables[0].Rows[1].Delete();
+            Assert.True(customer.Update(ref customers, ref contacts));
+            Assert.Single(contact.GetSCustomerContactByCondition("WHERE SCustomerID='000001'").Tables[0].Rows);
             Check(customer.GetSCustomerBySCustomerID, customer.GetSCustomerByCondition, customer.QuerySCustomer, "000001", "Acme");
             Assert.True(contact.Update(Rows<SCustomerContactData>("Cy")));
             Check(contact.GetSCustomerContactBySCustomerContactID, contact.GetSCustomerContactByCondition, contact.QuerySCustomerContact, "000003", "Cy");

@@ -31,7 +31,7 @@ namespace DormeVan.Tests
         {
             TestRows.Templates("TJobID", "TJ^BRANCHID^^SEQ/()/3^");
             DataSet job = new TJobData().AddRow("TJob", "BranchID", "SZ", "TJobStatusID", "Normal", "BLNo", "BL7");
-            DataSet balances = new TJobBalanceData().AddRow("TJobBalance", "AccountID", "A1");
+            DataSet balances = new TJobBalanceData().AddRow("TJobBalance", "AccountID", "A1").AddRow("TJobBalance", "Memo", "dropped");
             Assert.True(new TJob().Update2(ref job, ref balances));
             DataRow balance = new TJobBalance().GetTJobBalanceByCondition("WHERE TJobID='TJSZ001'").Tables[0].Rows[0];
             Assert.Equal("Normal", balance["BalanceStatusID"]);
@@ -39,7 +39,9 @@ namespace DormeVan.Tests
 
             job.Tables["TJob"].Rows[0]["TJobStatusID"] = "Disabled";
             balances.Tables["TJobBalance"].Rows[0]["Memo"] = "x";
+            balances.Tables["TJobBalance"].Rows[1].Delete();
             Assert.True(new TJob().Update2(ref job, ref balances));
+            Assert.Single(new TJobBalance().GetTJobBalanceByCondition("WHERE TJobID='TJSZ001'").Tables[0].Rows);
             balance = new TJobBalance().GetTJobBalanceByCondition("WHERE TJobID='TJSZ001'").Tables[0].Rows[0];
             Assert.Equal(new object[] { "Disabled", System.DBNull.Value }, new[] { balance["BalanceStatusID"], balance["AccountID"] });
             Assert.Empty(new TJob().QueryTJob("BL7", null).Tables["TJob"].Rows);

@@ -122,7 +122,8 @@ namespace DormeVan.BusinessRules
 				{
 					row["SCustomerContactID"]= new SCustomerContact().NextSCustomerContactID ();
 				}
-				row["SCustomerID"] = scustomerData.Tables [ "SCustomer" ].Rows[0]["SCustomerID"];
+				if( DataRowState.Deleted != row.RowState )
+					row["SCustomerID"] = scustomerData.Tables [ "SCustomer" ].Rows[0]["SCustomerID"];
 			}
 	
 			using (SCustomers scustomers=new SCustomers ())

@@ -167,6 +167,7 @@ namespace DormeVan.BusinessRules
                 {
                     foreach (DataRow dr in tjobbalancedata.Tables["TJobBalance"].Rows)
                     {
+                        if (DataRowState.Deleted == dr.RowState) continue;
                         if (tjobStatusID == "Disabled")
                             dr["BalanceStatusID"] = "Disabled";
                         else
