@@ -72,7 +72,7 @@ namespace DormeVan.Tests
         }
 
         [Fact]
-        public void CoagentBalancesAreNettedAndBilledOncePerCoagent()
+        public void CoagentBalancesAreNettedAndBilledOncePerCoagentAndMoneyType()
         {
             new Branch().Update(new BranchData().AddRow("Branch", "BranchID", "SZ", "AccountBranchID", "HQ"));
             DataSet balances = new HKEBalanceData();
@@ -80,14 +80,15 @@ namespace DormeVan.Tests
             {
                 balances.AddRow("HKEBalance", "CoagentID", b[0], "BalanceDirectionID", b[1], "Amount", b[2], "BranchID", "SZ", "MoneyTypeID", "RMB");
             }
+            balances.AddRow("HKEBalance", "CoagentID", "C1", "BalanceDirectionID", "Income", "Amount", 20m, "BranchID", "SZ", "MoneyTypeID", "HKD");
             Assert.True(SaveOrder(balances));
             HKEBalance rules = new HKEBalance();
             DataSet sums = rules.GetVHKECoagentAccountByCondition("WHERE BranchID='SZ'");
             DataRow c1 = sums.Tables["VCCoagentAccount"].Select("CoagentID='C1'")[0];
-            Assert.Equal(new object[] { 2, "Payout", 30m }, new[] { sums.Tables[0].Rows.Count, c1["BalanceDirectionID"], c1["Amount"] });
+            Assert.Equal(new object[] { 3, "Payout", 30m }, new[] { sums.Tables[0].Rows.Count, c1["BalanceDirectionID"], c1["Amount"] });
 
             Assert.True(rules.SaveHKEAccountNewBatch("WHERE BranchID='SZ'", sums, "express", "bob"));
-            DataRow account = new Account().GetAccountByCondition("WHERE CoagentID='C1'").Tables["Account"].Rows[0];
+            DataRow account = new Account().GetAccountByCondition("WHERE CoagentID='C1' AND AccountMoneyTypeID='RMB'").Tables["Account"].Rows[0];
             Assert.Equal(new object[] { 30m, "Payout", "HQ", "HKExpress", "bob" }, new[] { account["AccountAmount"], account["BalanceDirectionID"], account["AccountBranchID"], account["BusiTypeID"], account["Creator"] });
             Assert.Equal(2, rules.GetHKEBalanceByCondition("WHERE AccountID='" + account["AccountID"] + "'").Tables[0].Rows.Count);
             Assert.Empty(rules.GetVHKECoagentAccountByCondition("").Tables[0].Rows);

@@ -201,7 +201,7 @@ namespace DormeVan.BusinessRules
 				drNew["IsTaxInvoice"] = false;
 				drNew["SourceAccountID"] = accountID;
 				
-				DataRow[] drArr = dsHKEBalance.Tables["HKEBalance"].Select("CoagentID='"+coagentID+"'");
+				DataRow[] drArr = dsHKEBalance.Tables["HKEBalance"].Select("CoagentID='"+coagentID+"' AND BranchID='"+branchID+"' AND MoneyTypeID='"+moneyTypeID+"'");
 				foreach(DataRow dr in drArr)
 				{
 					dr["AccountID"] = accountID;
