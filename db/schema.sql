@@ -898,6 +898,7 @@ CREATE TABLE TaxInvoiceAccount (
 
 CREATE TABLE TaxInvoiceJobBalance (
     TaxInvoiceJobBalanceID NVARCHAR(50) PRIMARY KEY,
+    JobBalanceID NVARCHAR(50),
     Memo NVARCHAR(200),
     TaxInvoiceID NVARCHAR(50)
 );

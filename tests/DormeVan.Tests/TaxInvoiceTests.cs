@@ -12,11 +12,12 @@ namespace DormeVan.Tests
         {
             TaxInvoice rules = new TaxInvoice();
             DataSet invoice = new TaxInvoiceData().AddRow("TaxInvoice", "TaxInvoiceNo", "No.1", "TaxInvoiceTypeID", "Normal");
-            DataSet balances = new TaxInvoiceJobBalanceData().AddRow("TaxInvoiceJobBalance", "Memo", "JB1");
+            DataSet balances = new TaxInvoiceJobBalanceData().AddRow("TaxInvoiceJobBalance", "JobBalanceID", "JB1");
             Assert.True(rules.Update(ref invoice, ref balances, TestRows.Ids("A000001", "A000002")));
 
             Assert.Equal("TI00000001", invoice.Tables[0].Rows[0]["TaxInvoiceID"]);
-            Assert.Equal("TI00000001", new TaxInvoiceJobBalance().GetTaxInvoiceJobBalanceByTaxInvoiceJobBalanceID("000001").Tables[0].Rows[0]["TaxInvoiceID"]);
+            DataRow link = new TaxInvoiceJobBalance().GetTaxInvoiceJobBalanceByTaxInvoiceJobBalanceID("000001").Tables[0].Rows[0];
+            Assert.Equal(new object[] { "TI00000001", "JB1" }, new[] { link["TaxInvoiceID"], link["JobBalanceID"] });
             DataTable accounts = new TaxInvoiceAccount().GetTaxInvoiceAccountByCondition("WHERE TaxInvoiceID='TI00000001' ORDER BY AccountID").Tables[0];
             Assert.Equal(new object[] { "A000001", "A000002" }, new[] { accounts.Rows[0]["AccountID"], accounts.Rows[1]["AccountID"] });
 

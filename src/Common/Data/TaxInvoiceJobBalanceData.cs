@@ -10,6 +10,7 @@ namespace DormeVan.Common.Data
         {
             DataTable table = Tables.Add("TaxInvoiceJobBalance");
             table.Columns.Add("TaxInvoiceJobBalanceID", typeof(string));
+            table.Columns.Add("JobBalanceID", typeof(string));
             table.Columns.Add("Memo", typeof(string));
             table.Columns.Add("TaxInvoiceID", typeof(string));
         }
