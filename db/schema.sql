@@ -1139,9 +1139,9 @@ LEFT JOIN Fund f ON f.FundID = af.FundID
 LEFT JOIN Job j ON j.JobID = a.JobID;
 
 CREATE VIEW VOrderGoods AS
-SELECT HKEGoodsID, Pieces AS DispatchPieces, Pieces
+SELECT HKEGoods.*, Pieces AS DispatchPieces
 FROM HKEGoods;
 
 CREATE VIEW VJobBalance AS
-SELECT JobBalanceID
+SELECT *
 FROM JobBalance;

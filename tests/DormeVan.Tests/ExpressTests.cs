@@ -39,7 +39,7 @@ namespace DormeVan.Tests
             Assert.Equal("HKSZ001", goods.Rows[1]["HKEDispatchID"]);
             Assert.Equal(2, VOrder()["IsDispatched"]);
 
-            chosen = new VOrderGoods().GetVOrderGoodsByCondition("WHERE HKEGoodsID<>'000002'");
+            chosen = new VOrderGoods().GetVOrderGoodsByCondition("WHERE HKEOrderID='HKSZ001' AND HKEGoodsID<>'000002'");
             Assert.True(new HKEDispatch().Update2(ref dispatch, ref chosen));
             Assert.Equal(System.DBNull.Value, new HKEGoods().GetHKEGoodsByHKEGoodsID("000002").Tables[0].Rows[0]["HKEDispatchID"]);
             Assert.Equal(2, VOrder()["IsDispatched"]);

@@ -38,8 +38,8 @@ namespace DormeVan.Tests
         [Fact]
         public void VJobBalancesAreFoundByCondition()
         {
-            TestRows.Store(new JobBalanceData().AddRow("JobBalance", "JobBalanceID", "B1").AddRow("JobBalance", "JobBalanceID", "B2"));
-            Assert.Single(new VJobBalance().GetVJobBalanceByCondition("WHERE JobBalanceID='B2'").Tables[0].Rows);
+            TestRows.Store(new JobBalanceData().AddRow("JobBalance", "JobBalanceID", "B1", "JobID", "J1").AddRow("JobBalance", "JobBalanceID", "B2", "JobID", "J2"));
+            Assert.Equal("B2", Assert.Single(new VJobBalance().GetVJobBalanceByCondition("WHERE JobID='J2'").Tables[0].Select())["JobBalanceID"]);
         }
     }
 }
