@@ -1164,6 +1164,18 @@ namespace DormeVan.BusinessRules
 		{
 			//账簿清单数据表
 			Common.Data.FileAccountData fileAccountDS = new DormeVan.Common.Data.FileAccountData();
+			DataSet jobBalanceDS = new JobBalance().GetJobBalanceInfo2ByCondition("WHERE AccountID='" + EscapeSql(accountID) + "' ORDER BY JobID");
+			foreach (DataRow jobBalanceRow in jobBalanceDS.Tables["JobBalanceInfo2"].Rows)
+			{
+				DataRow fileAccountRow = fileAccountDS.Tables["FileAccount"].NewRow();
+				fileAccountRow["JobID"] = jobBalanceRow["JobID"];
+				fileAccountRow["SO"] = jobBalanceRow["SO"];
+				fileAccountRow["BOLNo"] = jobBalanceRow["BOLNo"];
+				fileAccountRow["FeeTypeID"] = jobBalanceRow["FeeTypeID"];
+				fileAccountRow["MoneyTypeID"] = jobBalanceRow["MoneyTypeID"];
+				fileAccountRow["Amount"] = jobBalanceRow["Amount"];
+				fileAccountDS.Tables["FileAccount"].Rows.Add(fileAccountRow);
+			}
 
 			return fileAccountDS;
 		}

@@ -25,7 +25,7 @@ namespace DormeVan.Tests
         private static string NewJob(string mode, DateTime settle, params object[] goods)
         {
             DataSet job = new JobData().AddRow("Job", "BranchID", "SH", "AgentID", "AG", "CustomerID", "CU", "Principal", "OP", "SalesID", "SA",
-                "TransitTypeID", "Sea", "TransitModeID", mode, "SettleFlagDate", settle, "JobStatusID", "Normal");
+                "TransitTypeID", "Sea", "TransitModeID", mode, "SO", "SO-" + mode, "SettleFlagDate", settle, "JobStatusID", "Normal");
             DataSet jobGoods = new JobGoodsData();
             for (int i = 0; i < goods.Length; i += 2)
                 jobGoods.AddRow("JobGoods", "ContainerSizeID", goods[i], "ContainerNumber", "C" + i, "PackTypeID", "CT000001", "Piece", 5m, "GrossWeight", goods[i + 1], "Measurement", 2m);
@@ -69,6 +69,27 @@ namespace DormeVan.Tests
         }
 
         [Fact]
+        public void FileAccountListsTheFeeLinesOfOneBillWithTheirJobs()
+        {
+            NewJob("FCL", new DateTime(2024, 1, 15), "20'", 100m);
+            NewJob("LCL", new DateTime(2024, 2, 10), "", 50m);
+            TestRows.Store(new JobFileData().AddRow("JobFile", "JobFileID", "F1", "JobID", "J0001", "JobFileTypeID", "HouseBL", "FileNo", "HBL1"));
+            JobBalance jobBalance = new JobBalance();
+            DataSet fees = jobBalance.GetJobBalanceByCondition("WHERE BalanceDirectionID='Income'");
+            foreach (DataRow fee in fees.Tables["JobBalance"].Rows)
+            {
+                fee["AccountID"] = "A1";
+                fee["FeeTypeID"] = "Freight";
+            }
+            Assert.True(jobBalance.Update(fees));
+
+            DataTable lines = new Stat().GetFileAccount("A1").Tables["FileAccount"];
+            Assert.Equal(2, lines.Rows.Count);
+            Assert.Equal(new object[] { "J0001", "SO-FCL", "HBL1", "Freight", "Dollar", 100m }, lines.Rows[0].ItemArray);
+            Assert.Equal(new object[] { "J0002", "SO-LCL", "", "Freight", "Dollar", 100m }, lines.Rows[1].ItemArray);
+        }
+
+        [Fact]
         public void StatReportRunsTheInstalledProcedureInBothModes()
         {
             NewJob("FCL", new DateTime(2024, 1, 15));
@@ -109,7 +130,6 @@ namespace DormeVan.Tests
             DataTable stats = stat.GetStatTaxInvoice("WHERE 1=1 ORDER BY TaxInvoiceNo").Tables["StatTaxInvoice"];
             Assert.Equal(new object[] { "No1", 0m, "未收", "" }, new[] { stats.Rows[0]["TaxInvoiceNo"], stats.Rows[0]["FundSumRMB"], stats.Rows[0]["TaxInvoiceFundStatus"], stats.Rows[0]["FundDate"] });
             Assert.Equal(new object[] { "No2", 700m, "部分", "2024-03-01" }, new[] { stats.Rows[1]["TaxInvoiceNo"], stats.Rows[1]["FundSumRMB"], stats.Rows[1]["TaxInvoiceFundStatus"], stats.Rows[1]["FundDate"] });
-            Assert.Empty(stat.GetFileAccount("A000001").Tables["FileAccount"].Rows);
         }
     }
 }

@@ -8,7 +8,13 @@ namespace DormeVan.Common.Data
     {
         public FileAccountData()
         {
-            Tables.Add("FileAccount");
+            DataTable table = Tables.Add("FileAccount");
+            table.Columns.Add("JobID", typeof(string));
+            table.Columns.Add("SO", typeof(string));
+            table.Columns.Add("BOLNo", typeof(string));
+            table.Columns.Add("FeeTypeID", typeof(string));
+            table.Columns.Add("MoneyTypeID", typeof(string));
+            table.Columns.Add("Amount", typeof(decimal));
         }
     }
 }
