@@ -258,11 +258,13 @@ namespace DormeVan.BusinessRules
 			}
 			catch
 			{
-				trans.Rollback();
+				if (trans != null)
+					trans.Rollback();
 			}
 			finally
 			{
-				trans.Dispose();  
+				if (trans != null)
+					trans.Dispose();  
 				conn.Close();  
 				conn.Dispose();
 			

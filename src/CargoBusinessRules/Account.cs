@@ -282,12 +282,14 @@ namespace DormeVan.BusinessRules
 				}
 				catch 
 				{
-					myTrans.Rollback();
+					if (myTrans != null)
+						myTrans.Rollback();
 					return false;
 				}
 				finally
 				{
-					myTrans.Dispose();
+					if (myTrans != null)
+						myTrans.Dispose();
 					MyConnection.Close();
 					MyConnection.Dispose();
 				}
@@ -419,12 +421,14 @@ namespace DormeVan.BusinessRules
 					}
 					catch
 					{
-						myTrans.Rollback();
+						if (myTrans != null)
+							myTrans.Rollback();
 						return false;
 					}
 					finally
 					{
-						myTrans.Dispose();
+						if (myTrans != null)
+							myTrans.Dispose();
 						MyConnection.Close();
 						MyConnection.Dispose();
 					}
@@ -530,12 +534,14 @@ namespace DormeVan.BusinessRules
 					}
 					catch
 					{
-						myTrans.Rollback();
+						if (myTrans != null)
+							myTrans.Rollback();
 						return false;
 					}
 					finally
 					{
-						myTrans.Dispose();
+						if (myTrans != null)
+							myTrans.Dispose();
 						MyConnection.Close();
 						MyConnection.Dispose();
 					}
@@ -738,12 +744,14 @@ namespace DormeVan.BusinessRules
 					}
 					catch
 					{
-						myTrans.Rollback();
+						if (myTrans != null)
+							myTrans.Rollback();
 						return false;
 					}
 					finally
 					{
-						myTrans.Dispose();
+						if (myTrans != null)
+							myTrans.Dispose();
 						MyConnection.Close();
 						MyConnection.Dispose();
 					}
@@ -895,12 +903,14 @@ namespace DormeVan.BusinessRules
 					}
 					catch
 					{
-						myTrans.Rollback();
+						if (myTrans != null)
+							myTrans.Rollback();
 						return false;
 					}
 					finally
 					{
-						myTrans.Dispose();
+						if (myTrans != null)
+							myTrans.Dispose();
 						MyConnection.Close();
 						MyConnection.Dispose();
 					}
@@ -975,12 +985,14 @@ namespace DormeVan.BusinessRules
 					}
 					catch
 					{
-						myTrans.Rollback();
+						if (myTrans != null)
+							myTrans.Rollback();
 						return false;
 					}
 					finally
 					{
-						myTrans.Dispose();
+						if (myTrans != null)
+							myTrans.Dispose();
 						MyConnection.Close();
 						MyConnection.Dispose();
 					}
@@ -1043,12 +1055,14 @@ namespace DormeVan.BusinessRules
 					}
 					catch
 					{
-						myTrans.Rollback();
+						if (myTrans != null)
+							myTrans.Rollback();
 						return false;
 					}
 					finally
 					{
-						myTrans.Dispose();
+						if (myTrans != null)
+							myTrans.Dispose();
 						MyConnection.Close();
 						MyConnection.Dispose();
 					}
@@ -1114,12 +1128,14 @@ namespace DormeVan.BusinessRules
 					}
 					catch
 					{
-						myTrans.Rollback();
+						if (myTrans != null)
+							myTrans.Rollback();
 						return false;
 					}
 					finally
 					{
-						myTrans.Dispose();
+						if (myTrans != null)
+							myTrans.Dispose();
 						MyConnection.Close();
 						MyConnection.Dispose();
 					}

@@ -249,12 +249,14 @@ namespace DormeVan.BusinessRules
             }
             catch (Exception ex)
             {
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 throw ex;
             }
             finally
             {
-                transaction.Dispose();
+                if (transaction != null)
+                    transaction.Dispose();
                 connection.Close();
                 connection.Dispose();
             }
@@ -366,12 +368,14 @@ namespace DormeVan.BusinessRules
             }
             catch (Exception ex)
             {
-                transaction.Rollback();
+                if (transaction != null)
+                    transaction.Rollback();
                 throw ex;
             }
             finally
             {
-                transaction.Dispose();
+                if (transaction != null)
+                    transaction.Dispose();
                 connection.Close();
                 connection.Dispose();
             }

@@ -57,6 +57,9 @@ namespace DormeVan.Tests
             Assert.Equal("Disabled", rules.GetAccountByAccountID("A000002").Tables[0].Rows[0]["AccountStatusID"]);
             Assert.Empty(JobBalances("WHERE AccountID IS NOT NULL").Tables[0].Rows);
             Assert.False(rules.DisableAccount("A9"));
+
+            CannotOpen();
+            Assert.False(rules.Update(ref account, TestRows.Ids()));
         }
 
         [Fact]
@@ -79,6 +82,9 @@ namespace DormeVan.Tests
             Assert.True(rules.SaveAccountConsol(ref account, TestRows.Ids("CB1")));
             Assert.Equal("C2603SH01", FinanceRows.Accounts("").Tables[0].Rows[0]["InvoiceNo"]);
             Assert.Equal("A000001", new ConsolBalance().GetConsolBalanceByConsolBalanceID("CB1").Tables[0].Rows[0]["AccountID"]);
+
+            CannotOpen();
+            Assert.False(rules.SaveAccountConsol(ref account, TestRows.Ids()));
         }
 
         [Fact]
@@ -132,6 +138,9 @@ namespace DormeVan.Tests
             Assert.Equal(new object[] { "A000002", 12m, "Payout", "CreditNo", FinanceRows.Job, "AB", "SH" },
                 new[] { account["AccountID"], account["AccountAmount"], account["BalanceDirectionID"], account["InvoiceTypeID"], account["InvoiceNo"], account["AccountBranchID"], account["BranchID"] });
             Assert.Equal("A000002", JobBalances("WHERE JobBalanceID='2'").Tables[0].Rows[0]["AccountID"]);
+
+            CannotOpen();
+            Assert.False(rules.SaveFeeDispart(new JobBalanceData()));
         }
 
         [Fact]
@@ -147,6 +156,10 @@ namespace DormeVan.Tests
             Assert.True(rules.AccountModify(ref account));
             Assert.Empty(new CJobBalance().GetCJobBalanceByCondition("WHERE AccountID IS NOT NULL").Tables[0].Rows);
             Assert.Equal("Disabled", FinanceRows.Accounts("").Tables[0].Rows[0]["AccountStatusID"]);
+
+            account.Tables[0].Rows[0]["AccountStatusID"] = "Normal";
+            CannotOpen();
+            Assert.False(rules.AccountModify(ref account));
         }
 
         [Fact]
@@ -157,6 +170,9 @@ namespace DormeVan.Tests
             Assert.True(rules.Update2(ref account, balances));
             Assert.Equal("ft", rules.GetAccountByAccountID("A000001").Tables[0].Rows[0]["Memo"]);
             Assert.Equal("A000001", new FTJobBalance().GetFTJobBalanceByCondition("").Tables[0].Rows[0]["AccountID"]);
+
+            CannotOpen();
+            Assert.False(rules.Update2(ref account, balances));
         }
     }
 }

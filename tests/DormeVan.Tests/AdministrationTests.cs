@@ -29,6 +29,9 @@ namespace DormeVan.Tests
             Assert.Equal("MH43", ((DataRow)Assert.Single(objs.Rows))["SecuObjID"]);
             Assert.Single(rules.QueryRole("desk", null).Tables["Role"].Rows);
             Assert.Empty(rules.QueryRole("desk", "RoleID='R9'").Tables["Role"].Rows);
+
+            CannotOpen();
+            Assert.False(rules.Update(ref role, ref defs));
         }
 
         [Fact]
@@ -77,6 +80,9 @@ namespace DormeVan.Tests
             window.Tables["OperatorDefaultWindow"].Rows.Add(null, "FundList");
             Assert.True(windowRules.Update(window));
             Assert.Equal("FundList", windowRules.GetOperatorDefaultWindowByOperatorDefaultWindowID("000002").Tables["OperatorDefaultWindow"].Rows[0]["Memo"]);
+
+            CannotOpen();
+            Assert.False(rules.Update(op, roles, windows));
         }
 
         [Fact]

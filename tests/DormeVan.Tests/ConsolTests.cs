@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using DormeVan.BusinessRules;
 using DormeVan.Common.Data;
 using Xunit;
@@ -76,6 +77,9 @@ namespace DormeVan.Tests
             DataTable infos = rules.GetConsolBalanceInfoByCondition("WHERE ConsolID='M1' ORDER BY ConsolBalanceID").Tables["ConsolBalanceInfo"];
             Assert.Equal(new object[] { true, DBNull.Value, true, "J1", false },
                 new[] { infos.Rows[0]["IsDispart"], infos.Rows[0]["InvoiceNum"], infos.Rows[1]["IsDispart"], infos.Rows[1]["InvoiceNum"], infos.Rows[1]["IsSettled"] });
+
+            CannotOpen();
+            Assert.ThrowsAny<DbException>(() => rules.ConsolFeeDispart(new JobBalanceData()));
         }
     }
 }

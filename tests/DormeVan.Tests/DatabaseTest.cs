@@ -22,5 +22,10 @@ namespace DormeVan.Tests
                 command.ExecuteNonQuery();
             }
         }
+
+        protected static void CannotOpen()
+        {
+            DormeVanConfiguration.ConnectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), "dormevan-missing-" + Guid.NewGuid().ToString("N"), "x.db");
+        }
     }
 }

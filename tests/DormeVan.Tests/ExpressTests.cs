@@ -69,6 +69,9 @@ namespace DormeVan.Tests
             Assert.True(new HKEOrder().Update2(ref order, ref goods, ref balances));
             Assert.Single(new HKEGoods().GetHKEGoodsByCondition("WHERE HKEOrderID='HKSZ001'").Tables[0].Rows);
             Assert.Single(new HKEBalance().GetHKEBalanceByCondition("WHERE HKEOrderID='HKSZ001'").Tables[0].Rows);
+
+            CannotOpen();
+            Assert.False(new HKEOrder().Update2(ref order, ref goods, ref balances));
         }
 
         [Fact]

@@ -71,6 +71,9 @@ namespace DormeVan.Tests
             Assert.Equal(false, accounts.Tables[0].Rows[1]["IsDispart"]);
             Assert.Empty(new AccountFund().GetAccountFundByCondition("").Tables[0].Rows);
             Assert.False(rules.DisableFund("F9"));
+
+            CannotOpen();
+            Assert.False(rules.Update(ref fund, new AccountFundInfoData()));
         }
 
         [Fact]

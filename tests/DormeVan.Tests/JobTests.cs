@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using DormeVan.BusinessRules;
 using DormeVan.Common.Data;
 using DormeVan.DataAccess;
@@ -177,6 +178,9 @@ namespace DormeVan.Tests
             missing.Row("JobGoods")["JobID"] = "SH002";
             Assert.Throws<DBConcurrencyException>(() => file.UpdateFileBL(ref failing, ref missing, true));
             Assert.Empty(file.GetJobFileByCondition("WHERE JobID='SH002'").Tables["JobFile"].Rows);
+
+            CannotOpen();
+            Assert.ThrowsAny<DbException>(() => file.UpdateFileBL(ref files, ref goods, false));
         }
 
         [Fact]

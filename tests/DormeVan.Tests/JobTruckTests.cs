@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using DormeVan.BusinessRules;
 using DormeVan.Common.Data;
 using Xunit;
@@ -41,6 +42,9 @@ namespace DormeVan.Tests
             Assert.Equal("Disable", truck.GetJobTruckByCondition("WHERE JobID='J1'").Row("JobTruck")["JobTruckStatusID"]);
             Assert.Null(TruckOf("G1"));
             Assert.False(truck.DisableJobTruck("JTX"));
+
+            CannotOpen();
+            Assert.ThrowsAny<DbException>(() => truck.Update(ref truckData, ref goodsData));
         }
 
         [Fact]
@@ -63,6 +67,9 @@ namespace DormeVan.Tests
             Assert.True(pick.Update(more));
             Assert.Equal(2, pick.GetJobTruckPickInfoByCondition("WHERE JobTruckID='" + firstTruckID + "'").Tables["JobTruckPickInfo"].Rows.Count);
             Assert.Equal("JTP00002", pick.QueryJobTruckPickInfo("B", null).Row("JobTruckPickInfo")["JobTruckPickInfoID"]);
+
+            CannotOpen();
+            Assert.ThrowsAny<DbException>(() => truck.Update(truckData, goodsData, picks));
         }
 
         [Fact]
@@ -87,6 +94,9 @@ namespace DormeVan.Tests
             Assert.False(truck.Update1(truck2, duplicate, ref logs2));
             Assert.Empty(truck.GetJobTruckByJobTruckID("T2").Tables["JobTruck"].Rows);
             Assert.Empty(new JobLog().GetJobLogByCondition("WHERE JobID='J2'").Tables["JobLog"].Rows);
+
+            CannotOpen();
+            Assert.False(truck.Update1(truckData, goodsData, ref logs));
         }
     }
 }

@@ -35,6 +35,9 @@ namespace DormeVan.Tests
             DataRow target = new OAStatDailyTarget().GetOAStatDailyTargetByCondition("WHERE OAStatDailyID='000001'").Tables["OAStatDailyTarget"].Rows[0];
             Assert.Equal("000001", target["OAStatDailyTargetID"]);
             SavedAndFound(new OAStatDailyTargetData(), "000002", new OAStatDailyTarget().Update, new OAStatDailyTarget().GetOAStatDailyTargetByOAStatDailyTargetID, new OAStatDailyTarget().QueryOAStatDailyTarget);
+
+            CannotOpen();
+            Assert.False(rules.Update(ref daily, ref targets));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Data.Common;
 using DormeVan.BusinessRules;
 using DormeVan.Common.Data;
 using Xunit;
@@ -27,6 +28,9 @@ namespace DormeVan.Tests
             Assert.Single(rules.QueryOrderForm("orde", "OrderFormStatusID='Finish'").Tables[0].Rows);
             Assert.Single(rules.GetOrderFormByCondition("WHERE Memo='order'").Tables[0].Rows);
             Assert.Throws<System.ApplicationException>(() => rules.FinishOrderForm("OF000009"));
+
+            CannotOpen();
+            Assert.ThrowsAny<DbException>(() => rules.Update(ref form, ref balances, ref picks));
         }
 
         [Fact]
@@ -43,6 +47,9 @@ namespace DormeVan.Tests
             DataSet goods = new JobGoodsData().AddRow("JobGoods", "JobGoodsID", "G1");
             Assert.ThrowsAny<System.Exception>(() => rules.Update(ref second, ref balances, ref picks, goods));
             Assert.Single(rules.GetOrderFormByCondition("").Tables[0].Rows);
+
+            CannotOpen();
+            Assert.ThrowsAny<DbException>(() => rules.Update(ref form, ref balances, ref picks, new JobGoodsData()));
         }
 
         [Fact]

@@ -104,6 +104,9 @@ namespace DormeVan.Tests
             Assert.False(fee.Update(fees, details));
             Assert.Empty(fee.QuerySDestinationFee("Hamburg", null).Tables[0].Rows);
             Assert.Empty(detail.QuerySDestinationFeeDetail("CAF", null).Tables[0].Rows);
+
+            CannotOpen();
+            Assert.False(fee.Update(new SDestinationFeeData(), new SDestinationFeeDetailData()));
         }
 
         [Fact]
@@ -120,6 +123,9 @@ namespace DormeVan.Tests
 
             Assert.False(addOn.Update(Rows<SAddOnFeeData>("PSS"), Stale(Rows<SRateSeaAddOnFeeData>())));
             Assert.Empty(addOn.QuerySAddOnFee("PSS", null).Tables[0].Rows);
+
+            CannotOpen();
+            Assert.False(addOn.Update(new SAddOnFeeData(), new SRateSeaAddOnFeeData()));
         }
 
         [Fact]
@@ -232,6 +238,10 @@ namespace DormeVan.Tests
             fees = Stale(Rows<SQuoteAddOnFeeData>());
             Assert.False(quote.Update2(quotes, ref fees));
             Assert.Equal("Quote HAM", Memo(quote.GetSQuoteBySQuoteID("000001")));
+
+            CannotOpen();
+            fees = new SQuoteAddOnFeeData();
+            Assert.False(quote.Update2(quotes, ref fees));
         }
 
         [Fact]
@@ -265,6 +275,12 @@ namespace DormeVan.Tests
             Assert.False(rate.Update3(ref rates3, ref fees3));
             Assert.Empty(rate.QuerySRateSea("NYC", null).Tables[0].Rows);
             Assert.Empty(rate.QuerySRateSea("LAX", null).Tables[0].Rows);
+
+            CannotOpen();
+            Assert.False(rate.Update2(rates, new SRateSeaDetailData(), new SRateSeaAddOnFeeData()));
+            rates3 = new SRateSeaData();
+            fees3 = new SRateSeaAddOnFeeData();
+            Assert.False(rate.Update3(ref rates3, ref fees3));
         }
     }
 }

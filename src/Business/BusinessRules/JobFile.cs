@@ -155,13 +155,15 @@ namespace DormeVan.BusinessRules
 			}
 			catch(Exception ex)
 			{
-				tx.Rollback();
+				if (tx != null)
+					tx.Rollback();
 				bRet=false;
 				throw ex;
 			}
 			finally
 			{
-				tx.Dispose();
+				if (tx != null)
+					tx.Dispose();
 				conn.Close();
 				conn.Dispose();
 			}

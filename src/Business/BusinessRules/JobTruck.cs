@@ -140,13 +140,15 @@ namespace DormeVan.BusinessRules
 			}
 			catch(Exception ex)
 			{
-				tx.Rollback();
+				if (tx != null)
+					tx.Rollback();
 				bRet=false;
 				throw ex;
 			}
 			finally
 			{
-				tx.Dispose();
+				if (tx != null)
+					tx.Dispose();
 				conn.Close();
 				conn.Dispose();
 			}
@@ -212,13 +214,15 @@ namespace DormeVan.BusinessRules
 			}
 			catch(Exception ex)
 			{
-				tx.Rollback();
+				if (tx != null)
+					tx.Rollback();
 				bRet=false;
 				throw ex;
 			}
 			finally
 			{
-				tx.Dispose();
+				if (tx != null)
+					tx.Dispose();
 				conn.Close();
 				conn.Dispose();
 			}
@@ -289,13 +293,15 @@ namespace DormeVan.BusinessRules
 			}
 			catch(Exception ex)
 			{
-				tx.Rollback();
+				if (tx != null)
+					tx.Rollback();
 				bRet=false;
 				throw ex;
 			}
 			finally
 			{
-				tx.Dispose();
+				if (tx != null)
+					tx.Dispose();
 				conn.Close();
 				conn.Dispose();
 			}
@@ -351,12 +357,14 @@ namespace DormeVan.BusinessRules
 				}
 				catch
 				{
-					tx.Rollback();
+					if (tx != null)
+						tx.Rollback();
 					return false;
 				}
 				finally
 				{
-					tx.Dispose();
+					if (tx != null)
+						tx.Dispose();
 					conn.Close();
 					conn.Dispose();
 				}

@@ -173,13 +173,15 @@ namespace DormeVan.BusinessRules
 			}
 			catch (Exception e)
 			{
-				trans.Rollback();
+				if (trans != null)
+					trans.Rollback();
 				result = false;
 				throw e;
 			}
 			finally
 			{
-				trans.Dispose();
+				if (trans != null)
+					trans.Dispose();
 				conn.Close();
 				conn.Dispose();
 			}
@@ -290,13 +292,15 @@ namespace DormeVan.BusinessRules
 			}
 			catch (Exception e)
 			{
-				trans.Rollback();
+				if (trans != null)
+					trans.Rollback();
 				result = false;
 				throw e;
 			}
 			finally
 			{
-				trans.Dispose();
+				if (trans != null)
+					trans.Dispose();
 				conn.Close();
 				conn.Dispose();
 			}

@@ -239,12 +239,14 @@ namespace DormeVan.BusinessRules
 					}
 					catch
 					{
-						trans.Rollback();
+						if (trans != null)
+							trans.Rollback();
 						return false;
 					}
 					finally
 					{
-						trans.Dispose();  
+						if (trans != null)
+							trans.Dispose();  
 						conn.Close();  
 						conn.Dispose();
 					}

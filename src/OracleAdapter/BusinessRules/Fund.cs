@@ -405,12 +405,14 @@ namespace DormeVan.BusinessRules
                 }
                 catch
                 {
-                    trans.Rollback();
+                    if (trans != null)
+                        trans.Rollback();
                     return false;
                 }
                 finally
                 {
-                    trans.Dispose();
+                    if (trans != null)
+                        trans.Dispose();
                     cn.Close();
                     cn.Dispose();
                 }
@@ -560,12 +562,14 @@ namespace DormeVan.BusinessRules
 				}
 				catch
 				{
-					trans.Rollback();
+					if (trans != null)
+						trans.Rollback();
 					return false;
 				}
 				finally
 				{
-					trans.Dispose();
+					if (trans != null)
+						trans.Dispose();
 					cn.Close();
 					cn.Dispose();
 				}
@@ -658,12 +662,14 @@ namespace DormeVan.BusinessRules
                 }
                 catch
                 {
-                    trans.Rollback();
+                    if (trans != null)
+                        trans.Rollback();
                     return false;
                 }
                 finally
                 {
-                    trans.Dispose();
+                    if (trans != null)
+                        trans.Dispose();
                     cn.Close();
                     cn.Dispose();
                 }
@@ -770,12 +776,14 @@ namespace DormeVan.BusinessRules
                 }
                 catch
                 {
-                    trans.Rollback();
+                    if (trans != null)
+                        trans.Rollback();
                     return false;
                 }
                 finally
                 {
-                    trans.Dispose();
+                    if (trans != null)
+                        trans.Dispose();
                     cn.Close();
                     cn.Dispose();
                 }

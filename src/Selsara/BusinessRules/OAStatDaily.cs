@@ -181,7 +181,8 @@ namespace DormeVan.BusinessRules
 				}
 				catch
 				{
-					trans.Rollback();
+					if (trans != null)
+						trans.Rollback();
 					conn.Close();
 					return false;
 				}

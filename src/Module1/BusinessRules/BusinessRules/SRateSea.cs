@@ -155,12 +155,14 @@ namespace DormeVan.BusinessRules
 						}
 						catch
 						{
-							trans.Rollback();
+							if (trans != null)
+								trans.Rollback();
 							return false;
 						}
 						finally
 						{
-							trans.Dispose();
+							if (trans != null)
+								trans.Dispose();
 							conn.Close();
 							conn.Dispose();
 						}
@@ -220,12 +222,14 @@ namespace DormeVan.BusinessRules
 					}
 					catch
 					{
-						trans.Rollback();
+						if (trans != null)
+							trans.Rollback();
 						return false;
 					}
 					finally
 					{
-						trans.Dispose();
+						if (trans != null)
+							trans.Dispose();
 						conn.Close();
 						conn.Dispose();
 					}
