@@ -15,6 +15,7 @@ namespace DormeVan.DataAccess
                     UpdateTable(table, table.TableName, tx, conn);
                 }
             });
+            ds.AcceptChanges();
             return true;
         }
 

@@ -65,6 +65,7 @@ namespace DormeVan.DataAccess
             using (SqlCommandBuilder builder = new SqlCommandBuilder(adapter))
             {
                 builder.ConflictOption = ConflictOption.OverwriteChanges;
+                adapter.AcceptChangesDuringUpdate = false;
                 adapter.Update(table);
             }
         }
@@ -114,7 +115,11 @@ namespace DormeVan.DataAccess
         {
             DataTable table = data.Tables[tableName];
             if (table != null)
+            {
                 InTransaction(tx, conn, (t, c) => UpdateTable(table, tableName, t, c));
+                if (tx == null)
+                    table.AcceptChanges();
+            }
             return true;
         }
     }

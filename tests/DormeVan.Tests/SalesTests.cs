@@ -82,6 +82,12 @@ namespace DormeVan.Tests
             contacts = Stale(Rows<SCustomerContactData>());
             Assert.False(customer.Update(ref customers, ref contacts));
             Assert.Empty(customer.QuerySCustomer("Failing", null).Tables[0].Rows);
+            contacts = Rows<SCustomerContactData>();
+            Assert.True(customer.Update(ref customers, ref contacts));
+            Assert.Single(customer.QuerySCustomer("Failing", null).Tables[0].Rows);
+
+            CannotOpen();
+            Assert.False(customer.Update(ref customers, ref contacts));
         }
 
         [Fact]
