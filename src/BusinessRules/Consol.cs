@@ -162,7 +162,6 @@ namespace DormeVan.BusinessRules
 					dr.Delete();
 				}
 			}
-			consolBalanceInfoData.AcceptChanges();
 			#endregion
 
 			bool returnValue = false;
@@ -210,6 +209,7 @@ namespace DormeVan.BusinessRules
 						consolData.AcceptChanges();
 						jobData.AcceptChanges();
 						consolBalanceData.AcceptChanges();
+						consolBalanceInfoData.AcceptChanges();
 						consolLogData.AcceptChanges();
 						_tran.Commit();
 					}

@@ -427,12 +427,14 @@ namespace DormeVan.BusinessRules
                 else if (row.RowState == DataRowState.Deleted)
                 {
                     row.RejectChanges();
+                    string deletedAccountID = GHelper.GetDBString(row["AccountID"]);
+                    if (deletedAccountID != "" && !accountList.Contains(deletedAccountID))
+                        accountList.Add(deletedAccountID);
                     DataRow[] drs = jobBalanceData.Tables["JobBalance"].Select("JobBalanceID='" + row["JobBalanceID"] + "'");
                     drs[0].Delete();
                     row.Delete();
                 }
             }
-            jobBalanceInfoData.AcceptChanges();
 
 
             //update account balance direction and amount
@@ -507,6 +509,7 @@ namespace DormeVan.BusinessRules
                         jobData.AcceptChanges();
                         jobGoodsData.AcceptChanges();
                         jobBalanceData.AcceptChanges();
+                        jobBalanceInfoData.AcceptChanges();
                         jobLogData.AcceptChanges();
                         jobCoPrincipalData.AcceptChanges();
                         accountData.AcceptChanges();

@@ -54,8 +54,11 @@ namespace DormeVan.Tests
             logs.AcceptChanges();
             logs.Tables[0].Rows[0].Delete();
             DataSet goods = new CJobGoodsData().AddRow("CJobGoods", "ContainerNum", "TGHU1");
-            DataSet infos = new CJobBalanceInfoData();
+            DataSet infos = new CJobBalanceInfoData().AddRow("CJobBalanceInfo", "Amount", 5m);
+            DataSet pages = new CJobJoinPageData();
             Assert.Throws<DBConcurrencyException>(() => new CJob().Update(ref job, ref goods, ref infos, ref logs));
+            Assert.Throws<DBConcurrencyException>(() => new CJob().Update(ref job, ref goods, ref infos, ref logs, ref pages));
+            Assert.Equal(DataRowState.Added, infos.Tables["CJobBalanceInfo"].Rows[0].RowState);
             Assert.Empty(new CJob().GetCJobByCondition("").Tables["CJob"].Rows);
             Assert.Empty(new CJobGoods().GetCJobGoodsByCondition("").Tables["CJobGoods"].Rows);
         }

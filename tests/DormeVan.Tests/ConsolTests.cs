@@ -39,6 +39,10 @@ namespace DormeVan.Tests
             infos = new ConsolBalance().GetConsolBalanceInfoByConsolID("SZM003");
             infos.Tables[0].Select("Amount=100")[0]["Amount"] = 120m;
             infos.Tables[0].Select("Amount=5")[0].Delete();
+            logs = new ConsolLogData().AddRow("ConsolLog", "ConsolLogID", "gone");
+            logs.AcceptChanges();
+            logs.Tables[0].Rows[0].Delete();
+            Assert.Throws<DBConcurrencyException>(() => rules.Update(ref consol, ref jobs, ref infos, ref logs));
             logs = new ConsolLogData();
             Assert.True(rules.Update(ref consol, ref jobs, ref infos, ref logs));
             DataTable balances = new ConsolBalance().GetConsolBalanceByCondition("WHERE ConsolID='SZM003'").Tables[0];

@@ -81,6 +81,10 @@ namespace DormeVan.Tests
             Assert.Single(new JobBalance().GetJobBalanceByCondition("WHERE JobID='SH001'").Tables["JobBalance"].Rows);
             DataRow a1 = new Account().GetAccountByAccountID("A1").Tables[0].Rows[0];
             Assert.Equal(new object[] { "Income", 120m }, new[] { a1["BalanceDirectionID"], a1["AccountAmount"] });
+            balances = new JobBalance().GetJobBalanceInfoByJobID("SH001");
+            balances.Tables["JobBalanceInfo"].Rows[0].Delete();
+            Assert.True(job.Update(ref jobData, ref goods, ref balances, ref logs, ref principals));
+            Assert.Equal(0m, new Account().GetAccountByAccountID("A1").Tables[0].Rows[0]["AccountAmount"]);
 
             Assert.Equal("SH003", NewJob("Disabled", Balances("Payout", 5m, "RMB")));
             Assert.Equal("Disabled", new JobBalance().GetJobBalanceByCondition("WHERE JobID='SH003'").Row("JobBalance")["BalanceStatusID"]);
@@ -102,6 +106,7 @@ namespace DormeVan.Tests
             logs.AcceptChanges();
             logs.Row("JobLog")["Memo"] = "missing";
             Assert.Throws<DBConcurrencyException>(() => new Job().Update(ref job, ref goods, ref balances, ref logs, ref principals));
+            Assert.Equal(DataRowState.Added, balances.Tables["JobBalanceInfo"].Rows[0].RowState);
             Assert.Empty(new Job().GetJobByCondition("").Tables["Job"].Rows);
             Assert.Empty(new JobBalance().GetJobBalanceByCondition("").Tables["JobBalance"].Rows);
             Assert.Equal("SH001", new Job().NewJobID("SH"));

@@ -154,7 +154,6 @@ namespace DormeVan.BusinessRules
 					row.Delete();
 				}
 			}
-			cjobBalanceInfoData.AcceptChanges();
 			bool result=false;
 			using(CJobs cjobs=new CJobs())
 			{
@@ -197,6 +196,7 @@ namespace DormeVan.BusinessRules
 								cjobData.AcceptChanges();
 								cjobGoodsData.AcceptChanges();
 								cjobBalanceData.AcceptChanges();
+								cjobBalanceInfoData.AcceptChanges();
 								cjobLogData.AcceptChanges();
 								trans.Commit();
 							}
@@ -330,7 +330,6 @@ namespace DormeVan.BusinessRules
 					row.Delete();
 				}
 			}
-			cjobBalanceInfoData.AcceptChanges();
 			bool result = false;
 			using(CJobs cjobs = new CJobs())
 			{
@@ -378,6 +377,7 @@ namespace DormeVan.BusinessRules
 										cjobData.AcceptChanges();
 										cjobGoodsData.AcceptChanges();
 										cjobBalanceData.AcceptChanges();
+										cjobBalanceInfoData.AcceptChanges();
 										cjobLogData.AcceptChanges();
 										cjobJoinPageData.AcceptChanges();
 										trans.Commit();
