@@ -72,6 +72,7 @@ namespace DormeVan.Tests
             picks.AddRow("ConsolTruckPickInfo", "Memo", "Dock 4");
             Assert.True(truck.Update(withPicks, both, picks));
             string id = (string)withPicks.Row("ConsolTruck")["ConsolTruckID"];
+            Assert.Equal("000003", id);
             Assert.Equal("Second", truck.QueryConsolTruck("Sec", "ConsolID='C1'").Row("ConsolTruck")["Memo"]);
             Assert.Equal(id, goods.GetConsolGoodsByConsolGoodsID("000002").Row("ConsolGoods")["ConsolTruckID"]);
             Assert.Equal(DBNull.Value, goods.GetConsolGoodsByConsolGoodsID("000003").Row("ConsolGoods")["ConsolTruckID"]);

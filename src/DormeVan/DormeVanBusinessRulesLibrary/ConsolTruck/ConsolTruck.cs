@@ -150,7 +150,7 @@ namespace DormeVan.BusinessRules
 
                     if (consoltruckData.Tables["ConsolTruck"].Rows.Count > 0 && consoltruckData.Tables["ConsolTruck"].Rows[0].RowState == DataRowState.Added)
                     {
-                        string newID = new JobTruck().NextJobTruckID();
+                        string newID = NextConsolTruckID();
                         consoltruckData.Tables["ConsolTruck"].Rows[0]["ConsolTruckID"] = newID;
                         foreach (DataRow dr in consolGoodsData.Tables["ConsolGoods"].Rows)
                             if (dr["ConsolTruckID"] != System.DBNull.Value)
