@@ -544,35 +544,32 @@ namespace DormeVan.BusinessRules
 					string strObjectName = GHelper.GetDBString(dr["ObjectName"]);
 					int dsOVserverVer = GHelper.GetDBInt(dr["ObjectVersion"]);
 					DataRow[] dsOVrow = dsOVLocal.Tables["ObjectVersion"].Select("ObjectName='" + strObjectName + "'");
-					if (dsOVrow.Length > 0)
+					int dsOVLocalVer = dsOVrow.Length > 0 ? GHelper.GetDBInt(dsOVrow[0]["ObjectVersion"]) : -1;
+					if (dsOVserverVer > dsOVLocalVer)
 					{
-						int dsOVLocalVer = GHelper.GetDBInt(dsOVrow[0]["ObjectVersion"]);
-						if (dsOVserverVer > dsOVLocalVer)
+						switch (strObjectName)
 						{
-							switch (strObjectName)
-							{
-								case "CodeTable":
-									//增加代码表
-									ArrayList tables = this.GetCodeTableDef();
-									foreach (string tablename in tables)
-									{
-										CodeTableData code = new CodeTable().GetCodeTableByTableName(tablename);
-										DataTable dt = code.Tables["CodeTable"].Copy();
-										dt.TableName = tablename;
-										tmpDataSet.Tables.Add(dt);
-									}
-									break;
-								default:
-									DataSet ds;
-									using (DataAccess.DBSyncs dbSyncHandle = new DataAccess.DBSyncs())
-									{
-										ds = dbSyncHandle.LoadDataSetBySPCondition(" WHERE 1=1", "Get" + strObjectName + "ByCondition");
-									}
-									DataTable dt_ds = ds.Tables[0].Copy();
-									dt_ds.TableName = strObjectName;
-									tmpDataSet.Tables.Add(dt_ds);
-									break;
-							}
+							case "CodeTable":
+								//增加代码表
+								ArrayList tables = this.GetCodeTableDef();
+								foreach (string tablename in tables)
+								{
+									CodeTableData code = new CodeTable().GetCodeTableByTableName(tablename);
+									DataTable dt = code.Tables["CodeTable"].Copy();
+									dt.TableName = tablename;
+									tmpDataSet.Tables.Add(dt);
+								}
+								break;
+							default:
+								DataSet ds;
+								using (DataAccess.DBSyncs dbSyncHandle = new DataAccess.DBSyncs())
+								{
+									ds = dbSyncHandle.LoadDataSetBySPCondition(" WHERE 1=1", "Get" + strObjectName + "ByCondition");
+								}
+								DataTable dt_ds = ds.Tables[0].Copy();
+								dt_ds.TableName = strObjectName;
+								tmpDataSet.Tables.Add(dt_ds);
+								break;
 						}
 					}
 				}

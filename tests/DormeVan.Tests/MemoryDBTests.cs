@@ -63,6 +63,9 @@ namespace DormeVan.Tests
             data.Tables["ObjectVersion"].Rows[0]["ObjectVersion"] = 2;
             versions.Update(data);
             Assert.Equal(100, cache.GetMemoryDBEx2(server, ref local).Tables.Count);
+
+            versions.Update(new ObjectVersionData().AddRow("ObjectVersion", "ObjectName", "Port", "ObjectVersion", 1));
+            Assert.Equal("Port", Assert.Single(cache.GetMemoryDBEx2(local, ref server).Tables.Cast<DataTable>()).TableName);
         }
     }
 }
