@@ -90,9 +90,9 @@ namespace DormeVan.BusinessRules
 			bool result;
 			try
 			{
-				using (SAddOnFees sdestinationfees = new SAddOnFees ())
+				using (SAddOnFees saddonfees = new SAddOnFees ())
 				{
-					result=sdestinationfees.UpdateSAddOnFee ( saddonfeeData );
+					result=saddonfees.UpdateSAddOnFee ( saddonfeeData );
 				}
 			}
 			catch (Exception e)
