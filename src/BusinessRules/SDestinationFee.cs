@@ -90,9 +90,9 @@ namespace DormeVan.BusinessRules
 					row["SDestinationFeeID"]=this.NextSDestinationFeeID ();
 
 					String filter="Destination='"+row["Destination"].ToString ().Replace ( "'", "''" )+"'";
-					DataRow[] rowDefs=sdestinationfeedetailData.Tables [ "SDestinationFeeDetail" ].Select ( filter );
-					rowDefs [ 0 ] [ "SDestinationFeeID" ] = row [ "SDestinationFeeID" ];
-					rowDefs [ 0 ] [ "SDestinationFeeDetailID" ] = new SDestinationFeeDetail ().NextSDestinationFeeDetailID ();
+					DataRow[] detailRows=sdestinationfeedetailData.Tables [ "SDestinationFeeDetail" ].Select ( filter );
+					detailRows [ 0 ] [ "SDestinationFeeID" ] = row [ "SDestinationFeeID" ];
+					detailRows [ 0 ] [ "SDestinationFeeDetailID" ] = new SDestinationFeeDetail ().NextSDestinationFeeDetailID ();
 				}
 			}
 
