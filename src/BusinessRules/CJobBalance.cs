@@ -243,12 +243,12 @@ namespace DormeVan.BusinessRules
         {
             string queryFac = " LIKE '%"+(queryFactor ?? "").Replace("'", "''")+"%'";
 
-            string cmdArgJobBalanceID="CJobBalanceID"+queryFac;
-            cmdArgJobBalanceID=cmdArgJobBalanceID+" OR Memo" + queryFac;
-            cmdArgJobBalanceID = "WHERE (" + cmdArgJobBalanceID + ")";
+            string cmdArgCJobBalanceID="CJobBalanceID"+queryFac;
+            cmdArgCJobBalanceID=cmdArgCJobBalanceID+" OR Memo" + queryFac;
+            cmdArgCJobBalanceID = "WHERE (" + cmdArgCJobBalanceID + ")";
             if (secuString!=null && secuString!="")
-                cmdArgJobBalanceID = cmdArgJobBalanceID + " AND " + secuString;
-            CJobBalanceData cjobbalanceData = (new CJobBalance()).GetCJobBalanceByCondition( cmdArgJobBalanceID);
+                cmdArgCJobBalanceID = cmdArgCJobBalanceID + " AND " + secuString;
+            CJobBalanceData cjobbalanceData = (new CJobBalance()).GetCJobBalanceByCondition( cmdArgCJobBalanceID);
             return cjobbalanceData;
         }
         #endregion
@@ -307,9 +307,9 @@ namespace DormeVan.BusinessRules
                     if (ds.Tables["VAccount"].Rows.Count > 0)
                     {
                         DataRow account = ds.Tables["VAccount"].Rows[0];
-                        object isSettled = account["AccountStatusID"];
+                        object accountStatusID = account["AccountStatusID"];
 
-                        if (isSettled != DBNull.Value && isSettled.ToString() == "Settle")
+                        if (accountStatusID != DBNull.Value && accountStatusID.ToString() == "Settle")
                             issettled = true;
                         fundId = account["FundID"];
                     }
@@ -376,9 +376,9 @@ namespace DormeVan.BusinessRules
                     if (ds.Tables["VAccount"].Rows.Count > 0)
                     {
                         DataRow account = ds.Tables["VAccount"].Rows[0];
-                        object isSettled = account["AccountStatusID"];
+                        object accountStatusID = account["AccountStatusID"];
 
-                        if (isSettled != DBNull.Value && isSettled.ToString() == "Settle")
+                        if (accountStatusID != DBNull.Value && accountStatusID.ToString() == "Settle")
                             issettled = true;
                         fundId = account["FundID"];
                     }
