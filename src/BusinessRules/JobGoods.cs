@@ -83,7 +83,7 @@ namespace DormeVan.BusinessRules
 		public string JobGoodsToVolume(DataSet dsJobGoods)
 		{
 			string volume = string.Empty;
-			System.Collections.Hashtable packTypeID = new System.Collections.Hashtable();
+			System.Collections.Hashtable packTypePieces = new System.Collections.Hashtable();
 			DataSet dsPackType = new CodeTable().GetCodeTableByTableName("PackType");
 			decimal dGrossWeight = 0;
 			decimal dMeasurement = 0;
@@ -94,13 +94,13 @@ namespace DormeVan.BusinessRules
 			{
 				string packTypeIDStr = Convert.ToString(row["PackTypeID"]);
 				decimal dPiece = row["Piece"] == DBNull.Value ? 0 : Convert.ToDecimal(row["Piece"]);
-				if(packTypeID.Contains(packTypeIDStr))
+				if(packTypePieces.Contains(packTypeIDStr))
 				{
-					packTypeID[packTypeIDStr] = Convert.ToDecimal(packTypeID[packTypeIDStr]) + dPiece;
+					packTypePieces[packTypeIDStr] = Convert.ToDecimal(packTypePieces[packTypeIDStr]) + dPiece;
 				}
 				else
 				{
-					packTypeID.Add(packTypeIDStr,dPiece);
+					packTypePieces.Add(packTypeIDStr,dPiece);
 				}
 				dGrossWeight = dGrossWeight + (row["GrossWeight"]==DBNull.Value ? 0 : Convert.ToDecimal(row["GrossWeight"]));
 				dMeasurement = dMeasurement + (row["Measurement"]==DBNull.Value ? 0 : Convert.ToDecimal(row["Measurement"]));
@@ -117,9 +117,9 @@ namespace DormeVan.BusinessRules
 			}
 			else
 			{
-				foreach(string s in packTypeID.Keys)
+				foreach(string s in packTypePieces.Keys)
 				{
-					decimal d = Convert.ToDecimal(packTypeID[s]);
+					decimal d = Convert.ToDecimal(packTypePieces[s]);
 					DataRow[] rows = dsPackType.Tables["CodeTable"].Select("ID='" + s + "'");
 					if(rows.Length == 1)
 					{
