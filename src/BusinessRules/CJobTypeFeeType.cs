@@ -18,9 +18,9 @@ namespace DormeVan.BusinessRules
 			try
 			{
 				DormeVan.Common.Data.CJobTypeFeeTypeData data = null;
-				using (DormeVan.DataAccess.CJobTypeFeeTypes _tao = new DormeVan.DataAccess.CJobTypeFeeTypes())
+				using (DormeVan.DataAccess.CJobTypeFeeTypes _dao = new DormeVan.DataAccess.CJobTypeFeeTypes())
 				{
-					data = _tao.LoadCJobTypeFeeTypeByCJobTypeFeeTypeID(id);
+					data = _dao.LoadCJobTypeFeeTypeByCJobTypeFeeTypeID(id);
 				}
 				if (data==null) data = new DormeVan.Common.Data.CJobTypeFeeTypeData(); // produce en empty data if data is null...
 				return data ;
@@ -35,9 +35,9 @@ namespace DormeVan.BusinessRules
 			try
 			{
 				DormeVan.Common.Data.CJobTypeFeeTypeData data = null;
-				using (DormeVan.DataAccess.CJobTypeFeeTypes _tao = new DormeVan.DataAccess.CJobTypeFeeTypes())
+				using (DormeVan.DataAccess.CJobTypeFeeTypes _dao = new DormeVan.DataAccess.CJobTypeFeeTypes())
 				{
-					data = _tao.LoadCJobTypeFeeTypeByCondition(condition);
+					data = _dao.LoadCJobTypeFeeTypeByCondition(condition);
 				}
 				if (data==null) data = new DormeVan.Common.Data.CJobTypeFeeTypeData(); // produce en empty data if data is null...
 				return data ;
@@ -72,9 +72,9 @@ namespace DormeVan.BusinessRules
 			
 			try
 			{
-				using (DormeVan.DataAccess.CJobTypeFeeTypes _tao = new DormeVan.DataAccess.CJobTypeFeeTypes())
+				using (DormeVan.DataAccess.CJobTypeFeeTypes _dao = new DormeVan.DataAccess.CJobTypeFeeTypes())
 				{
-					return _tao.UpdateCJobTypeFeeType(cjobtypefeetypeData);
+					return _dao.UpdateCJobTypeFeeType(cjobtypefeetypeData);
 				}
 			}
 			catch (Exception ex)
