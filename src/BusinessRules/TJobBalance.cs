@@ -55,15 +55,15 @@ namespace DormeVan.BusinessRules
 
         public TJobBalanceData QueryTJobBalance(string queryFactor, string secuString)
         {
-            string str = " LIKE '%" + queryFactor?.Replace("'", "''") + "%'";
-            string str2 = "TJobBalanceID" + str;
-            str2 = str2 + " OR Memo" + str;
-            str2 = "WHERE (" + str2 + ")";
+            string likeFactor = " LIKE '%" + queryFactor?.Replace("'", "''") + "%'";
+            string condition = "TJobBalanceID" + likeFactor;
+            condition = condition + " OR Memo" + likeFactor;
+            condition = "WHERE (" + condition + ")";
             if ((secuString != null) && (secuString != ""))
             {
-                str2 = str2 + " AND " + secuString;
+                condition = condition + " AND " + secuString;
             }
-            TJobBalanceData data = new TJobBalance().GetTJobBalanceByCondition(str2);
+            TJobBalanceData data = new TJobBalance().GetTJobBalanceByCondition(condition);
             return data;
         }
 

@@ -55,16 +55,16 @@ namespace DormeVan.BusinessRules
 
         public DataSet QueryTTruck(string queryFactor, string secuString)
         {
-            string str = " LIKE '%" + queryFactor?.Replace("'", "''") + "%'";
-            string str2 = "TTruckNumber" + str;
-            str2 = str2 + " OR TTruckDec" + str;
-            str2 = "WHERE (" + str2 + ")";
+            string likeFactor = " LIKE '%" + queryFactor?.Replace("'", "''") + "%'";
+            string condition = "TTruckNumber" + likeFactor;
+            condition = condition + " OR TTruckDec" + likeFactor;
+            condition = "WHERE (" + condition + ")";
             if ((secuString == null) || (secuString == ""))
             {
                 secuString = "1=1";
             }
-            str2 = str2 + " AND " + secuString;
-            DataSet set = this.GetTTruckByCondition(str2);
+            condition = condition + " AND " + secuString;
+            DataSet set = this.GetTTruckByCondition(condition);
             if (set == null)
             {
                 set = new TTruckData();
