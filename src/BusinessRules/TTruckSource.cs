@@ -64,51 +64,51 @@ namespace DormeVan.BusinessRules
                 {
                     data = new TTruckSourceData();
                 }
-                VTTruckSourceData data2 = new VTTruckSourceData();
+                VTTruckSourceData viewData = new VTTruckSourceData();
                 foreach (DataRow row in data.Tables["TTruckSource"].Rows)
                 {
-                    DataRow row2 = data2.Tables["VTTruckSource"].NewRow();
-                    data2.Tables["VTTruckSource"].Rows.Add(row2);
-                    row2["TTruckSourceID"] = row["TTruckSourceID"];
-                    row2["TJobModeID"] = row["TJobModeID"];
-                    row2["TJobTypeID"] = row["TJobTypeID"];
-                    row2["BookingTime"] = row["BookingTime"];
-                    row2["CustomerID"] = row["CustomerID"];
-                    row2["CustomerPIC"] = row["CustomerPIC"];
-                    row2["CustomerTEL"] = row["CustomerTEL"];
-                    row2["CustomerFAX"] = row["CustomerFAX"];
-                    row2["CustomerMobile"] = row["CustomerMobile"];
-                    row2["BLNo"] = row["BLNo"];
-                    row2["GoodsName"] = row["GoodsName"];
-                    row2["Container20Number"] = row["Container20Number"];
-                    row2["Container40Number"] = row["Container40Number"];
-                    row2["PickupStackID"] = row["PickupStackID"];
-                    row2["DeliveryStackID"] = row["DeliveryStackID"];
-                    row2["TRegionID"] = row["TRegionID"];
-                    row2["Address"] = row["Address"];
-                    row2["TTruckSourceStatusID"] = row["TTruckSourceStatusID"];
-                    row2["CreateTime"] = row["CreateTime"];
-                    row2["Creator"] = row["Creator"];
-                    row2["Memo"] = row["Memo"];
-                    string dBString = GHelper.GetDBString(row["TTruckSourceID"]);
-                    string str2 = "WHERE TTruckSourceID='" + dBString + "'AND TJobStatusID<>'Disabled'";
+                    DataRow viewRow = viewData.Tables["VTTruckSource"].NewRow();
+                    viewData.Tables["VTTruckSource"].Rows.Add(viewRow);
+                    viewRow["TTruckSourceID"] = row["TTruckSourceID"];
+                    viewRow["TJobModeID"] = row["TJobModeID"];
+                    viewRow["TJobTypeID"] = row["TJobTypeID"];
+                    viewRow["BookingTime"] = row["BookingTime"];
+                    viewRow["CustomerID"] = row["CustomerID"];
+                    viewRow["CustomerPIC"] = row["CustomerPIC"];
+                    viewRow["CustomerTEL"] = row["CustomerTEL"];
+                    viewRow["CustomerFAX"] = row["CustomerFAX"];
+                    viewRow["CustomerMobile"] = row["CustomerMobile"];
+                    viewRow["BLNo"] = row["BLNo"];
+                    viewRow["GoodsName"] = row["GoodsName"];
+                    viewRow["Container20Number"] = row["Container20Number"];
+                    viewRow["Container40Number"] = row["Container40Number"];
+                    viewRow["PickupStackID"] = row["PickupStackID"];
+                    viewRow["DeliveryStackID"] = row["DeliveryStackID"];
+                    viewRow["TRegionID"] = row["TRegionID"];
+                    viewRow["Address"] = row["Address"];
+                    viewRow["TTruckSourceStatusID"] = row["TTruckSourceStatusID"];
+                    viewRow["CreateTime"] = row["CreateTime"];
+                    viewRow["Creator"] = row["Creator"];
+                    viewRow["Memo"] = row["Memo"];
+                    string ttruckSourceID = GHelper.GetDBString(row["TTruckSourceID"]);
+                    string jobCondition = "WHERE TTruckSourceID='" + ttruckSourceID + "'AND TJobStatusID<>'Disabled'";
                     TJobs jobs = new TJobs();
-                    DataSet set2 = jobs.LoadTJobByCondition(str2);
-                    int dBInt = GHelper.GetDBInt(row["Container20Number"]);
-                    int num2 = GHelper.GetDBInt(row["Container40Number"]);
-                    int num3 = 0;
-                    int num4 = 0;
-                    DataRow[] rowArray = set2.Tables["TJob"].Select("TTransitTypeID='TT0001'");
-                    DataRow[] rowArray2 = set2.Tables["TJob"].Select("TTransitTypeID='TT0002'");
-                    DataRow[] rowArray3 = set2.Tables["TJob"].Select("TTransitTypeID='TT0003'");
-                    num3 = rowArray.Length + (rowArray3.Length * 2);
-                    num4 = rowArray2.Length;
-                    row2["20Completed"] = num3.ToString();
-                    row2["40Completed"] = num4.ToString();
-                    row2["20Leavings"] = Convert.ToString(dBInt - num3);
-                    row2["40Leavings"] = Convert.ToString(num2 - num4);
+                    DataSet jobData = jobs.LoadTJobByCondition(jobCondition);
+                    int container20Number = GHelper.GetDBInt(row["Container20Number"]);
+                    int container40Number = GHelper.GetDBInt(row["Container40Number"]);
+                    int completed20 = 0;
+                    int completed40 = 0;
+                    DataRow[] rows20 = jobData.Tables["TJob"].Select("TTransitTypeID='TT0001'");
+                    DataRow[] rows40 = jobData.Tables["TJob"].Select("TTransitTypeID='TT0002'");
+                    DataRow[] rowsDouble20 = jobData.Tables["TJob"].Select("TTransitTypeID='TT0003'");
+                    completed20 = rows20.Length + (rowsDouble20.Length * 2);
+                    completed40 = rows40.Length;
+                    viewRow["20Completed"] = completed20.ToString();
+                    viewRow["40Completed"] = completed40.ToString();
+                    viewRow["20Leavings"] = Convert.ToString(container20Number - completed20);
+                    viewRow["40Leavings"] = Convert.ToString(container40Number - completed40);
                 }
-                return data2;
+                return viewData;
             }
             catch (Exception exception)
             {
@@ -124,22 +124,22 @@ namespace DormeVan.BusinessRules
 
         public DataSet QueryTTruckSource(string queryFactor, string secuString)
         {
-            string str = " LIKE '%" + queryFactor?.Replace("'", "''") + "%'";
-            string str2 = "BLNo" + str;
-            str2 = str2 + " OR TTruckSourceID" + str;
-            str2 = str2 + " OR GoodsName" + str;
-            str2 = "WHERE (" + str2 + ")";
+            string likeFactor = " LIKE '%" + queryFactor?.Replace("'", "''") + "%'";
+            string condition = "BLNo" + likeFactor;
+            condition = condition + " OR TTruckSourceID" + likeFactor;
+            condition = condition + " OR GoodsName" + likeFactor;
+            condition = "WHERE (" + condition + ")";
             if ((secuString == null) || (secuString == ""))
             {
                 secuString = "1=1";
             }
-            str2 = str2 + " AND " + secuString;
-            DataSet vTTruckSourceByCondition = this.GetVTTruckSourceByCondition(str2);
-            if (vTTruckSourceByCondition == null)
+            condition = condition + " AND " + secuString;
+            DataSet data = this.GetVTTruckSourceByCondition(condition);
+            if (data == null)
             {
-                vTTruckSourceByCondition = new VTTruckSourceData();
+                data = new VTTruckSourceData();
             }
-            return vTTruckSourceByCondition;
+            return data;
         }
 
         public bool Update(ref DataSet ttrucksourceData)
@@ -149,8 +149,8 @@ namespace DormeVan.BusinessRules
             {
                 if (DataRowState.Added == row.RowState)
                 {
-                    string dBString = GHelper.GetDBString(row["BranchID"]);
-                    string id = new IDConfig().NextID("TTruckSourceID", "", dBString);
+                    string branchID = GHelper.GetDBString(row["BranchID"]);
+                    string id = new IDConfig().NextID("TTruckSourceID", "", branchID);
                     row["TTruckSourceID"] = id;
                 }
             }
