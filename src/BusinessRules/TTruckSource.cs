@@ -96,13 +96,11 @@ namespace DormeVan.BusinessRules
                     DataSet jobData = jobs.LoadTJobByCondition(jobCondition);
                     int container20Number = GHelper.GetDBInt(row["Container20Number"]);
                     int container40Number = GHelper.GetDBInt(row["Container40Number"]);
-                    int completed20 = 0;
-                    int completed40 = 0;
                     DataRow[] rows20 = jobData.Tables["TJob"].Select("TTransitTypeID='TT0001'");
                     DataRow[] rows40 = jobData.Tables["TJob"].Select("TTransitTypeID='TT0002'");
                     DataRow[] rowsDouble20 = jobData.Tables["TJob"].Select("TTransitTypeID='TT0003'");
-                    completed20 = rows20.Length + (rowsDouble20.Length * 2);
-                    completed40 = rows40.Length;
+                    int completed20 = rows20.Length + (rowsDouble20.Length * 2);
+                    int completed40 = rows40.Length;
                     viewRow["20Completed"] = completed20.ToString();
                     viewRow["40Completed"] = completed40.ToString();
                     viewRow["20Leavings"] = Convert.ToString(container20Number - completed20);
