@@ -12,33 +12,33 @@ namespace DormeVan.BusinessRules
     {
         public VAccountData GetVAccountByCondition(string condition)
         {
-            VAccountData data2;
+            VAccountData data;
             using (VAccounts accounts = new VAccounts())
             {
-                data2 = accounts.LoadVAccountByCondition(condition);
+                data = accounts.LoadVAccountByCondition(condition);
             }
-            if (data2 == null)
+            if (data == null)
             {
-                data2 = new VAccountData();
+                data = new VAccountData();
             }
-            IEnumerator enumerator = data2.Tables["VAccount"].Rows.GetEnumerator();
+            IEnumerator enumerator = data.Tables["VAccount"].Rows.GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
                 {
-                    DataRow current = (DataRow) enumerator.Current;
-                    string dBString = GHelper.GetDBString(current["AccountID"]);
-                    DataSet set = new TaxInvoice().GetTaxInvoiceByCondition(" WHERE TaxInvoiceID IN(SELECT TaxInvoiceID FROM TaxInvoiceAccount WHERE AccountID='" + dBString + "')");
-                    string str2 = "";
+                    DataRow accountRow = (DataRow) enumerator.Current;
+                    string accountID = GHelper.GetDBString(accountRow["AccountID"]);
+                    DataSet set = new TaxInvoice().GetTaxInvoiceByCondition(" WHERE TaxInvoiceID IN(SELECT TaxInvoiceID FROM TaxInvoiceAccount WHERE AccountID='" + accountID + "')");
+                    string taxInvoiceNos = "";
                     foreach (DataRow row in set.Tables["TaxInvoice"].Rows)
                     {
-                        if (str2 != "")
+                        if (taxInvoiceNos != "")
                         {
-                            str2 = str2 + ",";
+                            taxInvoiceNos = taxInvoiceNos + ",";
                         }
-                        str2 = str2 + GHelper.GetDBString(row["TaxInvoiceNo"]);
+                        taxInvoiceNos = taxInvoiceNos + GHelper.GetDBString(row["TaxInvoiceNo"]);
                     }
-                    current["TaxInvoiceNo"] = str2;
+                    accountRow["TaxInvoiceNo"] = taxInvoiceNos;
                 }
             }
             finally
@@ -49,51 +49,51 @@ namespace DormeVan.BusinessRules
                     disposable.Dispose();
                 }
             }
-            return data2;
+            return data;
         }
 
         public VAccountData GetVAccountByDSID(DataSet dsID)
         {
             ApplicationAssert.CheckCondition(dsID != null, "dsID can't be null", ApplicationAssert.LineNumber);
-            VAccountData data2 = new VAccountData();
+            VAccountData data = new VAccountData();
             foreach (DataRow row in dsID.Tables["ID"].Rows)
             {
-                string dBString = GHelper.GetDBString(row["ID"]);
-                string condition = " WHERE AccountID='" + dBString?.Replace("'", "''") + "'";
+                string accountID = GHelper.GetDBString(row["ID"]);
+                string condition = " WHERE AccountID='" + accountID?.Replace("'", "''") + "'";
                 DataSet set = this.GetVAccountByCondition(condition);
                 ApplicationAssert.CheckCondition(set != null, "dsTmp can't be null", ApplicationAssert.LineNumber);
                 ApplicationAssert.CheckCondition(set.Tables["VAccount"].Rows.Count == 1, "dsTmp Row count must be null", ApplicationAssert.LineNumber);
-                data2.Tables["VAccount"].ImportRow(set.Tables["VAccount"].Rows[0]);
+                data.Tables["VAccount"].ImportRow(set.Tables["VAccount"].Rows[0]);
             }
-            if (data2 == null)
+            if (data == null)
             {
-                data2 = new VAccountData();
+                data = new VAccountData();
             }
-            return data2;
+            return data;
         }
 
         public DataSet QueryVAccount(string queryFactor, string secuString)
         {
-            string str = " LIKE '%" + queryFactor?.Replace("'", "''") + "%'";
-            string str2 = "AccountID" + str;
-            str2 = str2 + " OR JobID" + str;
-            str2 = str2 + " OR SO" + str;
-            str2 = str2 + " OR MasterBLNo" + str;
-            str2 = str2 + " OR ContainerInfo" + str;
-            str2 = str2 + " OR InvoiceNo" + str;
-            string condition = "WHERE CoagentShort" + str;
-            DataSet set = new Coagent().GetCoagentByCondition(condition);
+            string likeFactor = " LIKE '%" + queryFactor?.Replace("'", "''") + "%'";
+            string condition = "AccountID" + likeFactor;
+            condition = condition + " OR JobID" + likeFactor;
+            condition = condition + " OR SO" + likeFactor;
+            condition = condition + " OR MasterBLNo" + likeFactor;
+            condition = condition + " OR ContainerInfo" + likeFactor;
+            condition = condition + " OR InvoiceNo" + likeFactor;
+            string coagentCondition = "WHERE CoagentShort" + likeFactor;
+            DataSet set = new Coagent().GetCoagentByCondition(coagentCondition);
             foreach (DataRow row in set.Tables["Coagent"].Rows)
             {
-                str2 = str2 + " OR CoagentID='" + row["CoagentID"].ToString() + "'";
+                condition = condition + " OR CoagentID='" + row["CoagentID"].ToString() + "'";
             }
-            str2 = "WHERE (" + str2 + ")";
+            condition = "WHERE (" + condition + ")";
             if ((secuString != null) && (secuString != ""))
             {
-                str2 = str2 + " AND " + secuString;
+                condition = condition + " AND " + secuString;
             }
-            DataSet set2 = new VAccount().GetVAccountByCondition(str2);
-            return set2;
+            DataSet data = new VAccount().GetVAccountByCondition(condition);
+            return data;
         }
     }
 }
