@@ -21,33 +21,20 @@ namespace DormeVan.BusinessRules
             {
                 data = new VAccountData();
             }
-            IEnumerator enumerator = data.Tables["VAccount"].Rows.GetEnumerator();
-            try
+            foreach (DataRow accountRow in data.Tables["VAccount"].Rows)
             {
-                while (enumerator.MoveNext())
+                string accountID = GHelper.GetDBString(accountRow["AccountID"]);
+                DataSet set = new TaxInvoice().GetTaxInvoiceByCondition(" WHERE TaxInvoiceID IN(SELECT TaxInvoiceID FROM TaxInvoiceAccount WHERE AccountID='" + accountID + "')");
+                string taxInvoiceNos = "";
+                foreach (DataRow row in set.Tables["TaxInvoice"].Rows)
                 {
-                    DataRow accountRow = (DataRow) enumerator.Current;
-                    string accountID = GHelper.GetDBString(accountRow["AccountID"]);
-                    DataSet set = new TaxInvoice().GetTaxInvoiceByCondition(" WHERE TaxInvoiceID IN(SELECT TaxInvoiceID FROM TaxInvoiceAccount WHERE AccountID='" + accountID + "')");
-                    string taxInvoiceNos = "";
-                    foreach (DataRow row in set.Tables["TaxInvoice"].Rows)
+                    if (taxInvoiceNos != "")
                     {
-                        if (taxInvoiceNos != "")
-                        {
-                            taxInvoiceNos = taxInvoiceNos + ",";
-                        }
-                        taxInvoiceNos = taxInvoiceNos + GHelper.GetDBString(row["TaxInvoiceNo"]);
+                        taxInvoiceNos = taxInvoiceNos + ",";
                     }
-                    accountRow["TaxInvoiceNo"] = taxInvoiceNos;
+                    taxInvoiceNos = taxInvoiceNos + GHelper.GetDBString(row["TaxInvoiceNo"]);
                 }
-            }
-            finally
-            {
-                IDisposable disposable = enumerator as IDisposable;
-                if (disposable != null)
-                {
-                    disposable.Dispose();
-                }
+                accountRow["TaxInvoiceNo"] = taxInvoiceNos;
             }
             return data;
         }
