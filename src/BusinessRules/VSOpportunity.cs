@@ -31,8 +31,8 @@ namespace DormeVan.BusinessRules
             {
                 foreach (DataRow row in dsID.Tables["ID"].Rows)
                 {
-                    string dBString = GHelper.GetDBString(row["ID"]);
-                    string condition = " WHERE SOpportunityID='" + dBString?.Replace("'", "''") + "'";
+                    string opportunityID = GHelper.GetDBString(row["ID"]);
+                    string condition = " WHERE SOpportunityID='" + opportunityID?.Replace("'", "''") + "'";
                     DataSet set = opportunities.LoadVSOpportunityByCondition(condition);
                     ApplicationAssert.CheckCondition(set != null, "dsTmp can't be null", ApplicationAssert.LineNumber);
                     ApplicationAssert.CheckCondition(set.Tables["VSOpportunity"].Rows.Count == 1, "dsTmp Row count must be null", ApplicationAssert.LineNumber);

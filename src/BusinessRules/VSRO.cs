@@ -31,8 +31,8 @@ namespace DormeVan.BusinessRules
             {
                 foreach (DataRow row in dsID.Tables["ID"].Rows)
                 {
-                    string dBString = GHelper.GetDBString(row["ID"]);
-                    string condition = " WHERE SROID='" + dBString?.Replace("'", "''") + "'";
+                    string sroID = GHelper.GetDBString(row["ID"]);
+                    string condition = " WHERE SROID='" + sroID?.Replace("'", "''") + "'";
                     DataSet set = rs.LoadVSROByCondition(condition);
                     ApplicationAssert.CheckCondition(set != null, "dsTmp can't be null", ApplicationAssert.LineNumber);
                     ApplicationAssert.CheckCondition(set.Tables["VSRO"].Rows.Count == 1, "dsTmp Row count must be null", ApplicationAssert.LineNumber);
