@@ -230,19 +230,19 @@ namespace DormeVan.BusinessRules
 			}
 
 			HKEDispatchs hkedispatchs = new HKEDispatchs();
-			HKEGoodss OrderGoodss = null;
+			HKEGoodss hkegoodss = null;
 			bool reOneTableIsOk = false;
 			bool reExInnerTableIsOk = false;
 			try
 			{
-				OrderGoodss = new HKEGoodss();
+				hkegoodss = new HKEGoodss();
 				reOneTableIsOk = false;
 				reExInnerTableIsOk = false;
 				conn.Open();
 				trans = conn.BeginTransaction();  
 
 				reOneTableIsOk = hkedispatchs.UpdateHKEDispatch(hkedispatchData, trans, conn);
-				reExInnerTableIsOk = OrderGoodss.UpdateHKEGoods(hkegoodsData, trans, conn);
+				reExInnerTableIsOk = hkegoodss.UpdateHKEGoods(hkegoodsData, trans, conn);
 
 				if(reOneTableIsOk && reExInnerTableIsOk)
 				{
@@ -269,7 +269,7 @@ namespace DormeVan.BusinessRules
 				conn.Dispose();
 			
 				if (hkedispatchs != null) hkedispatchs.Dispose();
-				if (OrderGoodss != null) OrderGoodss.Dispose();
+				if (hkegoodss != null) hkegoodss.Dispose();
 			}
 
 			return false;
