@@ -26,21 +26,21 @@ namespace DormeVan.BusinessRules
 				string yearSample=configContent.Substring(0,index);
 				if(yearSample.Split('^') !=null && yearSample.Split('^').Length>0)
 				{
-					int sampleLenght=0;
+					int sampleLength=0;
 					foreach (string s in yearSample.Split('^'))
 					{
 						int i=s.IndexOf("/");
 						if(i<0)	//不定长度
 						{
-							sampleLenght=sampleLenght+s.Length;
+							sampleLength=sampleLength+s.Length;
 						}
 						else	//定长度
 						{
 							string lens=s.Substring(i+1);
-							sampleLenght=sampleLenght+System.Convert.ToInt32(lens);
+							sampleLength=sampleLength+System.Convert.ToInt32(lens);
 						}
 					}
-					index=sampleLenght;
+					index=sampleLength;
 				}
 				int startIndex=configContent.IndexOf("/",configContent.IndexOf("^YEAR"))+1;
 				int endIndex=configContent.IndexOf("^",startIndex);
