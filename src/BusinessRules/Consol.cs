@@ -289,20 +289,20 @@ namespace DormeVan.BusinessRules
 		}
 		public DataSet QueryConsol(string queryFactor, string secuString)
 		{
-			string Condition = " LIKE '%" + SqlEscape(queryFactor) + "%'";
-			string whereClause = "ConsolID" + Condition;
-			whereClause= whereClause +" OR ComDescribe" + Condition;
-			whereClause= whereClause +" OR CustomsCompany" + Condition;
-			whereClause= whereClause +" OR FinalDestination"+Condition;
-			whereClause= whereClause +" OR MasterBLNo"+Condition;
-			whereClause= whereClause +" OR HouseBLNo"+Condition;
-			whereClause= whereClause +" OR Memo" + Condition;
-			whereClause= whereClause +" OR ShippingLine"+Condition;
-			whereClause= whereClause +" OR ShippingMark"+Condition;
-			whereClause= whereClause +" OR SO"+Condition;
-			whereClause= whereClause +" OR VesselName"+Condition;
-			whereClause= whereClause +" OR ReferenceNo"+Condition;
-			whereClause= whereClause +" OR ContainerNum"+ Condition;
+			string likeFactor = " LIKE '%" + SqlEscape(queryFactor) + "%'";
+			string whereClause = "ConsolID" + likeFactor;
+			whereClause= whereClause +" OR ComDescribe" + likeFactor;
+			whereClause= whereClause +" OR CustomsCompany" + likeFactor;
+			whereClause= whereClause +" OR FinalDestination"+likeFactor;
+			whereClause= whereClause +" OR MasterBLNo"+likeFactor;
+			whereClause= whereClause +" OR HouseBLNo"+likeFactor;
+			whereClause= whereClause +" OR Memo" + likeFactor;
+			whereClause= whereClause +" OR ShippingLine"+likeFactor;
+			whereClause= whereClause +" OR ShippingMark"+likeFactor;
+			whereClause= whereClause +" OR SO"+likeFactor;
+			whereClause= whereClause +" OR VesselName"+likeFactor;
+			whereClause= whereClause +" OR ReferenceNo"+likeFactor;
+			whereClause= whereClause +" OR ContainerNum"+ likeFactor;
 			whereClause = "WHERE ("+whereClause+")";
 			
 			if (secuString == null || secuString == "") secuString = "1=1";
@@ -314,9 +314,9 @@ namespace DormeVan.BusinessRules
 				_consolResultSet = new ConsolData();
 
             // 由客户匹配情况得到所有的主单
-			whereClause = "WHERE CoagentNameEN"+Condition;
-			whereClause = whereClause+" OR CoagentNameCN"+Condition;
-			whereClause = whereClause+" OR CoagentShort"+Condition;
+			whereClause = "WHERE CoagentNameEN"+likeFactor;
+			whereClause = whereClause+" OR CoagentNameCN"+likeFactor;
+			whereClause = whereClause+" OR CoagentShort"+likeFactor;
 			DataSet _coagentResultSet = new Coagent().GetCoagentByCondition(whereClause);
 			foreach(DataRow dr in _coagentResultSet.Tables["Coagent"].Rows)
 			{
@@ -338,7 +338,7 @@ namespace DormeVan.BusinessRules
 				}
 			}
 			// 由起始港口匹配情况得到所有的主单
-			whereClause = "WHERE PortName"+Condition;
+			whereClause = "WHERE PortName"+likeFactor;
 			DataSet _portResultSet = new Port().GetPortByCondition(whereClause);
 			foreach(DataRow dr in _portResultSet.Tables["Port"].Rows)
 			{
@@ -355,7 +355,7 @@ namespace DormeVan.BusinessRules
 			}
 			
 			// 由FileNO查询匹配情况得到空运单
-			whereClause = "WHERE FileNo"+Condition;
+			whereClause = "WHERE FileNo"+likeFactor;
 			DataSet _fileResultSet = new ConsolFile().GetConsolFileByCondition(whereClause);
 			foreach(DataRow dr in _fileResultSet.Tables["ConsolFile"].Rows)
 			{
