@@ -34,9 +34,9 @@ namespace DormeVan.BusinessRules
 					{
 						isAllFundIn = true;
 						string balanceDirectionID = Common.GHelper.GetDBString(vAccountRow["BalanceDirectionID"]);
-						string fundMoneyTyeID = Common.GHelper.GetDBString(vAccountRow["FundMoneyTypeID"]);
+						string fundMoneyTypeID = Common.GHelper.GetDBString(vAccountRow["FundMoneyTypeID"]);
 						decimal fundAmount = Common.GHelper.GetDBDecimal(vAccountRow["FundAmount"]);
-						decimal fundExchangeRate = Common.GHelper.GetExchangeRateToRMB(exchangeRateDS.ExchangeRate,fundMoneyTyeID,new SysParm().GetSysTime());
+						decimal fundExchangeRate = Common.GHelper.GetExchangeRateToRMB(exchangeRateDS.ExchangeRate,fundMoneyTypeID,new SysParm().GetSysTime());
 						DateTime fundDate = Common.GHelper.GetDBDateTime(vAccountRow["FundDate"]);
 						if(!dateList.Contains(fundDate))
 							dateList.Add(fundDate);
@@ -962,14 +962,14 @@ namespace DormeVan.BusinessRules
 		{
 			decimal returnValue = 0;
 			//Exchange Rate
-			ExchangeRate exchageRate = new ExchangeRate();
-			DataSet dsExchangeRate = exchageRate.GetExchangeRateByCondition("WHERE 1=1");
+			ExchangeRate exchangeRate = new ExchangeRate();
+			DataSet dsExchangeRate = exchangeRate.GetExchangeRateByCondition("WHERE 1=1");
 			//JobBalance
 			JobBalance jobBalance = new JobBalance();
-			DataSet dsJobBanlance = 
+			DataSet dsJobBalance = 
 				jobBalance.GetJobBalanceByCondition("WHERE JobID='" + EscapeSql(jobID) + "'");
 			//calc gross profit
-			foreach(DataRow dr in dsJobBanlance.Tables["JobBalance"].Rows)
+			foreach(DataRow dr in dsJobBalance.Tables["JobBalance"].Rows)
 			{
 				string balanceDirectionID = Convert.ToString(dr["BalanceDirectionID"]);
 				decimal amount = dr["Amount"] == System.DBNull.Value ? 0 : Convert.ToDecimal(dr["Amount"]);
