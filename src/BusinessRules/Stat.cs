@@ -720,7 +720,7 @@ namespace DormeVan.BusinessRules
 				DateTime dtRecordCreate = 
 					vAccountRow["CreateTime"] == System.DBNull.Value ? dtNow : Convert.ToDateTime(vAccountRow["CreateTime"]);
 				TimeSpan ts = dtNow - dtRecordCreate;
-				int datesAgo = (int)(ts.TotalDays/30);				
+				int monthsAgo = (int)(ts.TotalDays/30);				
 				
 				// 金额 保留两位小数
 				accountAmount = Math.Round(accountAmount,2);
@@ -760,7 +760,7 @@ namespace DormeVan.BusinessRules
 							break;
 					}
 
-					switch(datesAgo)
+					switch(monthsAgo)
 					{
 						case 0:
 							newRow["Age1"] = rmbAmount;
@@ -803,7 +803,7 @@ namespace DormeVan.BusinessRules
 							foundRows[0]["OtherAmount"] = sumOtherAmount + accountAmount;
 							break;
 					}
-					switch(datesAgo)
+					switch(monthsAgo)
 					{
 						case 0:
 							decimal sumAge1 = Common.GHelper.GetDBDecimal(foundRows[0]["Age1"]);
@@ -906,9 +906,9 @@ namespace DormeVan.BusinessRules
 				{
 					ArrayList sizeKeys = new ArrayList(containerSize.Keys);
 					sizeKeys.Sort();
-					foreach (string spaceNo in sizeKeys)
+					foreach (string sizeID in sizeKeys)
 					{
-						returnString = returnString + containerSize[spaceNo].ToString() + "X" + spaceNo + " ";
+						returnString = returnString + containerSize[sizeID].ToString() + "X" + sizeID + " ";
 					}
 				}
 				else if(transitMode == "LCL")
@@ -1034,21 +1034,21 @@ namespace DormeVan.BusinessRules
 						containerSize.Add(sizeID,1);
 				}
 				DataSet dssize = null;
-				DataAccess.ContainerSizes containersize=new DataAccess.ContainerSizes(); 
+				DataAccess.ContainerSizes da=new DataAccess.ContainerSizes(); 
 				try
 				{
-					dssize = containersize.LoadContainerSizeByCondition(" WHERE 1=1");
+					dssize = da.LoadContainerSizeByCondition(" WHERE 1=1");
 				}
 				finally
 				{
-					if (containersize!=null)
-						containersize.Dispose();
+					if (da!=null)
+						da.Dispose();
 				}
 				decimal sumT=0;
-				foreach (string zwhid in containerSize.Keys)
+				foreach (string sizeID in containerSize.Keys)
 				{
-					int quantity=Convert.ToInt32(containerSize[zwhid]);
-					string newID=zwhid.Replace("'","''");
+					int quantity=Convert.ToInt32(containerSize[sizeID]);
+					string newID=sizeID.Replace("'","''");
 					DataRow[] drSize = dssize.Tables["ContainerSize"].Select(
 						"ContainerSizeID='"+newID+"'");
 					if(drSize.Length > 0)
