@@ -360,15 +360,15 @@ namespace DormeVan.BusinessRules
 				string strType = System.Convert.ToString(drAccount["InvoiceTypeID"]);
 				if(strType == "CreditNo")
 				{
-					string p = System.Convert.ToString(drAccount["InvoiceNo"]).Substring(4,2);
-					string j = System.Convert.ToString(drAccount["JobID"]);
-					drAccount["InvoiceNo"] = NextCreditNO(p,j);
+					string branchID = System.Convert.ToString(drAccount["InvoiceNo"]).Substring(4,2);
+					string jobID = System.Convert.ToString(drAccount["JobID"]);
+					drAccount["InvoiceNo"] = NextCreditNO(branchID,jobID);
 				}
 				if(strType == "DebitNo")
 				{
-					string p = System.Convert.ToString(drAccount["InvoiceNo"]).Substring(4,2);
-					string j = System.Convert.ToString(drAccount["JobID"]);
-					drAccount["InvoiceNo"] = NextDebitNO(p,j);
+					string branchID = System.Convert.ToString(drAccount["InvoiceNo"]).Substring(4,2);
+					string jobID = System.Convert.ToString(drAccount["JobID"]);
+					drAccount["InvoiceNo"] = NextDebitNO(branchID,jobID);
 				}
 
 				foreach(DataRow j in jobBalanceData.Tables["JobBalance"].Rows)
@@ -474,15 +474,15 @@ namespace DormeVan.BusinessRules
 				string strType = System.Convert.ToString(drAccount["InvoiceTypeID"]);
 				if(strType == "CreditNo")
 				{
-					string p = System.Convert.ToString(drAccount["InvoiceNo"]).Substring(4,2);
-					string j = System.Convert.ToString(drAccount["ConsolID"]);
-					drAccount["InvoiceNo"] = NextCreditNO(p,j);
+					string branchID = System.Convert.ToString(drAccount["InvoiceNo"]).Substring(4,2);
+					string consolID = System.Convert.ToString(drAccount["ConsolID"]);
+					drAccount["InvoiceNo"] = NextCreditNO(branchID,consolID);
 				}
 				if(strType == "DebitNo")
 				{
-					string p = System.Convert.ToString(drAccount["InvoiceNo"]).Substring(4,2);
-					string j = System.Convert.ToString(drAccount["ConsolID"]);
-					drAccount["InvoiceNo"] = NextDebitNO(p,j);
+					string branchID = System.Convert.ToString(drAccount["InvoiceNo"]).Substring(4,2);
+					string consolID = System.Convert.ToString(drAccount["ConsolID"]);
+					drAccount["InvoiceNo"] = NextDebitNO(branchID,consolID);
 				}
 
 				foreach(DataRow j in consolBalanceData.Tables["ConsolBalance"].Rows)
