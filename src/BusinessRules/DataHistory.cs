@@ -107,14 +107,14 @@ namespace DormeVan.BusinessRules
 
 			condition = " WHERE " + condition + " ORDER BY UpdateTime DESC";
 
-			DataSet DataHistoryConfigs = new DataHistoryConfig().GetDataHistoryConfigByCondition("WHERE key1='" + (key1 ?? "").Replace("'", "''") + "'");
+			DataSet dataHistoryConfigs = new DataHistoryConfig().GetDataHistoryConfigByCondition("WHERE key1='" + (key1 ?? "").Replace("'", "''") + "'");
 			DataSet theDataHistorys = GetDataHistoryByCondition(condition);
 
 			string itemName;
 			foreach (DataRow dr in theDataHistorys.Tables["DataHistory"].Rows)
 			{
 				itemName = GHelper.GetDBString(dr["ItemName"]);
-				DataRow[] theDataHistoryConfigs = DataHistoryConfigs.Tables["DataHistoryConfig"].Select("ItemName='" + itemName + "'");
+				DataRow[] theDataHistoryConfigs = dataHistoryConfigs.Tables["DataHistoryConfig"].Select("ItemName='" + itemName + "'");
 				if (theDataHistoryConfigs.Length > 0)
 				{
 					dr["ItemName"] = theDataHistoryConfigs[0]["ItemDisplayName"];
