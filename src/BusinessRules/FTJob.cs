@@ -153,12 +153,10 @@ namespace DormeVan.BusinessRules
 			}
 
 			// 检查Added的数据行，并生成ID
-			string strBranchID;
 			foreach (DataRow row in ftjobbalanceData.Tables["FTJobBalance"].Rows)
 			{
 				if (DataRowState.Added == row.RowState)
 				{
-					strBranchID=DormeVan.Common.GHelper.GetDBString(row["BranchID"]);
 					row["FTJobBalanceID"] = new FTJobBalance().NextFTJobBalanceID();
 					row["FTJobID"]=ftjobData.Tables["FTJob"].Rows[0]["FTJobID"];//ftjobData的FTJobID肯定不为null
 				}

@@ -126,7 +126,6 @@ namespace DormeVan.BusinessRules
             foreach( DataRow row in dsFund.Tables["Fund"].Rows )
             {
                 decimal prepayAmount = GHelper.GetDBDecimal( row["PrePayAmount"] );
-                string fundMoneyType = GHelper.GetDBString( row["FundMoneyTypeID"] );
 
                 totalPrepayAmount += prepayAmount;
             }
