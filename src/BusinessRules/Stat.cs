@@ -34,9 +34,9 @@ namespace DormeVan.BusinessRules
 					{
 						isAllFundIn = true;
 						string balanceDirectionID = Common.GHelper.GetDBString(vAccountRow["BalanceDirectionID"]);
-						string fundMoneyTyeID = Common.GHelper.GetDBString(vAccountRow["FundMoneyTypeID"]);
+						string fundMoneyTypeID = Common.GHelper.GetDBString(vAccountRow["FundMoneyTypeID"]);
 						decimal fundAmount = Common.GHelper.GetDBDecimal(vAccountRow["FundAmount"]);
-						decimal fundExchangeRate = Common.GHelper.GetExchangeRateToRMB(exchangeRateDS.ExchangeRate,fundMoneyTyeID,new SysParm().GetSysTime());
+						decimal fundExchangeRate = Common.GHelper.GetExchangeRateToRMB(exchangeRateDS.ExchangeRate,fundMoneyTypeID,new SysParm().GetSysTime());
 						DateTime fundDate = Common.GHelper.GetDBDateTime(vAccountRow["FundDate"]);
 						if(!dateList.Contains(fundDate))
 							dateList.Add(fundDate);
@@ -720,7 +720,7 @@ namespace DormeVan.BusinessRules
 				DateTime dtRecordCreate = 
 					vAccountRow["CreateTime"] == System.DBNull.Value ? dtNow : Convert.ToDateTime(vAccountRow["CreateTime"]);
 				TimeSpan ts = dtNow - dtRecordCreate;
-				int datesAgo = (int)(ts.TotalDays/30);				
+				int monthsAgo = (int)(ts.TotalDays/30);				
 				
 				// 金额 保留两位小数
 				accountAmount = Math.Round(accountAmount,2);
@@ -760,7 +760,7 @@ namespace DormeVan.BusinessRules
 							break;
 					}
 
-					switch(datesAgo)
+					switch(monthsAgo)
 					{
 						case 0:
 							newRow["Age1"] = rmbAmount;
@@ -803,7 +803,7 @@ namespace DormeVan.BusinessRules
 							foundRows[0]["OtherAmount"] = sumOtherAmount + accountAmount;
 							break;
 					}
-					switch(datesAgo)
+					switch(monthsAgo)
 					{
 						case 0:
 							decimal sumAge1 = Common.GHelper.GetDBDecimal(foundRows[0]["Age1"]);
@@ -906,9 +906,9 @@ namespace DormeVan.BusinessRules
 				{
 					ArrayList sizeKeys = new ArrayList(containerSize.Keys);
 					sizeKeys.Sort();
-					foreach (string spaceNo in sizeKeys)
+					foreach (string sizeID in sizeKeys)
 					{
-						returnString = returnString + containerSize[spaceNo].ToString() + "X" + spaceNo + " ";
+						returnString = returnString + containerSize[sizeID].ToString() + "X" + sizeID + " ";
 					}
 				}
 				else if(transitMode == "LCL")
@@ -962,14 +962,14 @@ namespace DormeVan.BusinessRules
 		{
 			decimal returnValue = 0;
 			//Exchange Rate
-			ExchangeRate exchageRate = new ExchangeRate();
-			DataSet dsExchangeRate = exchageRate.GetExchangeRateByCondition("WHERE 1=1");
+			ExchangeRate exchangeRate = new ExchangeRate();
+			DataSet dsExchangeRate = exchangeRate.GetExchangeRateByCondition("WHERE 1=1");
 			//JobBalance
 			JobBalance jobBalance = new JobBalance();
-			DataSet dsJobBanlance = 
+			DataSet dsJobBalance = 
 				jobBalance.GetJobBalanceByCondition("WHERE JobID='" + EscapeSql(jobID) + "'");
 			//calc gross profit
-			foreach(DataRow dr in dsJobBanlance.Tables["JobBalance"].Rows)
+			foreach(DataRow dr in dsJobBalance.Tables["JobBalance"].Rows)
 			{
 				string balanceDirectionID = Convert.ToString(dr["BalanceDirectionID"]);
 				decimal amount = dr["Amount"] == System.DBNull.Value ? 0 : Convert.ToDecimal(dr["Amount"]);
@@ -1034,21 +1034,21 @@ namespace DormeVan.BusinessRules
 						containerSize.Add(sizeID,1);
 				}
 				DataSet dssize = null;
-				DataAccess.ContainerSizes containersize=new DataAccess.ContainerSizes(); 
+				DataAccess.ContainerSizes da=new DataAccess.ContainerSizes(); 
 				try
 				{
-					dssize = containersize.LoadContainerSizeByCondition(" WHERE 1=1");
+					dssize = da.LoadContainerSizeByCondition(" WHERE 1=1");
 				}
 				finally
 				{
-					if (containersize!=null)
-						containersize.Dispose();
+					if (da!=null)
+						da.Dispose();
 				}
 				decimal sumT=0;
-				foreach (string zwhid in containerSize.Keys)
+				foreach (string sizeID in containerSize.Keys)
 				{
-					int quantity=Convert.ToInt32(containerSize[zwhid]);
-					string newID=zwhid.Replace("'","''");
+					int quantity=Convert.ToInt32(containerSize[sizeID]);
+					string newID=sizeID.Replace("'","''");
 					DataRow[] drSize = dssize.Tables["ContainerSize"].Select(
 						"ContainerSizeID='"+newID+"'");
 					if(drSize.Length > 0)
